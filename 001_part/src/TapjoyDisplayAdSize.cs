@@ -1,0 +1,14 @@
+using System.ComponentModel;
+
+/**
+ * Supported display ad sizes.
+ */
+public enum TapjoyDisplayAdSize
+{
+    [Description("320x50")]
+    SIZE_320X50,
+    [Description("640x100")]
+    SIZE_640X100,
+    [Description("768x90")]
+    SIZE_768X90,
+}

@@ -1,0 +1,538 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns message codes into English, Korean or Japanese text and swaps the TextMesh font to match.
+/// The language is chosen from the device country stored in BlackBox.
+/// </summary>
+[System.Serializable]
+public class Multi_Lang_Set : MonoBehaviour{
+	public string inv_titletext		=string.Empty;		//초대코드 입력 타이틀 값.
+	public string inv_confirmbuttontext	=string.Empty;		//초대코드 입력 확인 버튼 값.
+	public string inv_skipbuttontext	=string.Empty;		//초대코드 입력 스킵 버튼 값.
+	public GUIText testtext;
+	public GameObject [] ChObj;								//게임안에 있는 등장인물 오브젝트 정보
+	private int engMaxChars		=13; 		//영어:text줄의 최대 글자 수
+	private int korMaxChars		=8; 		//한글:text줄의 최대 글자 수
+	private int jpnMaxChars		=12; 		//일어:text줄의 최대 글자 수
+	private int maxLineChars; 		//현재 언어:text줄의 최대 글자 수
+	private bool useAutoLine 	= true;
+	public BlackBox importblackbox;							//블랙박스의 멤버변수들을 가져와서 사용함.
+	[System.NonSerialized]
+	public static int langset;								//언어값 : 영어:0, 한글:1, 일어:2
+	public string transedMsg;
+	
+	//Font,Material 정보
+	public Font engfont;						//영어류일 경우 변환될 폰트.
+	public Material engfontmat;
+	public Font korfont;						//한글일 경우 변환될 폰트.
+	public Material korfontmat;
+	public Font jpnfont;						//일어일 경우 변환될 폰트.
+	public Material jpnfontmat;
+	public Font engfont2;						//영어류일 경우 변환될 폰트.
+	public Material engfontmat2;
+	public Font korfont2;						//한글일 경우 변환될 폰트.
+	public Material korfontmat2;
+	public Font jpnfont2;						//일어일 경우 변환될 폰트.
+	public Material jpnfontmat2;
+
+	//보드 메뉴에서 특정의 상황이 발생했을 경우의 다국어 코드를 스트링에 담아서 리턴함
+	public virtual void InvitationMenuTrans(int CodeNum ,int rubynum){
+		// Each array holds one UI element (title, confirm button or skip button) in all three
+		// languages, indexed by langset: 0 English, 1 Korean, 2 Japanese.
+		string[] enginvitationmsg	= new string[3];
+		string[] korinvitationmsg 	= new string[3];
+		string[] jpninvitationmsg 	= new string[3];
+		int	CodeNumber	= CodeNum;
+		switch(CodeNumber){
+		//다국어 코드 : CheckInvitationMenu0
+		case 0:
+			//초대코드 입력 타이틀 부분.
+			enginvitationmsg[0]	= "Input the invitation code";
+			enginvitationmsg[1]	= "초대코드입력";
+			enginvitationmsg[2]	= "招待コード入力";
+			//초대코드 입력 확인 버튼 값.
+			korinvitationmsg[0]	= "Confirm";
+			korinvitationmsg[1]	= "확인";
+			korinvitationmsg[2]	= "確認";
+			//초대코드 입력 취소 버튼 값.
+			jpninvitationmsg[0]	= "Skip";
+			jpninvitationmsg[1]	= "취소";
+			jpninvitationmsg[2]	= "スキップ";
+			break;
+			
+		//다국어 코드 : CheckInvitationMenu1
+		case 1:
+			//초대코드 입력 타이틀 부분.
+			enginvitationmsg[0]	= "The Code is invalid";
+			enginvitationmsg[1]	= "무효한 초대코드입니다.";
+			enginvitationmsg[2]	= "無効なコードです";
+			//초대코드 입력 확인 버튼 값.
+			korinvitationmsg[0]	= "Reconfirm";
+			korinvitationmsg[1]	= "재입력";
+			korinvitationmsg[2]	= "再確認";
+			//초대코드 입력 취소 버튼 값.
+			jpninvitationmsg[0]	= "Skip";
+			jpninvitationmsg[1]	= "취소";
+			jpninvitationmsg[2]	= "スキップ";
+			break;
+
+		//다국어 코드 : CheckInvitationMenu2
+		case 2:
+			//초대코드 입력
+			enginvitationmsg[0]	= "Benefits of invitation Get " + rubynum + "rubies!";
+			// The Korean title keeps its literal backslashes in the string.
+			enginvitationmsg[1]	= "초대특전으로 \\\\루비 " + rubynum + "개를 획득!";
+			enginvitationmsg[2]	= "招待特典でルビー" + rubynum + "個をゲット！";
+			//초대코드 입력 확인 버튼 값.
+			korinvitationmsg[0]	= "Confirm";
+			korinvitationmsg[1]	= "확인";
+			korinvitationmsg[2]	= "確認";
+			//초대코드 입력 취소 버튼 값.
+			jpninvitationmsg[0]	= "";
+			jpninvitationmsg[1]	= "";
+			jpninvitationmsg[2]	= "";
+			break;
+		}
+				
+		// langset is read here but not set, so a font change through SettingFontMat must have
+		// happened first for the current country. For a CodeNum other than 0 to 2 the entries stay
+		// null.
+		string inv_titletext1		= enginvitationmsg[langset];
+		// The title wraps at 8 characters regardless of language.
+		inv_titletext				= FormatString2(inv_titletext1, 8);
+		inv_confirmbuttontext		= korinvitationmsg[langset];
+		inv_skipbuttontext			= jpninvitationmsg[langset];		
+	}
+
+	
+	//시스템 메세지를 다국 전환하는 함수
+	public virtual string AutoTrans(string Msgcode ,TextMesh txtobj ,bool simpletrans ,int fontstyle){
+		//폰트와 Material을 전환시킨다음에 다국 전환 시작.
+		//폰트 전환..
+		string[] enginvitationmsg	= new string[3];
+		// This runs first because it sets langset and maxLineChars, which the lookup and
+		// FormatString below depend on.
+		SettingFontMat(txtobj, fontstyle);	//영어나 한글,일어 폰트를 선택함.
+		
+		//일반문장의 간단 변환
+		if(!simpletrans){
+			//'다국어 정보 조사
+			switch (Msgcode){
+			//서버에 접속 실패했음을 알리는 경고 메세지
+			case "GuidMsg0_0":
+				enginvitationmsg[0] = "Sorry, communication with the server has failed. Please try later.";
+				enginvitationmsg[1] = "죄송합니다. 서버와의 통신이 실패했습니다. 잠시후 다시 시도해 주세요.";
+				enginvitationmsg[2] = "申し訳ありませんが、サーバーとの通信に失敗しました。後でやり直してください。";
+				// useAutoLine is a field, so each case must set it. A code that matches no case
+				// keeps the value from the previous call.
+				useAutoLine = true;
+				break;
+			//서버 연결시도시 연결이 완료되기 전까지 보여지는 메세지
+			case "GuidMsg0":
+				enginvitationmsg[0] = "Connecting to server";
+				enginvitationmsg[1] = "서버와 통신중 입니다.";
+				enginvitationmsg[2] = "サーバーとの通信中です。";
+				useAutoLine = true;
+				break;
+			//서버 연결시도시 세이브를 시도한다는 메세지
+			case "GuidMsg0_1":
+				enginvitationmsg[0] = "Saving ...";
+				enginvitationmsg[1] = "저장중입니다....";
+				enginvitationmsg[2] = "保存しています。";
+				useAutoLine = true;
+				break;
+			//메세지 타이틀 1에 대한 설명 
+			case "GuidMsg1":
+				enginvitationmsg[0] = "Loading ...";
+				enginvitationmsg[1] = "로딩중입니다 ...";
+				enginvitationmsg[2] = "ローディング中です。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg2":
+				enginvitationmsg[0] = "Check Your Network";
+				enginvitationmsg[1] = "네트워크를 확인해주세요.";
+				enginvitationmsg[2] = "ネットワークを    ご確認下さい";
+				useAutoLine = true;
+				break;
+			case "GuidMsg3":
+				enginvitationmsg[0] = "Connection Fail. Please Check Your Network.";
+				enginvitationmsg[1] = "네트워크 접속이 안됩니다. 네트워크 연결을 확인해주세요.";
+				enginvitationmsg[2] = "ネットが繋がっておりません。ネット接続をご確認下さい。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg4":
+				enginvitationmsg[0] = "Sorry. You Dont Have Enough Ruby.";
+				enginvitationmsg[1] = "루비가 부족합니다. 루비를 구입해주세요.";
+				enginvitationmsg[2] = "ルビーが不足しております。ルビーを購入して下さい。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg5":
+				// This message already contains its own line breaks, so automatic wrapping is
+				// turned off.
+				enginvitationmsg[0] = "Not Enough Coin. \nWant to exchange \nruby to coin?";
+				enginvitationmsg[1] = "코인이 부족합니다.\n루비를 코인으로\n교환하시겠습니까?";
+				enginvitationmsg[2] = "コインが不足しています。\nルビーをコインに\n交換しますか？";
+				useAutoLine = false;
+				break;
+			case "GuidMsg6":
+				enginvitationmsg[0] = "Sorry. You Don't Have Enough Ruby For the Item";
+				enginvitationmsg[1] = "아이템 구입을 위한 루비가 부족합니다. 루비를 구입해주세요.";
+				enginvitationmsg[2] = "アイテム購入に必要なルビーが不足しております。ルビーを購入して下さい。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg7":
+				enginvitationmsg[0] = "Purchase process has been canceled.";
+				enginvitationmsg[1] = "구입이 취소되었습니다.";
+				enginvitationmsg[2] = "購入が取消されました。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg8":
+				enginvitationmsg[0] = "Check Your Net Connection. The process will continue.";
+				enginvitationmsg[1] = "네트워크를 확인하세요. 연결후 구입과정이 진행됩니다.";
+				enginvitationmsg[2] = "ネットワークの接続を 確認して下さい。接続後に購入が可能です。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg9":
+				enginvitationmsg[0] = "Purchase process has been canceled due to illigal operation.";
+				enginvitationmsg[1] = "입력 정보에 문제가 발생하여 구입에 실패하였습니다.";
+				enginvitationmsg[2] = "入力情報に問題が有り購入が出来ませんでした。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg10":
+				enginvitationmsg[0] = "Ruby has been recovered from poor net connection.";
+				enginvitationmsg[1] = "불안정한 네트워크로부터 루비가 복구되었습니다.";
+				enginvitationmsg[2] = "ネットが不安定でルビーの数が修復されました。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg11":
+				enginvitationmsg[0] = "TANK YOU \n Purchase process has been completed.";
+				enginvitationmsg[1] = "감사합니다. 구입이 완료되었습니다.";
+				enginvitationmsg[2] = "購入が完了しました。有り難うございます。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg12":
+				enginvitationmsg[0] = "TANK YOU \n Processing...";
+				enginvitationmsg[1] = "감사합니다. 잠시만 기다려주세요.";
+				enginvitationmsg[2] = "処理中です。少々お待ち下さい。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg13":
+				enginvitationmsg[0] = "You Don't Have Enough Ruby. Would you buy the ruby \u200B\u200Bnow?";
+				enginvitationmsg[1] = "루비가 부족합니다. 지금 루비를 구입하시겠습니까?";
+				enginvitationmsg[2] = "ルビーが不足しています。今ルビーを購入しますか？";
+				useAutoLine = true;
+				break;
+			case "GuidMsg14":
+				enginvitationmsg[0] = "Item exchange has been completed.";
+				enginvitationmsg[1] = "아이템 교환이 완료되었습니다.";
+				enginvitationmsg[2] = "アイテムの交換が完了しました。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg15":
+				enginvitationmsg[0] = "Do you want to exchange the item?";
+				enginvitationmsg[1] = "아이템을 교환하시겠습니까?";
+				enginvitationmsg[2] = "アイテムを交換しますか？";
+				useAutoLine = true;
+				break;
+			case "GuidMsg16":
+				enginvitationmsg[0] = "Item Unlocked";
+				enginvitationmsg[1] = "잠금이 해제된 아이템이 있습니다.";
+				enginvitationmsg[2] = "ロックが解除されたアイテムがあります。";
+				useAutoLine = true;
+				break;	
+			case "GuidMsg17":
+				enginvitationmsg[0] = "Please Wait. Point to the Ruby is in transition.";
+				enginvitationmsg[1] = "포인트를 루비로 전환중 입니다.";
+				enginvitationmsg[2] = "ポイントをルビーに移行中です。";
+				useAutoLine = true;
+				break;	
+			case "GuidMsg18":
+				enginvitationmsg[0] = "Transition has been canceled. Please try again.";
+				enginvitationmsg[1] = "포인트를 루비로 전환중 취소되었습니다. 다시 시도해 주세요.";
+				enginvitationmsg[2] = "ポイントをルビーに変換中にキャンセルされました。もう一度やり直してください。";
+				useAutoLine = true;
+				break;	
+			case "GuidMsg19":
+				enginvitationmsg[0] = "Updating point score. Please Wait.";
+				enginvitationmsg[1] = "포인트 정보를 불러오는 중입니다. 잠시만 기다리세요.";
+				enginvitationmsg[2] = "ポイント情報を読み込み中。しばらくお待ちください。";
+				useAutoLine = true;
+				break;	
+			case "GuidMsg20":
+				// The number is read at the moment the message is built.
+				int earnedtappoint = BlackBox.earnedtappoint;
+				enginvitationmsg[0] = "You earned " +  earnedtappoint + " Free Ruby.";
+				enginvitationmsg[1] = "무료 루비 " +  earnedtappoint + " 개를 획득하였습니다.";
+				enginvitationmsg[2] = "無料ルビー" +  earnedtappoint + "個を獲得しました";
+				useAutoLine = true;
+				break;	
+			case "GuidMsg21":
+				enginvitationmsg[0] = "Transition process has been canceled due to illigal operation.";
+				enginvitationmsg[1] = "입력 정보에 문제가 발생하여 전환이 실패하였습니다.";
+				enginvitationmsg[2] = "入力情報に問題が発生して変換が失敗しました。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg22":
+				enginvitationmsg[0] = "No points added.";
+				enginvitationmsg[1] = "추가된 포인트가 없습니다.";
+				enginvitationmsg[2] = "追加されたポイントはありません。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg23":
+				enginvitationmsg[0] = "Too Much Ruby. Please Try later";
+				enginvitationmsg[1] = "루비가 너무 많습니다. 다음에 다시해 주세요.";
+				enginvitationmsg[2] = "ルビーが多すぎます。その後、再びしてください。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg24":
+				enginvitationmsg[0] = "Mission completed.";
+				enginvitationmsg[1] = "미션이 완료되었습니다.";
+				enginvitationmsg[2] = "ミッション完了しました。";
+				useAutoLine = true;
+				break;
+			case "GuidMsg25":
+				enginvitationmsg[0] = "FREE RUBY";
+				enginvitationmsg[1] = "무료 루비";
+				enginvitationmsg[2] = "無料ルビー";
+				useAutoLine = true;
+				break;
+			case "GuidMsg26":
+				int todaybonuscoin = BlackBox.TodayBonusCoin;
+				// This message has manual line breaks and is not wrapped automatically.
+				enginvitationmsg[0] = "* Daily Bonus * \n You got " +  todaybonuscoin + " bonus \n coins today.";
+				enginvitationmsg[1] = "* 매일 매일 보너스 * \n 오늘 " +  todaybonuscoin + "개의 \n 보너스 코인을 받으셨습니다.";
+				enginvitationmsg[2] = "* デイリーボーナス * \n 今日 " +  todaybonuscoin + "個のボーナスコイン \n を貰えました。";
+				useAutoLine = false;
+				break;		
+			case "GuidMsg27":
+				enginvitationmsg[0] = "Check Your Mission.";
+				enginvitationmsg[1] = "미션을 확인해 주세요.";
+				enginvitationmsg[2] = "ミッションを確認してください。";
+				useAutoLine = true;
+				break;
+			}
+
+			//개행 설정이 필요한 메세지인지 파악
+			if(useAutoLine){
+			// Wraps the text according to the current language's line width.
+			transedMsg	= FormatString(enginvitationmsg[langset]);
+			}
+			else{
+			transedMsg	= enginvitationmsg[langset];
+			}
+		}
+		//단어나 짧은 문장의 다국 처리
+		else{
+		// In simple mode the code is returned as it is, after only the font change.
+		transedMsg = Msgcode;
+		}
+		return transedMsg;
+	}
+	
+	
+	//문장이 길 경우에 자동으로 행구분을 해서 New스트링을 추가함
+	public virtual string FormatString(string text){
+		int index = 1;
+		int j = 0;
+		string result = string.Empty;
+		string jpntext;
+		string[] words = null;
+		//일본어일 경우엔 스페이스 아닌 특수 케릭터를 기준으로 개행해야 보기가 좋음.
+		if(langset==2){
+			jpntext = JPSplitword(text, jpnMaxChars);
+			return jpntext;
+		}
+		else{
+			// The text is split on single spaces only, so tabs and existing newlines stay inside
+			// words.
+			words = text.Split(" "[0]);		
+			for(int i=0; i< words.Length; i++){
+				var s = words[i].Trim();
+				// The first word is never counted toward the line width.
+				if(i==0)	result = words[0];
+				if(i!=0){
+					// Each later word adds its length plus one for its space. With a width of 13,
+					// "Check Your Network" gives 5, then 13, so it stays on one line.
+					j += s.Length+1;
+					if(j <= maxLineChars)	result = result + " " + s;
+					else{
+						// After a wrap the counter restarts at zero, so the word that opens the
+						// new line is not counted.
+						j=0;
+						result = result + "\n" + s;
+					}
+				}
+			}
+			// Also mirrors the result to a debug GUIText when one is assigned.
+			if(testtext != null)	testtext.text = result;
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// This works the same way as FormatString, but the caller chooses the line width instead of
+	/// using the language's maxLineChars.
+	/// </summary>
+	public virtual string FormatString2(string text ,int maxchr){
+		int index = 1;
+		int j = 0;
+		string result = string.Empty;
+		string jpntext;
+		string[] words = null;
+		//일본어일 경우엔 스페이스 아닌 특수 케릭터를 기준으로 개행해야 보기가 좋음.
+		if(langset==2){
+			jpntext = JPSplitword(text, maxchr);
+			return jpntext;
+		}
+		else{
+			words = text.Split(" "[0]);		
+			for(int i=0; i< words.Length; i++){
+				var s = words[i].Trim();
+				if(i==0)	result = words[0];
+				if(i!=0){
+					j += s.Length+1;
+					if(j <= maxchr)	result = result + " " + s;
+					else{
+						j=0;
+						result = result + "\n" + s;
+					}
+				}
+			}
+			if(testtext != null)	testtext.text = result;
+			return result;
+		}
+	}
+
+	//일본어는 개행시 스페이스를 사용하지 않으므로, 한글자 단위로 개행하는 함수
+	public virtual string JPSplitword(string text, int charCount){
+		// Empty input returns an empty string.
+		string result = string.Empty;
+		if(text.Length == 0)	return result;
+		// This computes the number of lines, rounded up. With 25 characters and a width of 12 it
+		// gives 24 / 12 + 1 = 3 lines of 12, 12 and 1 characters.
+		int lineCount = (text.Length - 1) / charCount + 1;
+		for (int i = 0; i < lineCount; i++){
+			string line = string.Empty;
+			for (var j = 0; j < charCount; j++){
+				var charPos = i * charCount + j;
+				if(charPos >= text.Length){
+					break;
+				}
+				line = line+text[charPos];
+			}
+			// Every line, including the first, is preceded by a newline, so the result starts with
+			// "\n".
+			result = result + "\n" + line;
+		}
+		return result;
+	}
+	
+	//등장인물들의 이름을 자동으로 변환한다.
+	public virtual string AutotransChname(TextMesh txtobj ,string chname){
+		//폰트와 Material을 전환시킨다음에 다국 전환 시작.
+		//폰트 전환..
+		string result = null;
+		// Character names always use the second font style.
+		SettingFontMat(txtobj ,1);
+		// The first object whose English name matches wins. If nothing matches, the method returns
+		// null. Every ChObj entry must have a Doll_Script component.
+		for (int i=0; i< ChObj.Length; i++){
+			if(chname==((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names){
+				if(langset==1){
+					result = ((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names_ko;
+				}
+				else if(langset==2){
+					result = ((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names_jp;
+				}
+				else{
+					result = ((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names;
+				}
+				break;
+			}
+		}
+		return result;
+	}
+
+	//폰트와 Material 전환
+	public virtual void SettingFontMat(TextMesh txtobj ,int fontstyle){
+	// The colour and render queue are saved before the material is swapped and written back
+	// afterwards, because the replacement material would otherwise bring its own values.
+	Color txtcolor = txtobj.renderer.material.color;
+	int rendqueue = txtobj.renderer.material.renderQueue;
+		// Any country other than KR or JP falls through to English.
+		if(BlackBox.sysCountry == "KR"){
+		langset	= 1;
+			// A fontstyle of 0 picks the first font set, and any other value picks the second.
+			if(fontstyle==0){
+				txtobj.font						= korfont;				//폰트 전환
+				txtobj.renderer.material		= korfontmat;			//material 전환
+			}
+			else{
+				txtobj.font						= korfont2;				//폰트 전환
+				txtobj.renderer.material		= korfontmat2;			//material 전환
+			}
+		maxLineChars = korMaxChars;
+		}	//한글
+		else if(BlackBox.sysCountry == "JP"){
+		langset	= 2;
+			if(fontstyle==0){
+				txtobj.font						= jpnfont;				//폰트 전환
+				txtobj.renderer.material		= jpnfontmat;			//material 전환
+			}
+			else{
+				txtobj.font						= jpnfont2;				//폰트 전환
+				txtobj.renderer.material		= jpnfontmat2;			//material 전환
+			}
+		maxLineChars = jpnMaxChars;
+		}	//일본어
+		else{
+		langset	= 0;
+			if(fontstyle==0){
+				txtobj.font							= engfont;				//폰트 전환
+				txtobj.renderer.material			= engfontmat;			//material 전환
+			}
+			else{
+				txtobj.font							= engfont2;				//폰트 전환
+				txtobj.renderer.material			= engfontmat2;			//material 전환
+			}
+		maxLineChars = engMaxChars;
+		}	//영어(?)
+	txtobj.renderer.material.color = txtcolor;					//컬러 정보 변환
+	txtobj.renderer.material.renderQueue = rendqueue;			//렌더큐 정보 변환
+	}
+
+	//폰트와 Material 전환
+	public virtual void SettingFontMat2(TextMesh txtobj ,int fontstyle){
+	Color txtcolor = txtobj.renderer.material.color;
+	int rendqueue = txtobj.renderer.material.renderQueue;
+		if(BlackBox.sysCountry == "KR"){
+		langset	= 1;
+			if(fontstyle==0){
+				txtobj.font						= korfont;				//폰트 전환
+				txtobj.renderer.material		= korfontmat;			//material 전환
+			}
+			else{
+				txtobj.font						= korfont2;				//폰트 전환
+				txtobj.renderer.material		= korfontmat2;			//material 전환
+			}
+		maxLineChars = korMaxChars;
+		}	//한글
+		else if(BlackBox.sysCountry == "JP"){
+		langset	= 2;
+			if(fontstyle==0){
+				txtobj.font						= jpnfont;				//폰트 전환
+				txtobj.renderer.material		= jpnfontmat;			//material 전환
+			}
+			else{
+				txtobj.font						= jpnfont2;				//폰트 전환
+				txtobj.renderer.material		= jpnfontmat2;			//material 전환
+			}
+		maxLineChars = jpnMaxChars;
+		}	//일본어
+		else{
+		langset	= 0;
+		}	//영어(?)
+	txtobj.renderer.material.color = txtcolor;					//컬러 정보 변환
+	txtobj.renderer.material.renderQueue = rendqueue;			//렌더큐 정보 변환
+	}
+}

@@ -1,0 +1,354 @@
+using UnityScript.Lang;
+using Boo.Lang;
+using UnityEngine;
+using System;
+using System.Collections;
+
+/// <summary>
+/// World leaderboard: boards side by side, paged with horizontal swipes or dot buttons, scrolled
+/// vertically by dragging.
+/// </summary>
+[Serializable]
+public class Ranking_Logic : MonoBehaviour
+{
+    public int scoreList_View_Limit;
+    public float touchpanel_sensitive;
+    public float Board_X_Speed;
+    public float Board_Velocity;
+    public BlackBox importblackbox;
+    public AudioClip click0;
+    int myranking;
+    int mytopscore;
+    public TextMesh myrank_text;
+    public TextMesh myTopScore_text;
+    public Transform Xbutton;
+    public GameObject Nav_Circle_Button;
+    public GameObject Gen_Circle_Button_Folder;
+    public Material Nav_Circle_Hit_Material;
+    public Material Nav_Circle_NoHit_Material;
+    GameObject[] genNavCircleButton;
+    int numofcirclebutton;
+    int focusrange;
+    public GameObject theBoard;
+    public Transform theMovingBoard;
+    public Transform touchpanel;
+    public Vector3 touchpanel_oripos;
+    public TextMesh rankingrange_text;
+    Vector3 touchpos;
+    bool itmovesYdir;
+    int scorelenth;
+    float checkcounter1;
+    int checkcounter2;
+    float boardWideSpace;
+    int curFocusRange;
+    float targetx;
+    float boardXspacer;
+    float firsttouchpoint;
+    bool slidermovecheckonce;
+    RaycastHit touched;
+    Ray ray;
+    bool buttonisready;
+    public Ranking_Logic()
+    {
+        this.scoreList_View_Limit = 100;
+        this.touchpanel_sensitive = 10.0f;
+        this.Board_X_Speed = 0.5f;
+        this.myranking = 1;
+        this.mytopscore = 100;
+        this.scorelenth = 5;
+        this.boardXspacer = 50;
+        this.buttonisready = true;
+    }
+    public virtual void Start()
+    {
+        // Replaces the constructor's 50 with half the screen width; this must happen before
+        // MakeRankingBoard uses it for spacing.
+        boardXspacer = Screen.width / 2;
+        touchpanel_oripos = touchpanel.position;
+        MakeRankingBoard();
+        SetNaviCircleButton();
+        RankingRangeTextAutoDisplay();
+        // Setting curFocusRange equal to focusrange here keeps MoveBoard from sliding on the first
+        // frame.
+        curFocusRange = focusrange;
+    }
+    public virtual void FixedUpdate()
+    {
+        // Mouse input stands in for touch; every check below hangs on a single raycast of 50
+        // units.
+        ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        touchpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        if (Physics.Raycast(ray, out touched, 50.0f))
+        {
+            if (Input.GetMouseButton(0) && touched.transform != touchpanel)
+            {
+                CircleButtonRunTimeAction();
+            }
+            TouchPanelRunTiimeCtrl();
+            if (touched.transform.position == Xbutton.position & Input.GetMouseButton(0) && buttonisready == true)
+            {
+                StartCoroutine_Auto(ButtonDely(Xbutton, click0, 0.5f));
+            }
+        }
+        // Re-arms the X button only after release, so holding the press cannot start it twice.
+        if (!Input.GetMouseButton(0) && buttonisready == false)
+        {
+            buttonisready = true;
+        }
+        MoveBoard();
+    }
+    public virtual void MakeRankingBoard()
+    {
+        // "out" means the player is ranked beyond 500; myranking then keeps its default of 1 for
+        // the initial page.
+        if (BlackBox.curMyWorldRank == "out")
+        {
+            myrank_text.text = "500+";
+        }
+        else
+        {
+            myranking = int.Parse(BlackBox.curMyWorldRank);
+            myrank_text.text = string.Empty + myranking;
+        }
+        UnityScript.Lang.Array s_array = new UnityScript.Lang.Array();
+        s_array = (UnityScript.Lang.Array)(System.Array)BlackBox.curRankScoreData.ToString().Split(',');
+        // Minus one because the split data leaves one extra field, which is not counted as a
+        // score.
+        scorelenth = s_array.length - 1;
+        // Page count, rounded up: 250 scores with a limit of 100 gives 2.5, so 3 boards.
+        checkcounter1 = ((float)scorelenth + (float)0) / ((float)scoreList_View_Limit + (float)0);
+        checkcounter2 = (int)checkcounter1;
+        if (!(checkcounter1 <= checkcounter2))
+        {
+            checkcounter2++;
+        }
+        numofcirclebutton = checkcounter2;
+        int i = numofcirclebutton;
+        GameObject gen = null;
+        Vector3 board_pos = default(Vector3);
+        board_pos = theBoard.transform.position;
+        // Boards are spaced a quarter screen plus boardXspacer apart; MoveBoard slides by the same
+        // step per page.
+        boardWideSpace = Screen.width / 4 + boardXspacer;
+        int j = default(int);
+        for (j = 0; j <= i - 1; j++)
+        {
+            gen = (GameObject)UnityEngine.Object.Instantiate(theBoard, board_pos, theBoard.transform.rotation);
+            gen.transform.parent = theMovingBoard;
+            Board_Script gb = (Board_Script)gen.GetComponent(typeof(Board_Script));
+            gb.board_num = j;
+            gb.showlimit = scoreList_View_Limit;
+            gb.scoreLenth = scorelenth;
+            board_pos.x += boardWideSpace;
+        }
+        if (myrank_text.text != "500+")
+        {
+            // Uses the rank as an index into the score list, so s_array needs at least myranking+1
+            // fields.
+            mytopscore = int.Parse((String)(s_array[myranking]));
+        }
+        myTopScore_text.text = string.Empty + mytopscore;
+    }
+    /// <summary>
+    /// Dragging the hidden touch panel scrolls the board; on release, a movement beyond
+    /// touchpanel_sensitive in x turns the page.
+    /// </summary>
+    public virtual void TouchPanelRunTiimeCtrl()
+    {
+        if (touched.transform.position == touchpanel.position & Input.GetMouseButton(0))
+        {
+            touchpanel.position = new Vector3(touchpos.x, touchpos.y, touchpanel_oripos.z);
+            if (slidermovecheckonce == false)
+            {
+                firsttouchpoint = touchpos.y;
+                slidermovecheckonce = true;
+            }
+            // Vertical scroll applies only while y stays within 0 to 550; on release it is clamped
+            // back into that range.
+            if (!(theMovingBoard.position.y < 0))
+            {
+                if (!(theMovingBoard.position.y > 550))
+                {
+                    theMovingBoard.transform.Translate(0, (firsttouchpoint - touchpos.y) * -1, 0);
+                }
+            }
+        }
+        else
+        {
+            if (touchpanel.position != touchpanel_oripos)
+            {
+                slidermovecheckonce = false;
+                if (!(theMovingBoard.position.y >= 0))
+                {
+                    Vector3 tmpValue = theMovingBoard.position;
+                    tmpValue.y = 0;
+                    theMovingBoard.position = tmpValue;
+                }
+                if (!(theMovingBoard.position.y <= 550))
+                {
+                    Vector3 tmpValue = theMovingBoard.position;
+                    tmpValue.y = 550;
+                    theMovingBoard.position = tmpValue;
+                }
+                // A large vertical movement counts as a scroll, so that release does not also turn
+                // the page.
+                if (touchpanel.position.y < (touchpanel_sensitive - touchpanel_oripos.y) * -1.5f || !(touchpanel.position.y <= (touchpanel_sensitive + touchpanel_oripos.y) * 1.5f))
+                {
+                    itmovesYdir = true;
+                }
+                else
+                {
+                    itmovesYdir = false;
+                }
+                // A swipe to the left moves to the next page and one to the right to the previous,
+                // within 1 to numofcirclebutton.
+                if (!(touchpanel.position.x >= touchpanel_sensitive * -1))
+                {
+                    if (!itmovesYdir)
+                    {
+                        if (focusrange < numofcirclebutton)
+                        {
+                            genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_NoHit_Material;
+                            focusrange++;
+                            genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
+                        }
+                    }
+                }
+                else
+                {
+                    if (!(touchpanel.position.x <= touchpanel_sensitive))
+                    {
+                        if (!itmovesYdir)
+                        {
+                            if (focusrange > 1)
+                            {
+                                genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_NoHit_Material;
+                                focusrange--;
+                                genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
+                            }
+                        }
+                    }
+                }
+                // The panel snaps back to its start so the next drag begins fresh.
+                touchpanel.position = touchpanel_oripos;
+            }
+        }
+        if (!itmovesYdir)
+        {
+            RankingRangeTextAutoDisplay();
+        }
+    }
+    public virtual void RankingRangeTextAutoDisplay()
+    {
+        // focusrange is 1-based: page 2 with a limit of 100 reads "100-200".
+        int endrange = focusrange * scoreList_View_Limit;
+        int startrange = endrange - scoreList_View_Limit;
+        rankingrange_text.text = startrange + "-" + endrange;
+    }
+    /// <summary>
+    /// The template dot becomes dot 0 and the copies sit 10 units apart; the folder is then shifted
+    /// left by half their span to center them.
+    /// </summary>
+    public virtual void SetNaviCircleButton()
+    {
+        Vector3 circle_pos = default(Vector3);
+        float circleSpace = 10.0f;
+        GameObject gen = null;
+        circle_pos = new Vector3(Nav_Circle_Button.transform.position.x + circleSpace, Nav_Circle_Button.transform.position.y, Nav_Circle_Button.transform.position.z);
+        // Indexing dot 0 requires at least one page; no scores means no pages and an empty array.
+        genNavCircleButton = new GameObject[numofcirclebutton];
+        Nav_Circle_Button.transform.parent = this.Gen_Circle_Button_Folder.transform;
+        genNavCircleButton[0] = Nav_Circle_Button;
+        int x = default(int);
+        for (x = 1; x <= numofcirclebutton - 1; x++)
+        {
+            gen = (GameObject)UnityEngine.Object.Instantiate(Nav_Circle_Button, circle_pos, Nav_Circle_Button.transform.rotation);
+            genNavCircleButton[x] = gen;
+            gen.transform.parent = Gen_Circle_Button_Folder.transform;
+            circle_pos.x += circleSpace;
+        }
+        float cc_pos_resultVal = Gen_Circle_Button_Folder.transform.position.x - (circle_pos.x - circleSpace) / 2;
+        Vector3 tmpValue = Gen_Circle_Button_Folder.transform.position;
+        tmpValue.x = cc_pos_resultVal;
+        Gen_Circle_Button_Folder.transform.position = tmpValue;
+        // The starting page holds the player's rank: rank 150 with a limit of 100 gives page 2.
+        checkcounter1 = ((float)myranking + (float)0) / ((float)scoreList_View_Limit + (float)0);
+        checkcounter2 = (int)checkcounter1;
+        if (!(checkcounter1 <= checkcounter2))
+        {
+            checkcounter2++;
+        }
+        focusrange = checkcounter2;
+        genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
+    }
+    /// <summary>
+    /// A tapped dot selects its page and resets vertical scroll; the others are shown unselected.
+    /// </summary>
+    public virtual void CircleButtonRunTimeAction()
+    {
+        int y = default(int);
+        for (y = 0; y <= numofcirclebutton - 1; y++)
+        {
+            if (touched.transform.position == genNavCircleButton[y].transform.position)
+            {
+                genNavCircleButton[y].renderer.material = Nav_Circle_Hit_Material;
+                focusrange = y + 1;
+                Vector3 tmpValue = theMovingBoard.position;
+                tmpValue.y = 0;
+                theMovingBoard.position = tmpValue;
+            }
+            else
+            {
+                genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
+                genNavCircleButton[y].renderer.material = Nav_Circle_NoHit_Material;
+            }
+        }
+    }
+    /// <summary>
+    /// Converts a change in focusrange into a target x one board-width per page, then eases toward
+    /// it each frame.
+    /// </summary>
+    public virtual void MoveBoard()
+    {
+        if (curFocusRange < focusrange)
+        {
+            targetx = theMovingBoard.position.x;
+            targetx -= (Screen.width / 4 + boardXspacer) * (focusrange - curFocusRange);
+            curFocusRange = focusrange;
+            Vector3 tmpValue = theMovingBoard.position;
+            tmpValue.y = 0;
+            theMovingBoard.position = tmpValue;
+        }
+        if (curFocusRange > focusrange)
+        {
+            targetx = theMovingBoard.position.x;
+            targetx += (Screen.width / 4 + boardXspacer) * (curFocusRange - focusrange);
+            curFocusRange = focusrange;
+            Vector3 tmpValue = theMovingBoard.position;
+            tmpValue.y = 0;
+            theMovingBoard.position = tmpValue;
+        }
+        float newX = Mathf.SmoothDamp(theMovingBoard.position.x, targetx, ref Board_Velocity, Board_X_Speed);
+        Vector3 boardPos = theMovingBoard.position;
+        boardPos.x = newX;
+        theMovingBoard.position = boardPos;
+    }
+    /// <summary>
+    /// Press feedback: plays the click, enlarges the button for the length of the clip, then loads
+    /// the store scene.
+    /// </summary>
+    public virtual IEnumerator ButtonDely(Transform buttonname, AudioClip clicksound, float enlargsize)
+    {
+        buttonisready = false;
+        this.audio.clip = clicksound;
+        this.audio.Play();
+        buttonname.localScale = new Vector3(buttonname.localScale.x + enlargsize, 1, buttonname.localScale.z + enlargsize);
+        yield return new WaitForSeconds(clicksound.length);
+        buttonname.localScale = new Vector3(buttonname.localScale.x - enlargsize, 1, buttonname.localScale.z - enlargsize);
+        buttonisready = true;
+        Application.LoadLevel("StoreScene");
+    }
+    public virtual void Main()
+    {
+    }
+}
