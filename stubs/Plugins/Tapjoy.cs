@@ -1,0 +1,24 @@
+// Stand-in for the Tapjoy offer-wall plug-in: no offers are shown; its points are held here and answered by SendMessage to the object named in `listener`.
+using UnityEngine;
+
+public class TapjoyPlugin : MonoBehaviour
+{
+	public static bool TabIsActive;
+	public static int points;
+	public static string listener = "TabJoyCtrl";
+	public static void ShowOffers() { Debug.Log("Tapjoy: offers shown"); }
+	public static void ActionComplete(string actionID) { Debug.Log("Tapjoy: action complete " + actionID); }
+	public static void GetTapPoints() { Answer("GotTapPoints", points.ToString()); }
+	public static void SpendTapPoints(int amount)
+	{
+		if (amount <= points) { points -= amount; Answer("SpentTapPoints", points.ToString()); }
+		else Answer("SpendTapPointsFailed", "not enough points");
+	}
+	static void Answer(string method, string value)
+	{
+		GameObject go = GameObject.Find(listener);
+		if (go != null) go.SendMessage(method, value);
+	}
+}
+
+public class TapjoyEvent { }

@@ -1,0 +1,233 @@
+// Stand-in for the Unity engine's looks, sound, physics bodies, camera and assets: they hold state only; nothing is drawn or simulated.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object { public int width, height; }
+	public class Texture2D : Texture
+	{
+		internal byte[] data;
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public bool LoadImage(byte[] bytes) { data = bytes; return bytes != null; }
+	}
+	public class Font : Object { }
+	public class Shader : Object { }
+
+	public class Material : Object
+	{
+		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public int renderQueue = 2000;
+		public Material() { }
+		public Material(Material source) { CopyFrom(source); }
+		void CopyFrom(Material s)
+		{
+			name = s.name; color = s.color; mainTexture = s.mainTexture; renderQueue = s.renderQueue;
+			offsets = new Dictionary<string, Vector2>(s.offsets); scales = new Dictionary<string, Vector2>(s.scales);
+		}
+		internal override Object CloneAsset() { return new Material(this); }
+		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+		public void SetTextureOffset(string prop, Vector2 offset) { offsets[prop] = offset; }
+		public Vector2 GetTextureOffset(string prop) { Vector2 v; return offsets.TryGetValue(prop, out v) ? v : Vector2.zero; }
+		public void SetTextureScale(string prop, Vector2 scale) { scales[prop] = scale; }
+		public Vector2 GetTextureScale(string prop) { Vector2 v; return scales.TryGetValue(prop, out v) ? v : new Vector2(1, 1); }
+	}
+
+	public class Renderer : Component
+	{
+		Material shared;
+		bool own;
+		public bool enabled = true;
+		public Material sharedMaterial { get { return shared; } set { shared = value; own = false; } }
+		// Each renderer gets its own copy of its material the first time code asks for it, as in the engine.
+		public Material material
+		{
+			get
+			{
+				if (!own) { shared = shared == null ? new Material { name = name } : new Material(shared); own = true; }
+				return shared;
+			}
+			set { shared = value; own = true; }
+		}
+		public Bounds bounds { get { return new Bounds(transform.position, Abs(transform.lossyScale)); } }
+		internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
+		internal override void OnCloned() { own = false; }
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Font font;
+		public float characterSize = 1;
+		public Color color = Color.white;
+	}
+
+	public class GUIText : Behaviour { public string text = ""; }
+
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 5, fieldOfView = 60;
+		public bool orthographic;
+		// The main camera is the scene's camera tagged MainCamera.
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in Engine.objects)
+					if (go.inScene && go.activeInHierarchy && go.tag == "MainCamera" && go.camera != null) return go.camera;
+				return null;
+			}
+		}
+		// Screen and world map one to one; a ray goes along +z from in front of the scene.
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, -1), Vector3.forward); }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+	}
+
+	public class AudioClip : Object
+	{
+		float len = 0.2f;
+		public float length { get { return len; } }
+		public bool isReadyToPlay { get { return true; } }
+		public static AudioClip Create(string name, float length) { return new AudioClip { name = name, len = length }; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		float began = -1;
+		bool paused;
+		public AudioClip clip;
+		public float volume = 1, pitch = 1;
+		public bool loop, mute, playOnAwake = true;
+		public bool isPlaying { get { return began >= 0 && !paused && clip != null && (loop || Time.time - began < clip.length); } }
+		public void Play() { began = Time.time; paused = false; }
+		public void Stop() { began = -1; paused = false; }
+		public void Pause() { paused = true; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+	}
+
+	public class AnimationState
+	{
+		internal float began = float.NaN;
+		public string name;
+		public float speed = 1, length = 1, weight = 1;
+		public WrapMode wrapMode;
+		public bool enabled;
+		public float time
+		{
+			get { return float.IsNaN(began) ? 0 : (Time.time - began) * speed; }
+			set { began = speed == 0 ? Time.time : Time.time - value / speed; }
+		}
+		public float normalizedTime { get { return time / length; } set { time = value * length; } }
+	}
+
+	public class Animation : Behaviour
+	{
+		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		public WrapMode wrapMode;
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s;
+				if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name };
+				return s;
+			}
+		}
+		public bool Play() { return clip == null ? false : Play(clip.name); }
+		public bool Play(string name) { AnimationState s = this[name]; s.began = Time.time; s.enabled = true; return true; }
+		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.began = float.NaN; } }
+		public bool IsPlaying(string name)
+		{
+			AnimationState s;
+			if (!states.TryGetValue(name, out s) || !s.enabled || float.IsNaN(s.began)) return false;
+			if (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) return true;
+			float t = s.time;
+			return s.speed == 0 || t >= 0 && t <= s.length;
+		}
+		public bool isPlaying { get { foreach (string n in states.Keys) if (IsPlaying(n)) return true; return false; } }
+		internal override void OnCloned() { states = new Dictionary<string, AnimationState>(); }
+	}
+	public class AnimationClip : Object { public float length = 1; }
+
+	public class ParticleSystem : Component
+	{
+		bool playing;
+		public bool enableEmission = true;
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; }
+		public void Play(bool withChildren) { playing = true; }
+		public void Stop() { playing = false; }
+	}
+
+	public class ParticleEmitter : Component
+	{
+		public bool emit = true, enabled = true;
+	}
+
+	public class Rigidbody : Component
+	{
+		public float drag, angularDrag = 0.05f, mass = 1;
+		public bool isKinematic, useGravity = true;
+		public Vector3 velocity, angularVelocity;
+		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier) { }
+		public void AddForce(Vector3 force) { }
+	}
+
+	public class HingeJoint : Component
+	{
+		public Rigidbody connectedBody;
+		public JointSpring spring;
+		public JointLimits limits;
+		public bool useSpring, useLimits;
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		public Rigidbody attachedRigidbody
+		{
+			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
+		}
+		internal virtual Bounds World() { return new Bounds(transform.position, Renderer.Abs(transform.lossyScale)); }
+		public Bounds bounds { get { return World(); } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		internal override Bounds World() { return new Bounds(transform.TransformPoint(center), Renderer.Abs(Vector3.Scale(size, transform.lossyScale))); }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		internal override Bounds World()
+		{
+			Vector3 s = Renderer.Abs(transform.lossyScale);
+			float r = radius * Math.Max(s.x, Math.Max(s.y, s.z)) * 2;
+			return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r));
+		}
+	}
+
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f, height = 2;
+		internal override Bounds World()
+		{
+			Vector3 s = Renderer.Abs(transform.lossyScale);
+			float d = radius * 2 * Math.Max(s.x, s.z);
+			return new Bounds(transform.TransformPoint(center), new Vector3(d, Math.Max(height * s.y, d), d));
+		}
+	}
+
+	public class MeshCollider : Collider { }
+}
