@@ -523,6 +523,7 @@ public class StartLoader : MonoBehaviour
 				newsloadingisdone=true;
 				break;
 			}
+			break;
 		}
 	}
 	

@@ -63,6 +63,7 @@ namespace GameServer
 
         public void Stop()
         {
+            if (listener == null || !listener.IsListening) return;
             listener.Close();
             thread.Join();
         }

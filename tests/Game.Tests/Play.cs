@@ -1,4 +1,4 @@
-// Test helper: a fresh game for each test (the game's statics as at start, a new PlayerPrefs file) and the stand-in server in this process.
+// Test helper: each Boot is a fresh start of the game (its statics as at start, the engine reset) on this test's PlayerPrefs file, against the stand-in server in this process.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,9 +13,19 @@ public class Play : IDisposable
 	static Dictionary<FieldInfo, object> start;
 	public GameServer.Server server;
 	public string prefs = Path.GetTempFileName();
-	public StringWriter output = new StringWriter();
+	public StringWriter log = new StringWriter();
+	TextWriter console = Console.Out;
 
 	public Play(bool network = true, int news = 0)
+	{
+		server = new GameServer.Server(GameServer.Server.FreePort(), news);
+		if (network) server.Start();
+		Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
+		Console.SetOut(log);
+		Boot(false);
+	}
+
+	public void Boot(bool frame = true)
 	{
 		if (start == null)
 		{
@@ -28,25 +38,22 @@ public class Play : IDisposable
 		}
 		foreach (KeyValuePair<FieldInfo, object> kv in start)
 			kv.Key.SetValue(null, kv.Value is System.Array ? ((System.Array)kv.Value).Clone() : kv.Value is UnityScript.Lang.Array ? new UnityScript.Lang.Array(0) : kv.Value);
-		Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
-		if (network) { server = new GameServer.Server(GameServer.Server.FreePort(), news); server.Start(); }
+		Scenes.Boot(server.Url);
+		if (frame) Engine.Frame();
 	}
-
-	public string Url { get { return server != null ? server.Url : "http://127.0.0.1:9/"; } }
-
-	public void Boot() { Scenes.Boot(Url); Engine.Frame(); }
 
 	// Runs typed lines as the Player does and returns what they showed.
 	public string Do(params string[] lines)
 	{
-		output.GetStringBuilder().Clear();
+		StringWriter output = new StringWriter();
 		foreach (string l in lines) Commands.Run(l, output);
 		return output.ToString();
 	}
 
 	public void Dispose()
 	{
-		if (server != null) server.Stop();
+		Console.SetOut(console);
+		server.Stop();
 		File.Delete(prefs);
 	}
 }
