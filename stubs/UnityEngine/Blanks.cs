@@ -13,7 +13,7 @@ namespace UnityEngine
 		static IEnumerable<FieldInfo> Serialized(Type t)
 		{
 			foreach (FieldInfo f in t.GetFields(All))
-				if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized && !f.IsInitOnly) yield return f;
+				if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) yield return f;
 		}
 
 		internal static void Fill(Component c) { Fill(c, "", c.gameObject.template ? c.transform : null, 0); }

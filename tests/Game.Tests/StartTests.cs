@@ -63,6 +63,22 @@ public class StartTests
 	}
 
 	[Fact]
+	public void TamperedLostScoreIsNotSent()
+	{
+		using (Play p = new Play())
+		{
+			p.Boot();
+			p.Do("wait 3");
+			PlayerPrefs.SetString("Lo_SSatError", "500,1980");
+			p.Boot();
+			p.Do("wait 3");
+			Assert.Equal("out", BlackBox.curMyWorldRank);
+			Assert.True(PlayerPrefs.HasKey("Lo_SSatError"));
+			Assert.Equal("2_MainMenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
 	public void NewsSlideshowPagesLinksAndCloses()
 	{
 		using (Play p = new Play(news: 2))
