@@ -9,10 +9,8 @@ namespace UnityEngine
 	{
 		internal byte[] data;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] bytes) { data = bytes; return bytes != null; }
 	}
 	public class Font : Object { }
-	public class Shader : Object { }
 
 	public class Material : Object
 	{
@@ -69,15 +67,13 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5, fieldOfView = 60;
-		public bool orthographic;
 		// The main camera is the scene's camera tagged MainCamera.
 		public static Camera main
 		{
 			get
 			{
 				foreach (GameObject go in Engine.objects)
-					if (go.inScene && go.activeInHierarchy && go.tag == "MainCamera" && go.camera != null) return go.camera;
+					if (go.inScene && go.activeInHierarchy && go.tag == "MainCamera" && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
 				return null;
 			}
 		}
@@ -89,10 +85,8 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		float len = 0.2f;
-		public float length { get { return len; } }
+		public float length { get { return 0.2f; } }
 		public bool isReadyToPlay { get { return true; } }
-		public static AudioClip Create(string name, float length) { return new AudioClip { name = name, len = length }; }
 	}
 
 	public class AudioSource : Behaviour
@@ -101,7 +95,7 @@ namespace UnityEngine
 		bool paused;
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		public bool isPlaying { get { return began >= 0 && !paused && clip != null && (loop || Time.time - began < clip.length); } }
 		public void Play() { began = Time.time; paused = false; }
 		public void Stop() { began = -1; paused = false; }
@@ -114,23 +108,19 @@ namespace UnityEngine
 	{
 		internal float began = float.NaN;
 		public string name;
-		public float speed = 1, length = 1, weight = 1;
+		public float speed = 1, length = 1;
 		public WrapMode wrapMode;
-		public bool enabled;
+		internal bool enabled;
 		public float time
 		{
 			get { return float.IsNaN(began) ? 0 : (Time.time - began) * speed; }
 			set { began = speed == 0 ? Time.time : Time.time - value / speed; }
 		}
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
 
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		public AnimationState this[string name]
 		{
 			get
@@ -140,9 +130,7 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool Play() { return clip == null ? false : Play(clip.name); }
 		public bool Play(string name) { AnimationState s = this[name]; s.began = Time.time; s.enabled = true; return true; }
-		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.began = float.NaN; } }
 		public bool IsPlaying(string name)
 		{
 			AnimationState s;
@@ -151,19 +139,15 @@ namespace UnityEngine
 			float t = s.time;
 			return s.speed == 0 || t >= 0 && t <= s.length;
 		}
-		public bool isPlaying { get { foreach (string n in states.Keys) if (IsPlaying(n)) return true; return false; } }
 		internal override void OnCloned() { states = new Dictionary<string, AnimationState>(); }
 	}
-	public class AnimationClip : Object { public float length = 1; }
 
 	public class ParticleSystem : Component
 	{
 		bool playing;
 		public bool enableEmission = true;
-		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
 		public void Play(bool withChildren) { playing = true; }
-		public void Stop() { playing = false; }
 	}
 
 	public class ParticleEmitter : Component
@@ -173,11 +157,9 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float drag, angularDrag = 0.05f, mass = 1;
-		public bool isKinematic, useGravity = true;
-		public Vector3 velocity, angularVelocity;
+		public float drag;
+		public bool isKinematic;
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier) { }
-		public void AddForce(Vector3 force) { }
 	}
 
 	public class HingeJoint : Component
@@ -185,7 +167,6 @@ namespace UnityEngine
 		public Rigidbody connectedBody;
 		public JointSpring spring;
 		public JointLimits limits;
-		public bool useSpring, useLimits;
 	}
 
 	public class Collider : Component
@@ -228,6 +209,4 @@ namespace UnityEngine
 			return new Bounds(transform.TransformPoint(center), new Vector3(d, Math.Max(height * s.y, d), d));
 		}
 	}
-
-	public class MeshCollider : Collider { }
 }

@@ -7,7 +7,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Object
 	{
@@ -33,7 +32,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clones.Instantiate(original, position, rotation); }
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
@@ -71,7 +69,6 @@ namespace UnityEngine
 			components.Add(trans);
 			Engine.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name) { foreach (Type t in types) AddComponent(t); }
 
 		public Transform transform { get { return trans; } }
 		public GameObject gameObject { get { return this; } }
@@ -107,36 +104,23 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
-		public Component[] GetComponents(Type t)
-		{
-			List<Component> l = new List<Component>();
-			foreach (Component c in components) if (t.IsInstanceOfType(c) && !c.destroyed) l.Add(c);
-			return l.ToArray();
-		}
 		public Component GetComponentInChildren(Type t)
 		{
 			if (activeInHierarchy) { Component c = GetComponent(t); if (c != null) return c; }
 			foreach (Transform ch in trans.children) { Component c = ch.gameObject.GetComponentInChildren(t); if (c != null) return c; }
 			return null;
 		}
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			List<T> l = new List<T>();
-			Collect(l, includeInactive);
+			Collect(l);
 			return l.ToArray();
 		}
-		void Collect<T>(List<T> l, bool inactive) where T : Component
+		void Collect<T>(List<T> l) where T : Component
 		{
-			if (!inactive && !activeInHierarchy) return;
+			if (!activeInHierarchy) return;
 			foreach (Component c in components) if (c is T && !c.destroyed) l.Add((T)c);
-			foreach (Transform ch in trans.children) ch.gameObject.Collect(l, inactive);
+			foreach (Transform ch in trans.children) ch.gameObject.Collect(l);
 		}
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
@@ -144,17 +128,12 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour) Engine.Call(c, methodName, value);
 		}
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		// With '/' the name is a path through the hierarchy; a leading '/' starts at a root object. Only active objects are found.
 		public static GameObject Find(string name)
@@ -171,15 +150,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Engine.objects) if (go.inScene && go.activeInHierarchy && go.tag == tag) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.objects.FindAll(go => go.inScene && go.activeInHierarchy && go.tag == tag).ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -193,23 +163,15 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return go.tag == t; }
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type t) { return go.GetComponents(t); }
 		public Component GetComponentInChildren(Type t) { return go.GetComponentInChildren(t); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Animation animation { get { return go.animation; } }
-		public Camera camera { get { return go.camera; } }
 		public HingeJoint hingeJoint { get { return go.hingeJoint; } }
-		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return go.particleSystem; } }
 		internal virtual void OnCloned() { }
 	}
 
@@ -223,23 +185,13 @@ namespace UnityEngine
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = Engine.Find(GetType(), methodName, 0);
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
-		}
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
-		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.RemoveAll(c => c.owner == this && c.stack.Contains(routine)); }
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return Engine.invokes.Exists(i => i.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal List<Transform> children = new List<Transform>();
 		Transform parent_;
@@ -265,9 +217,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 		public Transform root { get { Transform t = this; while (t.parent_ != null) t = t.parent_; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Vector3 lossyScale { get { return parent_ == null ? localScale : Vector3.Scale(parent_.lossyScale, localScale); } }
 		public Vector3 position
 		{
@@ -281,7 +230,6 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -289,13 +237,11 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public void Translate(Vector3 t) { position += rotation * t; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void RotateAroundLocal(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle * 180f / Mathf.PI, axis); }
-		public void LookAt(Vector3 p) { rotation = Quaternion.LookRotation(p - position); }
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -308,8 +254,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parent_) if (t == p) return true; return false; }
 		internal void Detach() { if (parent_ != null) parent_.children.Remove(this); parent_ = null; }
 	}
 }

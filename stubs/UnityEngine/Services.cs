@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static float time { get { return time_; } }
 		public static float fixedTime { get { return fixedTime_; } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : frame * timeScale; } }
-		public static float realtimeSinceStartup { get { return time_; } }
 		internal static void Reset() { time_ = fixedTime_ = 0; frameCount = 0; timeScale = 1; inFixed = false; }
 	}
 
@@ -30,7 +29,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && Engine.mouseDown; }
 		public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
 		public static bool GetKey(string name) { return name == "escape" && Engine.keys.Contains(KeyCode.Escape); }
-		public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
 	}
 
 	public static class Screen
@@ -71,7 +69,6 @@ namespace UnityEngine
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance); }
 
 		// Slab test of a ray against a box.
 		static bool Hits(Ray r, Bounds b, out float d)
@@ -140,7 +137,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName = "";
-		public static bool isPlaying = true;
 		public static void LoadLevel(string name) { Engine.LoadLater(name); }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
@@ -222,10 +218,8 @@ namespace UnityEngine
 		byte[] body;
 		string err;
 		bool finished;
-		public string url;
 		public WWW(string url)
 		{
-			this.url = url;
 			try { task = client.GetAsync(url); }
 			catch (Exception e) { err = e.Message; finished = true; }
 		}
@@ -242,12 +236,10 @@ namespace UnityEngine
 			catch (Exception e) { err = e.GetBaseException().Message; body = null; }
 		}
 		public bool isDone { get { Finish(); return true; } }
-		public float progress { get { Finish(); return 1; } }
 		public string error { get { Finish(); return err; } }
 		public byte[] bytes { get { Finish(); return body ?? new byte[0]; } }
 		public string text { get { Finish(); return body == null ? "" : Encoding.UTF8.GetString(body); } }
-		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
-		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
+		public void LoadImageIntoTexture(Texture2D tex) { tex.data = bytes; }
 		public static string EscapeURL(string s) { return s == null ? "" : Uri.EscapeDataString(s).Replace("%20", "+"); }
 	}
 }
