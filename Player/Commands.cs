@@ -6,7 +6,8 @@ using UnityEngine;
 
 public static class Commands
 {
-	const float Frame = 1f / 60f;
+	// After a press the game is given this long to answer it (a button's click sound plays before its action).
+	const float Settle = 0.5f;
 
 	static GameObject Named(string name)
 	{
@@ -27,7 +28,7 @@ public static class Commands
 			Engine.mousePosition = at + move * ((float)i / frames);
 		}
 		Engine.mouseDown = false;
-		Engine.Frame();
+		Engine.Run(Settle);
 	}
 
 	// Runs one typed line; what it shows goes to output.
@@ -43,7 +44,7 @@ public static class Commands
 				Engine.keys.Add(KeyCode.Escape);
 				for (int i = 0; i < 3; i++) Engine.Frame();
 				Engine.keys.Clear();
-				Engine.Frame();
+				Engine.Run(Settle);
 				break;
 			case "wait": Engine.Run(F(a[1])); break;
 			case "move": Named(a[1]).transform.position = new Vector3(F(a[2]), F(a[3]), F(a[4])); break;

@@ -144,10 +144,9 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		bool playing;
 		public bool enableEmission = true;
-		public void Play() { playing = true; }
-		public void Play(bool withChildren) { playing = true; }
+		public void Play() { }
+		public void Play(bool withChildren) { }
 	}
 
 	public class ParticleEmitter : Component
