@@ -101,12 +101,12 @@ namespace UnityEngine
 			if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
 		}
 
-		internal static void Call(Component c, string name, object arg)
+		// A message with an argument goes to a method that takes one, else to one that takes none.
+		internal static void Call(MonoBehaviour mb, string name, object arg)
 		{
-			MethodInfo m = Find(c.GetType(), name, 1);
-			if (m != null) { Invoke(c, m, new object[] { arg }); return; }
-			m = Find(c.GetType(), name, 0);
-			if (m != null) { object r = Invoke(c, m, null); if (r is IEnumerator) StartCoroutine((MonoBehaviour)c, (IEnumerator)r); }
+			MethodInfo m = Find(mb.GetType(), name, 1);
+			if (m != null) Invoke(mb, m, new object[] { arg });
+			else Send(mb, name);
 		}
 
 		static object Invoke(object target, MethodInfo m, object[] args)

@@ -126,7 +126,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour) Engine.Call(c, methodName, value);
+				if (c is MonoBehaviour) Engine.Call((MonoBehaviour)c, methodName, value);
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

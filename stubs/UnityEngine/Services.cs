@@ -130,7 +130,7 @@ namespace UnityEngine
 		{
 			if (to.destroyed || !to.gameObject.activeInHierarchy) return;
 			foreach (Component c in to.gameObject.components.ToArray())
-				if (c is MonoBehaviour && Engine.Find(c.GetType(), message, 1) != null) Engine.Call(c, message, other);
+				if (c is MonoBehaviour && Engine.Find(c.GetType(), message, 1) != null) Engine.Call((MonoBehaviour)c, message, other);
 		}
 	}
 
