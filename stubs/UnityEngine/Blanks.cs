@@ -58,7 +58,7 @@ namespace UnityEngine
 			if (t != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(t) && (!typeof(MonoBehaviour).IsAssignableFrom(t) || Engine.Stand(t)))) return null;
 			GameObject go = new GameObject(name);
 			go.transform.position = Engine.NextSpot();
-			if (t == typeof(Collider) || typeof(Collider).IsAssignableFrom(t) && t.IsAbstract) t = typeof(BoxCollider);
+			if (t == typeof(Collider)) t = typeof(BoxCollider);
 			Component c = t == typeof(GameObject) || t == typeof(Transform) ? null : go.AddComponent(t);
 			if (!(c is Renderer)) go.AddComponent<Renderer>();
 			if (!(c is Collider)) go.AddComponent<BoxCollider>();
@@ -116,9 +116,10 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
-			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(All))
-					if (!f.IsInitOnly && !(t == typeof(MonoBehaviour))) f.SetValue(to, Copy(f.GetValue(from), map, 0));
+			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+				if (t != typeof(MonoBehaviour))
+					foreach (FieldInfo f in t.GetFields(All))
+						if (!f.IsInitOnly) f.SetValue(to, Copy(f.GetValue(from), map, 0));
 			to.OnCloned();
 		}
 
