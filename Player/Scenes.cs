@@ -1,14 +1,18 @@
 // The host's part of the start: builds the boot scene and each level's scene (stand-ins for the scene files), as the phone's player loads them.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	// A fresh engine with the boot scene: the BlackBox object, kept across scenes, that loads 1_StartLoader.
 	public static void Boot(string server)
 	{
 		Engine.Reset();
 		Engine.Register("1_StartLoader", StartLoaderScene);
-		Engine.Register("2_MainMenu", () => Common());
+		Engine.Register("2_MainMenu", MainMenuScene);
+		Engine.Register("3_MainGame", MainGameScene);
+		Engine.Register("4_StoreScene", StoreScene);
+		Engine.Register("5_Collection", CollectionScene);
+		Engine.Register("Ranking", RankingScene);
 		Engine.Build(() =>
 		{
 			GameObject go = new GameObject("BlackBox Obj");

@@ -1,0 +1,10 @@
+// Stand-in for the scene file of level 4_StoreScene: adds the game's components and wires them; the engine fills the rest with blank placeholders.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void StoreScene()
+	{
+		Common();
+	}
+}
