@@ -9,11 +9,16 @@ public static class Commands
 	// After a press the game is given this long to answer it (a button's click sound plays before its action).
 	const float Settle = 0.5f;
 
-	static GameObject Named(string name)
+	// The n-th (from 1, in the order they were made) active object of that name or '/' path, as GameObject.Find finds the first.
+	static GameObject Named(string name, int n = 1)
 	{
-		GameObject go = GameObject.Find(name);
-		if (go == null) throw new ArgumentException("no active object " + name);
-		return go;
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+		{
+			string path = "";
+			for (Transform p = t; p != null; p = p.parent) path = "/" + p.name + path;
+			if ((name.StartsWith("/") ? path == name : path.EndsWith("/" + name)) && --n == 0) return t.gameObject;
+		}
+		throw new ArgumentException("no active object " + name);
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -38,7 +43,7 @@ public static class Commands
 		if (a.Length == 0) return;
 		switch (a[0])
 		{
-			case "touch": Press(Camera.main.WorldToScreenPoint(Named(a[1]).transform.position), Vector3.zero, 3); break;
+			case "touch": Press(Camera.main.WorldToScreenPoint(Named(a[1], a.Length > 2 ? int.Parse(a[2]) : 1).transform.position), Vector3.zero, 3); break;
 			case "drag": Press(Camera.main.WorldToScreenPoint(Named(a[1]).transform.position), new Vector3(F(a[2]), F(a[3]), 0), 10); break;
 			case "key":
 				Engine.keys.Add(KeyCode.Escape);

@@ -698,6 +698,8 @@ public virtual  IEnumerator  SetButtonServerAction (){
 				buttonisready = true;
 				thecost = 0;
 			}else{
+				b_selected = false;
+				t_selected = false;
 				BlackBox.curBombid = b_selected_id;
 				BlackBox.curTimeid = t_selected_id;
 				IntBombandTimeDB();
