@@ -26,7 +26,7 @@ namespace GameServer
 			public bool UsedCode;
 		}
 
-		// Purchase signatures that count as paid (command 5); a test adds the ones its billing stand-in issued.
+		// Purchase signatures that count as paid, once each (command 5); a test adds the ones its billing stand-in issued.
 		public static HashSet<string> Signatures = new HashSet<string>();
 
 		readonly int port, news;
@@ -121,7 +121,7 @@ namespace GameServer
 						int n = Num(q, "productnum", 1, Settings.RubyQuantity.Length - 1);
 						if (!HashOk(q, q["appid"] + q["productnum"] + "5")) return "Error";
 						bool paid;
-						lock (Signatures) paid = Signatures.Contains(q["sign"] ?? "");
+						lock (Signatures) paid = Signatures.Remove(q["sign"] ?? ""); // each signature pays once
 						if (!paid) return "PurchaseFail";
 						p.Ruby += Settings.RubyQuantity[n - 1] + Settings.RubyBonus[n - 1];
 						return p.Ruby.ToString();

@@ -1,4 +1,5 @@
-// Stand-in for the Google in-app billing plug-in: it holds the purchase state the game polls; nothing is charged.
+// Stand-in for the Google in-app billing plug-in: it holds the purchase state the game polls; nothing is charged, every purchase answers unpaid unless a test's own call paid it.
+using System;
 using UnityEngine;
 
 public class GoogleIAB : MonoBehaviour
@@ -8,9 +9,26 @@ public class GoogleIAB : MonoBehaviour
 
 public class IABUIManager : MonoBehaviour
 {
-	public static string[] skus = new string[0];
-	public virtual void StartPurchase(string sku) { Debug.Log("Google billing: purchase " + sku); }
-	public virtual void ConsumePurchase(string sku) { Debug.Log("Google billing: consume " + sku); }
+	// One product id per pack the stand-in server sells (its ruby products less the offer-wall row).
+	public static string[] skus = { "ruby_pack_1", "ruby_pack_2", "ruby_pack_3", "ruby_pack_4" };
+	static string paid;
+
+	// Test-only: the next purchase answers paid with the returned signature (the test has its server accept it).
+	public static string PayNextPurchase() { return paid = Guid.NewGuid().ToString("N"); }
+
+	public virtual void StartPurchase(string sku)
+	{
+		Debug.Log("Google billing: purchase " + sku);
+		GoogleIABEventListener.gotsignature = paid ?? string.Empty;
+		GoogleIABEventListener.curstaus = paid != null ? "RESULT_OK" : "RESULT_SERVICE_UNAVAILABLE";
+		if (paid != null) GoogleIABEventListener.nospend = sku; // owned until consumed
+		paid = null;
+	}
+	public virtual void ConsumePurchase(string sku)
+	{
+		Debug.Log("Google billing: consume " + sku);
+		if (GoogleIABEventListener.nospend == sku) GoogleIABEventListener.nospend = string.Empty;
+	}
 }
 
 public class GoogleIABEventListener : MonoBehaviour

@@ -1,11 +1,13 @@
-// Stand-in for the Tapjoy offer-wall plug-in: no offers are shown; its points are held here and answered by SendMessage to the object named in `listener`.
+// Stand-in for the Tapjoy offer-wall plug-in: the wall is only logged; its points (added only by a test) are held here and answered by SendMessage to the object named in `listener`.
 using UnityEngine;
 
 public class TapjoyPlugin : MonoBehaviour
 {
 	public static bool TabIsActive;
-	public static int points;
+	static int points;
 	public static string listener = "TabJoyCtrl";
+	// Test-only: points the player collected on the wall.
+	public static void AddPoints(int amount) { points += amount; }
 	public static void ShowOffers() { Debug.Log("Tapjoy: offers shown"); }
 	public static void ActionComplete(string actionID) { Debug.Log("Tapjoy: action complete " + actionID); }
 	public static void GetTapPoints() { Answer("GotTapPoints", points.ToString()); }
