@@ -161,7 +161,7 @@ namespace GameServer
 					case "11":
 						p.Ruby += Settings.MissionRuby;
 						p.Mission++;
-						return p.Ruby + "," + p.Mission;
+						return p.Ruby + "," + (p.Mission + 1);   // the mission the player is now on, counted from 1 as in the profile (12)
 					case "12":
 					case "122":
 						return p.Country + "," + p.Name + "," + p.Level + "," + p.Joystick + "," + p.Hook + "," + p.Best + ","
