@@ -5,6 +5,66 @@ public static partial class Scenes
 {
 	static void CollectionScene()
 	{
-		Common();
+		Multi_Lang_Set lang = Common();
+		// The row templates come first, so their blank parts (and the rows copied from them, which go down from there) sit below the buttons.
+		GameObject chrow = Engine.Template(new GameObject("chListBox"));
+		ChList_Logic row = chrow.AddComponent<ChList_Logic>();
+		// A row's not-found mark and special background are pictures; here they are words after the name, so that `texts` shows them.
+		row.nameText = Words("nameText", "", chrow);
+		row.notfoundicon = Words("notfoundicon", "not found", chrow).renderer;
+		row.sp_bg = Words("sp_bg", "special", chrow).renderer;
+		GameObject order = Engine.Template(new GameObject("OrderList_Block"));
+		order.AddComponent<Mission_Oder_Block>();
+
+		Collection_Logic cl = new GameObject("Collection_Logic").AddComponent<Collection_Logic>();
+		Mission_Logic ml = new GameObject("Mission_Logic").AddComponent<Mission_Logic>();
+		cl.importlang = ml.importlang = lang;
+		cl.importblackbox = ml.importblackbox = Box();
+		cl.importmission = ml;
+		ml.importcollection = cl;
+		cl.maincamera = Camera.main;
+		// The book's rows sit in the character tab, the order rows and plates in the mission tab, so each tab hides its own.
+		cl.ch_tab_group = new GameObject("ch_tab_group");
+		cl.targetfolder = Child("targetfolder", cl.ch_tab_group);
+		cl.mi_tab_group = new GameObject("mi_tab_group");
+		ml.OrderList_Folder = Child("OrderList_Folder", cl.mi_tab_group);
+		cl.chListBox = chrow;
+		ml.OrderList_Block = order;
+		cl.ChPrefabs = new GameObject[DollNames.Length];
+		cl.chTextureArray = new Texture[DollNames.Length];
+		for (int i = 0; i < DollNames.Length; i++)
+		{
+			cl.ChPrefabs[i] = DollTemplate(i);
+			cl.chTextureArray[i] = Photo(DollNames[i]);
+		}
+		// The 20 mission plates, with their pictures of the board, empty and cleared.
+		cl.Jupsis = ml.Jupsi = new GameObject[20];
+		ml.DomaEmptyTexture = new Texture[20];
+		ml.DomaClearTexture = new Texture[20];
+		for (int i = 0; i < 20; i++)
+		{
+			cl.Jupsis[i] = Child("Jupsi" + i, cl.mi_tab_group).gameObject;
+			cl.Jupsis[i].transform.position = new Vector3(12 + 12 * i, 840, 0);
+			cl.Jupsis[i].AddComponent<BoxCollider>();
+			cl.Jupsis[i].AddComponent<Jupsi_Ctrl>();
+			ml.DomaEmptyTexture[i] = Photo("DomaEmpty" + i);
+			ml.DomaClearTexture[i] = Photo("DomaClear" + i);
+		}
+	}
+
+	static Transform Child(string name, GameObject group)
+	{
+		Transform t = new GameObject(name).transform;
+		t.parent = group.transform;
+		return t;
+	}
+
+	static TextMesh Words(string name, string text, GameObject row)
+	{
+		Transform t = Child(name, row);
+		t.gameObject.AddComponent<Renderer>();
+		TextMesh m = t.gameObject.AddComponent<TextMesh>();
+		m.text = text;
+		return m;
 	}
 }

@@ -69,4 +69,12 @@ public static partial class Scenes
 		d.char_score = DollScore(i);
 		return d;
 	}
+
+	// A doll template (prefab) named after doll i, with its Doll_Script data.
+	public static GameObject DollTemplate(int i)
+	{
+		GameObject go = Engine.Template(new GameObject(DollNames[i]));
+		Doll(go.AddComponent<Doll_Script>(), i);
+		return go;
+	}
 }
