@@ -143,9 +143,8 @@ public class Ranking_Logic : MonoBehaviour
         }
         if (myrank_text.text != "500+")
         {
-            // Uses the rank as an index into the score list, so s_array needs at least myranking+1
-            // fields.
-            mytopscore = int.Parse((String)(s_array[myranking]));
+            // The player's own row is at index rank-1 of the score list (rank 1 is the first field).
+            mytopscore = int.Parse((String)(s_array[myranking - 1]));
         }
         myTopScore_text.text = string.Empty + mytopscore;
     }
@@ -346,7 +345,7 @@ public class Ranking_Logic : MonoBehaviour
         yield return new WaitForSeconds(clicksound.length);
         buttonname.localScale = new Vector3(buttonname.localScale.x - enlargsize, 1, buttonname.localScale.z - enlargsize);
         buttonisready = true;
-        Application.LoadLevel("StoreScene");
+        Application.LoadLevel("4_StoreScene");
     }
     public virtual void Main()
     {

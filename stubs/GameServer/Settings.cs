@@ -52,8 +52,8 @@ namespace GameServer
 		// Rubies given for each mission reward (command 11).
 		public const int MissionRuby = 3;
 
-		// Rows on the ranking board.
-		public const int BoardSize = 100;
+		// Rows on the ranking board: the ranking screen shows a player beyond them as "500+".
+		public const int BoardSize = 500;
 
 		// News pages: {0} is the server's port, {1} the page number (1-based). No "http://"; the images are served by this server.
 		public const string NewsImage = "127.0.0.1:{0}/news{1}.png";
