@@ -52,6 +52,13 @@ public static partial class Scenes
 
 	static Bg_Group Bg(string name, int lvl, int cost) { return new Bg_Group { name = name, lvl = lvl, cost = cost, photo = Photo(name) }; }
 
+	// List-row templates (prefabs), one maker per row type: a template object with its row script and the whole item list.
+	static T Row<T>(string name) where T : Component { return Engine.Template(new GameObject(name)).AddComponent<T>(); }
+	public static Hook_List_Logic HookRow(string name) { Hook_List_Logic r = Row<Hook_List_Logic>(name); r.hook = Hooks(); return r; }
+	public static Joy_List_Logic JoyRow(string name) { Joy_List_Logic r = Row<Joy_List_Logic>(name); r.joy = Joys(); return r; }
+	public static Box_List_Logic BoxRow(string name) { Box_List_Logic r = Row<Box_List_Logic>(name); r.box = Boxes(); return r; }
+	public static BG_List_Logic BgRow(string name) { BG_List_Logic r = Row<BG_List_Logic>(name); r.bg = Backgrounds(); return r; }
+
 	// Dolls: the names the mission tables ask for, each with its score; the guide is "title;description" as the collection splits it.
 	public static readonly string[] DollNames = {
 		"Tuna Boy", "Fatty Toro Boy", "Gay Toro", "Cucumber Roll", "Tuna Roll", "Mountain Boy", "Kanpyon", "Ikura Baby",

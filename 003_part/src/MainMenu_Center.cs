@@ -1108,7 +1108,7 @@ public class MainMenu_Center : MonoBehaviour
 			   StartCoroutine_Auto(((UserInfo_Ctrl)popup.userinfopop.group.GetComponent(typeof(UserInfo_Ctrl))).CallUserInfo(SelUserNum,true));
 			}
 			
-			else if(btn == ((ScoreList_Block)AllRankBlock[SelUserNum].GetComponent(typeof(ScoreList_Block))).userinfobutton.transform)
+			else if(SelUserNum < AllRankBlock.Length && btn == ((ScoreList_Block)AllRankBlock[SelUserNum].GetComponent(typeof(ScoreList_Block))).userinfobutton.transform)
 			{
 			   PopUpTurnOn(popup.userinfopop.group);
                

@@ -134,6 +134,7 @@ public class Tutorial_Logic : MonoBehaviour {
 			popup.group.SetActiveRecursively(false);
 			popupison= false;
 			
+			MainMenu_Center.Popis_On = false;
 			//for TodayBonus
 			if(BlackBox.TodayBonusIs == true){
 				StartCoroutine( importmainmenu.CheckTodayCoinBonusChecker() );
