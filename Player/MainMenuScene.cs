@@ -15,6 +15,7 @@ public static partial class Scenes
 		mm.importblackbox = bb;
 		mm.maincamera = Camera.main;
 		mm.importrubysail = RubySale(lang, true);
+		mm.importrubysail.importmainmenu = mm;
 
 		// The popups the scene file holds closed (the menu itself closes the exit, message and speaker popups).
 		p.invBonusPop.group = Closed("popup.invBonusPop.group");
