@@ -69,4 +69,20 @@ public static partial class Scenes
 		d.char_score = DollScore(i);
 		return d;
 	}
+
+	// A doll prefab: a body and a capsule tagged Dolls on layer 9, with its Doll_Script (to be given its data) and the centre its mission mark turns on.
+	public static Doll_Script DollPrefab(string name)
+	{
+		GameObject go = Engine.Template(new GameObject(name));
+		go.tag = "Dolls";
+		go.layer = 9;
+		go.AddComponent<Rigidbody>();
+		CapsuleCollider c = go.AddComponent<CapsuleCollider>();
+		c.radius = 0.25f;
+		c.height = 0.8f;
+		Doll_Script d = go.AddComponent<Doll_Script>();
+		d.DollCenterPos = new GameObject("Center").transform;
+		d.DollCenterPos.parent = go.transform;
+		return d;
+	}
 }

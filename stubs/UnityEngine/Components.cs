@@ -156,16 +156,33 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float drag;
+		public float drag, mass = 1;
 		public bool isKinematic;
-		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier) { }
+		public Vector3 velocity;
+		// A push for one fixed step, away from the centre lowered by upwardsModifier, fading linearly to nothing at the radius.
+		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
+		{
+			float d = Vector3.Distance(transform.position, position);
+			if (isKinematic || d > radius) return;
+			Vector3 dir = (transform.position - (position - Vector3.up * upwardsModifier)).normalized;
+			velocity += dir * (force * (1 - d / radius) / mass * Time.fixedDeltaTime);
+		}
 	}
 
+	// A hinge keeps its body where it hung from its connected body when they were joined; no swing is simulated.
 	public class HingeJoint : Component
 	{
 		public Rigidbody connectedBody;
 		public JointSpring spring;
 		public JointLimits limits;
+		Rigidbody joined;
+		Vector3 offset;
+		internal void Follow()
+		{
+			if (connectedBody == null) return;
+			if (joined != connectedBody) { joined = connectedBody; offset = transform.position - connectedBody.transform.position; }
+			else transform.position = connectedBody.transform.position + offset;
+		}
 	}
 
 	public class Collider : Component

@@ -135,6 +135,7 @@ namespace UnityEngine
 				Time.inFixed = true;
 				foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Runs(mb)) Send(mb, "FixedUpdate");
 				Time.inFixed = false;
+				Physics.Joints();
 				Physics.Triggers();
 			}
 			Time.time_ = target;

@@ -101,6 +101,14 @@ namespace UnityEngine
 			return l.ToArray();
 		}
 
+		// Each fixed step, before the triggers: jointed bodies follow the bodies they hang from.
+		internal static void Joints()
+		{
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go.inScene && go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray()) if (c is HingeJoint && !c.destroyed) ((HingeJoint)c).Follow();
+		}
+
 		// After each fixed step: a trigger that overlaps another collider sends OnTriggerEnter once, then OnTriggerStay, to the scripts of both.
 		internal static void Triggers()
 		{
