@@ -37,6 +37,25 @@ public class RubySaleTests
 	}
 
 	[Fact]
+	public void PurchasesFromTheMainMenuUpdateItsHeader()
+	{
+		using (Play p = new Play())
+		{
+			PlayerPrefs.SetInt("Lo_tunumlook", 1);
+			PlayerPrefs.SetInt("Lo_InvitationRecord", 1);
+			Scenes.Market(SelectMarket.Google_Play);
+			p.Do("wait 3", "touch RubyAdd_Button", "touch RubyDataBlock(Clone)/BuyButton 1", "wait 1");
+			Assert.Contains("popup.resultmessage.messagetxt: Purchase process has been canceled.", p.Do("texts"));
+			lock (GameServer.Server.Signatures) GameServer.Server.Signatures.Add(IABUIManager.PayNextPurchase());
+			p.Do("touch popup.resultmessage.xbutton", "touch RubyAdd_Button", "touch RubyDataBlock(Clone)/BuyButton 1", "wait 1");
+			Assert.Contains("RubyNum_Android_Txt: X 20", p.Do("texts"));
+			p.Do("touch popup.resultmessage.xbutton");
+			Assert.False(MainMenu_Center.Popis_On);
+			Assert.Empty(Engine.errors);
+		}
+	}
+
+	[Fact]
 	public void OfferWallPointsAreSpentAndCreditedByTheServer()
 	{
 		using (Play p = new Play())
@@ -60,8 +79,9 @@ public class RubySaleTests
 		using (Play p = new Play())
 		{
 			Scenes.Market(SelectMarket.Google_Play);
-			TapjoyPlugin.AddPoints(9985);
 			ShopTests.Shop(p, 0);
+			TapjoyPlugin.AddPoints(9985);
+			p.Do("load 4_StoreScene", "wait 1");
 			Assert.Equal(9995, BlackBox.curRuby);
 			p.Do("touch popup.resultmessage.xbutton", "touch rubyaddbutton");
 			RubyList_Block pack = GameObject.Find("RubyDataBlock(Clone)").GetComponent<RubyList_Block>();

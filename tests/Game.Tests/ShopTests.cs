@@ -63,8 +63,8 @@ public class ShopTests
 			Assert.True(Row<Hook_List_Logic>("TwinGrip").E_mark.enabled);
 			Assert.False(Row<Hook_List_Logic>("NewbiePick").E_mark.enabled);
 			p.Boot();
-			p.Do("wait 3");
-			Assert.Equal("TwinGrip", BlackBox.curCrainID);
+			p.Do("wait 3", "load 3_MainGame", "wait 3");
+			Assert.Equal("TwinGrip", Object.FindObjectOfType<Hook_Starter>().sethookname);
 			Assert.Empty(Engine.errors);
 		}
 	}
