@@ -142,6 +142,7 @@ public static partial class Scenes
 		score.joylistDB.AddComponent<Joy_List_Logic>().joy = joys;
 		score.bglistDB = Engine.Template(new GameObject("bglistDB"));
 		score.bglistDB.AddComponent<BG_List_Logic>().bg = bgs;
+		RoundEnd(score);
 	}
 
 	// An object at a local position, on its parent's layer.

@@ -940,7 +940,7 @@ public class Score_Logic : MonoBehaviour
                     Application.LoadLevel("2_MainMenu");
                 }
             }
-            this.gameendstep = 1;
+            if (this.gameendstep == 0) this.gameendstep = 1;
         }
         else if (activeScreen == popup.nameInputPop.ccodearea_button)
         {
@@ -1369,6 +1369,7 @@ public class Score_Logic : MonoBehaviour
             else
             {
                 this.checkanyerror = false;
+                PlayerPrefs.DeleteKey("Lo_LostLevel");
                 string text2 = this.send_levelup_info.text;
                 string[] array3 = text2.Split(new char[]
                     {
