@@ -93,11 +93,9 @@ public static partial class Scenes
 		return d;
 	}
 
-	// A doll template (prefab) named after doll i, with its Doll_Script data.
+	// Doll i's prefab with its data; the round spawns these and the collection lists them.
 	public static GameObject DollTemplate(int i)
 	{
-		GameObject go = Engine.Template(new GameObject(DollNames[i]));
-		Doll(go.AddComponent<Doll_Script>(), i);
-		return go;
+		return Doll(DollPrefab("Doll"), i).gameObject;
 	}
 }

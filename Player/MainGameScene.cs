@@ -120,7 +120,7 @@ public static partial class Scenes
 		gen.ReGenTriggerNum = 3;
 		gen.genpoint = new GameObject("genpoint").transform;
 		gen.model = new GameObject[DollNames.Length];
-		for (int i = 0; i < DollNames.Length; i++) gen.model[i] = Doll(DollPrefab("Doll"), i).gameObject;
+		for (int i = 0; i < DollNames.Length; i++) gen.model[i] = DollTemplate(i);
 		Doll_Script st = DollPrefab("SandTimmer");
 		st.names = "SandTimmer";
 		gen.sandtimmeritem = st.gameObject;
