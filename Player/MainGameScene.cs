@@ -136,12 +136,9 @@ public static partial class Scenes
 		main.OrderList_Block.AddComponent<Mission_Oder_Block>();
 
 		// The item lists Score_Logic counts unlocked items from.
-		score.hooklistDB = Engine.Template(new GameObject("hooklistDB"));
-		score.hooklistDB.AddComponent<Hook_List_Logic>().hook = hooks;
-		score.joylistDB = Engine.Template(new GameObject("joylistDB"));
-		score.joylistDB.AddComponent<Joy_List_Logic>().joy = joys;
-		score.bglistDB = Engine.Template(new GameObject("bglistDB"));
-		score.bglistDB.AddComponent<BG_List_Logic>().bg = bgs;
+		score.hooklistDB = HookRow("hooklistDB").gameObject;
+		score.joylistDB = JoyRow("joylistDB").gameObject;
+		score.bglistDB = BgRow("bglistDB").gameObject;
 		RoundEnd(score);
 	}
 
