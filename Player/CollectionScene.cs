@@ -10,9 +10,12 @@ public static partial class Scenes
 		GameObject chrow = Engine.Template(new GameObject("chListBox"));
 		ChList_Logic row = chrow.AddComponent<ChList_Logic>();
 		// A row's not-found mark and special background are pictures; here they are words after the name, so that `texts` shows them.
-		row.nameText = Words("nameText", "", chrow);
-		row.notfoundicon = Words("notfoundicon", "not found", chrow).renderer;
-		row.sp_bg = Words("sp_bg", "special", chrow).renderer;
+		row.nameText = Text("nameText", chrow, Vector3.zero);
+		TextMesh notfound = Text("notfoundicon", chrow, Vector3.zero), special = Text("sp_bg", chrow, Vector3.zero);
+		notfound.text = "not found";
+		special.text = "special";
+		row.notfoundicon = notfound.renderer;
+		row.sp_bg = special.renderer;
 		GameObject order = Engine.Template(new GameObject("OrderList_Block"));
 		order.AddComponent<Mission_Oder_Block>();
 
@@ -25,9 +28,9 @@ public static partial class Scenes
 		cl.maincamera = Camera.main;
 		// The book's rows sit in the character tab, the order rows and plates in the mission tab, so each tab hides its own.
 		cl.ch_tab_group = new GameObject("ch_tab_group");
-		cl.targetfolder = Child("targetfolder", cl.ch_tab_group);
+		cl.targetfolder = Part("targetfolder", cl.ch_tab_group, Vector3.zero).transform;
 		cl.mi_tab_group = new GameObject("mi_tab_group");
-		ml.OrderList_Folder = Child("OrderList_Folder", cl.mi_tab_group);
+		ml.OrderList_Folder = Part("OrderList_Folder", cl.mi_tab_group, Vector3.zero).transform;
 		cl.chListBox = chrow;
 		ml.OrderList_Block = order;
 		cl.ChPrefabs = new GameObject[DollNames.Length];
@@ -43,28 +46,12 @@ public static partial class Scenes
 		ml.DomaClearTexture = new Texture[20];
 		for (int i = 0; i < 20; i++)
 		{
-			cl.Jupsis[i] = Child("Jupsi" + i, cl.mi_tab_group).gameObject;
+			cl.Jupsis[i] = Part("Jupsi" + i, cl.mi_tab_group, Vector3.zero);
 			cl.Jupsis[i].transform.position = new Vector3(12 + 12 * i, 840, 0);
 			cl.Jupsis[i].AddComponent<BoxCollider>();
 			cl.Jupsis[i].AddComponent<Jupsi_Ctrl>();
 			ml.DomaEmptyTexture[i] = Photo("DomaEmpty" + i);
 			ml.DomaClearTexture[i] = Photo("DomaClear" + i);
 		}
-	}
-
-	static Transform Child(string name, GameObject group)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = group.transform;
-		return t;
-	}
-
-	static TextMesh Words(string name, string text, GameObject row)
-	{
-		Transform t = Child(name, row);
-		t.gameObject.AddComponent<Renderer>();
-		TextMesh m = t.gameObject.AddComponent<TextMesh>();
-		m.text = text;
-		return m;
 	}
 }
