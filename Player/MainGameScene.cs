@@ -142,22 +142,6 @@ public static partial class Scenes
 		RoundEnd(score);
 	}
 
-	// An object at a local position, on its parent's layer.
-	static GameObject Part(string name, GameObject parent, Vector3 local)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) { go.transform.parent = parent.transform; go.layer = parent.layer; }
-		go.transform.localPosition = local;
-		return go;
-	}
-
-	static TextMesh Text(string name, GameObject parent, Vector3 local)
-	{
-		GameObject go = Part(name, parent, local);
-		go.AddComponent<Renderer>();
-		return go.AddComponent<TextMesh>();
-	}
-
 	static GameObject Hinged(GameObject go, GameObject to)
 	{
 		go.AddComponent<Rigidbody>();

@@ -83,19 +83,6 @@ public static partial class Scenes
 		return g;
 	}
 
-	// A part of the scene at a given spot under parent: a renderer, and a collider when it is touched.
-	static GameObject Piece(string name, Transform parent, Vector3 at, bool touched)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<Renderer>();
-		if (touched) go.AddComponent<BoxCollider>();
-		go.transform.parent = parent;
-		go.transform.localPosition = at;
-		return go;
-	}
-
-	static TextMesh Label(string name, Transform parent) { return Piece(name, parent, Vector3.zero, false).AddComponent<TextMesh>(); }
-
 	static Transform Slider(string name, Transform parent, float y)
 	{
 		GameObject line = Piece(name, parent, new Vector3(0, y, 0), true);

@@ -1,4 +1,4 @@
-// The host's part of the start: builds the boot scene and each level's scene (stand-ins for the scene files), as the phone's player loads them.
+// The host's part of the start: builds the boot scene and each level's scene (stand-ins for the scene files), as the phone's player loads them; the small scene-part makers every builder uses.
 using UnityEngine;
 
 public static partial class Scenes
@@ -48,4 +48,31 @@ public static partial class Scenes
 		sl.importadmanager = new GameObject("AdManager").AddComponent<AdManager>();
 		sl.importTabJoy = new GameObject("TapjoyPlugin").AddComponent<TapjoyPlugin>();
 	}
+
+	// An object at a local position, on its parent's layer.
+	static GameObject Part(string name, GameObject parent, Vector3 local)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) { go.transform.parent = parent.transform; go.layer = parent.layer; }
+		go.transform.localPosition = local;
+		return go;
+	}
+
+	static TextMesh Text(string name, GameObject parent, Vector3 local)
+	{
+		GameObject go = Part(name, parent, local);
+		go.AddComponent<Renderer>();
+		return go.AddComponent<TextMesh>();
+	}
+
+	// A part of the scene at a given spot under parent: a renderer, and a collider when it is touched.
+	static GameObject Piece(string name, Transform parent, Vector3 at, bool touched)
+	{
+		GameObject go = Part(name, parent == null ? null : parent.gameObject, at);
+		go.AddComponent<Renderer>();
+		if (touched) go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	static TextMesh Label(string name, Transform parent) { return Text(name, parent.gameObject, Vector3.zero); }
 }
