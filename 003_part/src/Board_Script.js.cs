@@ -36,11 +36,11 @@ public class Board_Script : MonoBehaviour
         n_array = (UnityScript.Lang.Array)(System.Array)BlackBox.curRankNameData.Split(',');
         shifter = startrange;
         int i;
-        // Entries are copied down to index i from the page's offset; slots beyond the page are
-        // blanked. This relies on shifter staying within the data that was split.
+        // Entries are copied down to index i from the page's offset; slots beyond the page or
+        // beyond the last score are blanked.
         for (i = 0; i <= scoreLenth - 1; i++)
         {
-            if (shifter < endrange)
+            if (shifter < endrange && shifter < scoreLenth)
             {
                 r_array[(int)i] = RuntimeServices.op_Addition(startrange + i + 1, ".\n");
                 s_array[(int)i] = RuntimeServices.op_Addition(s_array[(int)shifter], "\n");

@@ -68,9 +68,9 @@ public class Ranking_Logic : MonoBehaviour
         MakeRankingBoard();
         SetNaviCircleButton();
         RankingRangeTextAutoDisplay();
-        // Setting curFocusRange equal to focusrange here keeps MoveBoard from sliding on the first
+        // The board starts on page 1, so MoveBoard slides it to the player's page on the first
         // frame.
-        curFocusRange = focusrange;
+        curFocusRange = 1;
     }
     public virtual void FixedUpdate()
     {
@@ -171,6 +171,7 @@ public class Ranking_Logic : MonoBehaviour
                     theMovingBoard.transform.Translate(0, (firsttouchpoint - touchpos.y) * -1, 0);
                 }
             }
+            firsttouchpoint = touchpos.y;
         }
         else
         {
@@ -254,8 +255,9 @@ public class Ranking_Logic : MonoBehaviour
         float circleSpace = 10.0f;
         GameObject gen = null;
         circle_pos = new Vector3(Nav_Circle_Button.transform.position.x + circleSpace, Nav_Circle_Button.transform.position.y, Nav_Circle_Button.transform.position.z);
-        // Indexing dot 0 requires at least one page; no scores means no pages and an empty array.
-        genNavCircleButton = new GameObject[numofcirclebutton];
+        // Dot 0 is the template itself, so the array has room for it even when no scores give no
+        // pages.
+        genNavCircleButton = new GameObject[Mathf.Max(numofcirclebutton, 1)];
         Nav_Circle_Button.transform.parent = this.Gen_Circle_Button_Folder.transform;
         genNavCircleButton[0] = Nav_Circle_Button;
         int x = default(int);
@@ -298,20 +300,20 @@ public class Ranking_Logic : MonoBehaviour
             }
             else
             {
-                genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
                 genNavCircleButton[y].renderer.material = Nav_Circle_NoHit_Material;
+                genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
             }
         }
     }
     /// <summary>
-    /// Converts a change in focusrange into a target x one board-width per page, then eases toward
-    /// it each frame.
+    /// Converts a change in focusrange into a target x one board-width per page, counted from the
+    /// resting place of the page being left (page 1 rests at x 0), then eases toward it each frame.
     /// </summary>
     public virtual void MoveBoard()
     {
         if (curFocusRange < focusrange)
         {
-            targetx = theMovingBoard.position.x;
+            targetx = (Screen.width / 4 + boardXspacer) * (1 - curFocusRange);
             targetx -= (Screen.width / 4 + boardXspacer) * (focusrange - curFocusRange);
             curFocusRange = focusrange;
             Vector3 tmpValue = theMovingBoard.position;
@@ -320,7 +322,7 @@ public class Ranking_Logic : MonoBehaviour
         }
         if (curFocusRange > focusrange)
         {
-            targetx = theMovingBoard.position.x;
+            targetx = (Screen.width / 4 + boardXspacer) * (1 - curFocusRange);
             targetx += (Screen.width / 4 + boardXspacer) * (curFocusRange - focusrange);
             curFocusRange = focusrange;
             Vector3 tmpValue = theMovingBoard.position;

@@ -15,7 +15,7 @@ namespace UnityScript.Lang
 		public int length { get { return items.Count; } }
 		public object this[int i]
 		{
-			get { return i >= 0 && i < items.Count ? items[i] : null; }
+			get { return items[i]; }
 			set { while (items.Count <= i) items.Add(null); items[i] = value; }
 		}
 		public void Add(object o) { items.Add(o); }

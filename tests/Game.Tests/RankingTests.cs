@@ -36,8 +36,8 @@ public class RankingTests
 			Assert.StartsWith("1999\n1998\n", Board(1).score_text.text);
 			Assert.StartsWith("p1\np2\n", Board(1).name_text.text);
 			Assert.StartsWith("101.\n", Board(2).rank_text.text);
-			Assert.StartsWith("1899\n\n", Board(2).score_text.text);
-			Assert.StartsWith("p101\n\n", Board(2).name_text.text);
+			Assert.Equal("1899\n", Board(2).score_text.text);
+			Assert.Equal("p101\n", Board(2).name_text.text);
 			Assert.Null(Board(3));
 			float shown = Board(1).transform.position.x;
 
@@ -65,6 +65,32 @@ public class RankingTests
 			string s = p.Do("texts");
 			Assert.Contains("myrank_text: 2", s);
 			Assert.Contains("myTopScore_text: 500", s);
+			Assert.Empty(Engine.errors);
+		}
+	}
+
+	[Fact]
+	public void TheBoardOpensOnMyPageTurnsWholePagesScrollsByTheDragAndKeepsTheDot()
+	{
+		using (Play p = new Play())
+		{
+			for (int i = 1; i <= 101; i++) Post(p, i, 2000 - i);
+			p.Boot();
+			p.Do("wait 3");
+			PlayerPrefs.SetString("Lo_SSatError", "500," + (500 + 158) * 3);
+			p.Boot();
+			p.Do("wait 3", "load Ranking", "wait 3");
+			Ranking_Logic rl = Object.FindObjectOfType<Ranking_Logic>();
+			// The builder puts page 1's board at x 240; the page shown is the one there.
+			Assert.Contains("rankingrange_text: 100-200", p.Do("texts"));
+			Assert.Equal(240, Board(2).transform.position.x, 0);
+			// A page turned again while the board still slides ends on that page.
+			p.Do("drag touchpanel 100 0", "drag touchpanel -100 0", "wait 3");
+			Assert.Equal(240, Board(2).transform.position.x, 0);
+			p.Do("drag touchpanel 0 60", "wait 1");
+			Assert.InRange(rl.theMovingBoard.position.y, 40, 60);
+			p.Do("touch myrank_text");
+			Assert.Same(rl.Nav_Circle_Hit_Material, GameObject.Find("Nav_Circle_Button(Clone)").renderer.sharedMaterial);
 			Assert.Empty(Engine.errors);
 		}
 	}
