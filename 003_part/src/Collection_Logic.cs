@@ -125,7 +125,7 @@ public class Collection_Logic : MonoBehaviour {
 		ray = maincamera.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast (ray, out hit, 100))
 			{
-			if(completepopup.active)
+			if(completepopup.active || MessagePop.active)
 			{
 			if(MessagePop.active)
 			{	if(hit.transform.position == MessageXbutton.position && Input.GetMouseButton(0) && buttonisready) {

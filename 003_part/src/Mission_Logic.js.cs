@@ -77,6 +77,8 @@ public class Mission_Logic : MonoBehaviour
             {
                 UnityEngine.Object.Destroy(Mission_Logic.GenOrderLists[i]);
             }
+            // The last build's tilt is undone first, so the rebuild tilts the group only once.
+            MenuListGroup.transform.Rotate(0, 0, -357.59f);
             MenuListBuild();
         }
     }
@@ -220,7 +222,9 @@ public class Mission_Logic : MonoBehaviour
         Vector3 pos = OrderList_Block.transform.position;
         numofgen = ((Array)BlackBox.JupsiMissionNameList).Length;
         Mission_Logic.GenOrderLists = new GameObject[numofgen];
-        OrderList_Folder.transform.Rotate(0, 0, 0);
+        // The folder is turned back first, so the tilt below leaves it as it was and tilts only the
+        // new rows, once.
+        OrderList_Folder.transform.Rotate(0, 0, -357.59f);
         i = 0;
         while (i < numofgen)
         {
@@ -278,9 +282,8 @@ public class Mission_Logic : MonoBehaviour
                 jc.selectIndicator.renderer.enabled = false;
             }
         }
-        // Only an exact match with the cleared number shows the cleared image, so earlier cleared
-        // missions use the empty one here.
-        if (sel_num == BlackBox.curtClearedMissionNum)
+        // Every mission up to the cleared number shows the cleared image, as its indicator does.
+        if (sel_num <= BlackBox.curtClearedMissionNum)
         {
             Doma.renderer.material.mainTexture = DomaClearTexture[sel_num];
         }

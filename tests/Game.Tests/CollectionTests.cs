@@ -38,6 +38,8 @@ public class CollectionTests
 		{
 			Open(p, 0, 0);
 			int ruby = BlackBox.curRuby;
+			Mission_Logic ml = Object.FindObjectOfType<Mission_Logic>();
+			float tilt = ml.MenuListGroup.eulerAngles.z;
 			string shown = p.Do("touch mitab_button", "texts");
 			Assert.Contains("ordernametext: Fatty Toro Boy", shown);
 			Assert.Contains("mission_pop_title_num: 1/20", shown);
@@ -48,9 +50,14 @@ public class CollectionTests
 			Assert.Contains("ordernametext: Kanpyon", shown);
 			Assert.Equal(1, BlackBox.curtMissionNum);
 			Assert.Equal(1, PlayerPrefs.GetInt("cur_NewMission_Num"));
+			Assert.Equal(tilt, ml.MenuListGroup.eulerAngles.z, 2);
 			shown = p.Do("touch Jupsi5", "texts");
 			Assert.Contains("MSP_Mission_NumText: Mission No. 6", shown);
 			Assert.Contains("ordernametext: Sard", shown);
+			// Another preview leaves the rows' folder as it was.
+			tilt = ml.OrderList_Folder.eulerAngles.z;
+			p.Do("touch MSP_XButotn", "touch Jupsi0");
+			Assert.Equal(tilt, ml.OrderList_Folder.eulerAngles.z, 2);
 			Assert.Empty(Engine.errors);
 		}
 	}
@@ -63,6 +70,22 @@ public class CollectionTests
 			Open(p, 0, -1);
 			Assert.Equal("2_MainMenu", p.Do("touch Xbutton", "scene").Trim());
 			Assert.Equal("2_MainMenu", p.Do("load 5_Collection", "wait 1", "key escape", "scene").Trim());
+		}
+	}
+
+	[Fact]
+	public void AFailedRewardRequestShowsTheMessageWhoseXReloadsTheCollection()
+	{
+		using (Play p = new Play())
+		{
+			Open(p, 0, 0);
+			Collection_Logic cl = Object.FindObjectOfType<Collection_Logic>();
+			p.server.Stop();
+			p.Do("touch mitab_button", "touch completepopup_next_button", "wait 1");
+			Assert.True(cl.MessagePop.activeSelf);
+			p.Do("touch MessageXbutton", "wait 1");
+			Assert.False(Object.FindObjectOfType<Collection_Logic>().MessagePop.activeSelf);
+			Assert.Equal("5_Collection", Application.loadedLevelName);
 		}
 	}
 
