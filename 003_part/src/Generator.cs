@@ -128,7 +128,6 @@ public class Generator : MonoBehaviour {
 	genisdone = false;
 	StartCoroutine(GeneratingModel());
 	genstart = false;
-	regenisdone=true;
 	}
 
 	}
@@ -204,6 +203,7 @@ public class Generator : MonoBehaviour {
 		}
 
 		genisdone = true;
+		regenisdone = true;
 		regenstart = false;
 		// This restores the full wave size after a regen wave has shrunk it.
 		numofgen = orinumofgen;

@@ -597,7 +597,7 @@ public class Main_Ctrl : MonoBehaviour
         gamestep = 0;
         BlackBox.pausegame = false;
         ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-        joborirotation = JogShuttle.rotation.z;
+        joborirotation = JogShuttle.eulerAngles.z;
         // Converts the inspector speed to per-pixel units. Running Start again would divide it
         // again.
         hookmovespeed /= 10000;
@@ -755,6 +755,7 @@ public class Main_Ctrl : MonoBehaviour
                     ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
                     joystickbaseUI.mainTexture = joystickbaseredtexture;
                     joystickistouching = false;
+                    rewindisdone = false;
                     gamestep = 4;
                 }
                 joystickray = joystickcamera.ScreenPointToRay(Input.mousePosition);
@@ -1188,6 +1189,10 @@ public class Main_Ctrl : MonoBehaviour
             }
             else
             {
+                // Only the first call to find the hook home runs the arrival; the calls started
+                // while it waits stop here.
+                if (rewindisdone)
+                    yield break;
                 rewindisdone = true;
                 audio_source_Hook.Stop();
                 joyxmove = 0;

@@ -112,6 +112,20 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void PickPressedAsSoonAsTheClawIsHomeAgainLowersIt()
+	{
+		using (Play p = Round())
+		{
+			Main_Ctrl m = UnityEngine.Object.FindObjectOfType<Main_Ctrl>();
+			p.Do("wait 4", "touch pickbutton", "wait 1");
+			while (Step(m) != 2) Engine.Frame();
+			p.Do("touch pickbutton");
+			Assert.Equal(3, Step(m));
+			Assert.False(Physics.GetIgnoreLayerCollision(8, 9));
+		}
+	}
+
+	[Fact]
 	public void ABombExplodesAfterItsFuseAndPushesTheDolls()
 	{
 		using (Play p = Round(bomb: true))
@@ -162,13 +176,21 @@ public class RoundTests
 		{
 			Generator gen = UnityEngine.Object.FindObjectOfType<Generator>();
 			if (GameObject.Find("SandTimmer(Clone)") == null) UnityEngine.Object.Instantiate(gen.sandtimmeritem);
-			p.Do("wait 4", "move SandTimmer(Clone) -1.55 -1.5 -1.55");
-			for (int i = 0; i < 8; i++) p.Do("move Doll(Clone) -1.55 -1.5 -1.55", "wait 0.1");
+			p.Do("wait 4", "move SandTimmer(Clone) -1.55 -1.5 -1.55", "wait 0.1");
+			// The last made fall first, so that the refill's ids do not simply count on from the first.
+			UnityEngine.Object[] dolls = UnityEngine.Object.FindObjectsOfType(typeof(Doll_Script));
+			for (int i = 0; i < 8; i++)
+			{
+				((Doll_Script)dolls[dolls.Length - 1 - i]).transform.position = new Vector3(-1.55f, -1.5f, -1.55f);
+				p.Do("wait 0.1");
+			}
 			Assert.Contains("BONUS TIME +15 sec.", p.Do("texts"));
 			// The refill holds the joystick until it is done.
 			p.Do("wait 2", "drag joystickhandle 0 0", "wait 1");
 			Assert.Equal(90 + 2 * BlackBox.TimmerAddTime + 15 - 1, Time(UnityEngine.Object.FindObjectOfType<Score_Logic>()));
 			Assert.InRange(GameObject.FindObjectsOfType(typeof(Doll_Script)).Length, 10, 11);
+			// The refill's dolls take the ids of the dolls that fell.
+			foreach (Doll_Script d in UnityEngine.Object.FindObjectsOfType(typeof(Doll_Script))) Assert.True(d.myidnum <= gen.GenNum || d.myidnum == 100);
 			Assert.Empty(Engine.errors);
 		}
 	}
