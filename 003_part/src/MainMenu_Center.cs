@@ -392,6 +392,8 @@ public class MainMenu_Center : MonoBehaviour
 		{
 		    RubyNum_Android_Txt.text = "X " + importblackbox.NumDisplayManager(BlackBox.curRuby);
 		    CoinNum_Android_Txt.text = "X " + importblackbox.NumDisplayManager(BlackBox.curCoin);
+		    RubyNum_IOS_Txt.text = RubyNum_Android_Txt.text;
+		    CoinNum_IOS_Txt.text = CoinNum_Android_Txt.text;
 			
 			if(BlackBox.curLevel >= 100)
 			   LevelNum_Txt.characterSize = 0.8f;

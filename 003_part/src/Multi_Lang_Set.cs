@@ -348,17 +348,17 @@ public class Multi_Lang_Set : MonoBehaviour{
 			words = text.Split(" "[0]);		
 			for(int i=0; i< words.Length; i++){
 				var s = words[i].Trim();
-				// The first word is never counted toward the line width.
-				if(i==0)	result = words[0];
+				// The first word counts toward the line width.
+				if(i==0)	{ result = words[0]; j = s.Length; }
 				if(i!=0){
 					// Each later word adds its length plus one for its space. With a width of 13,
-					// "Check Your Network" gives 5, then 13, so it stays on one line.
+					// "Check Your Network" gives 5, then 10, then 18, so "Network" opens a new line.
 					j += s.Length+1;
 					if(j <= maxLineChars)	result = result + " " + s;
 					else{
-						// After a wrap the counter restarts at zero, so the word that opens the
-						// new line is not counted.
-						j=0;
+						// After a wrap the counter restarts at the length of the word that opens
+						// the new line.
+						j = s.Length;
 						result = result + "\n" + s;
 					}
 				}
@@ -388,12 +388,12 @@ public class Multi_Lang_Set : MonoBehaviour{
 			words = text.Split(" "[0]);		
 			for(int i=0; i< words.Length; i++){
 				var s = words[i].Trim();
-				if(i==0)	result = words[0];
+				if(i==0)	{ result = words[0]; j = s.Length; }
 				if(i!=0){
 					j += s.Length+1;
 					if(j <= maxchr)	result = result + " " + s;
 					else{
-						j=0;
+						j = s.Length;
 						result = result + "\n" + s;
 					}
 				}

@@ -1376,7 +1376,7 @@ public class Score_Logic : MonoBehaviour
                         ","[0]
                     });
                 BlackBox.LvlClearPoint = long.Parse(array3[0]);
-                BlackBox.AddScoreRate = float.Parse(array3[1]);
+                BlackBox.AddScoreRate = float.Parse(array3[1], System.Globalization.CultureInfo.InvariantCulture);
                 int num6 = int.Parse(array3[2]);
                 int num7 = num6 - BlackBox.curRuby;
                 BlackBox.curRuby = num6;

@@ -224,7 +224,7 @@ public class StartLoader : MonoBehaviour
 				chk_error_4=get_inv_data.text.Split(new char[]{",".ToCharArray()[0]});
 			}
 			
-			if(!string.IsNullOrEmpty(get_starting_data.error) || !string.IsNullOrEmpty(get_ruby_product_data.error))
+			if(!string.IsNullOrEmpty(get_starting_data.error) || !string.IsNullOrEmpty(get_ruby_product_data.error) || !string.IsNullOrEmpty(get_inv_data.error))
 			{
 				// not sucessfully connected
 				ShowErrorMessage("GuidMsg2",true,false);
@@ -416,6 +416,7 @@ public class StartLoader : MonoBehaviour
 			{
 				if(popup.message.group.active) popup.message.group.SetActive(false);
 				popup.ox.group.SetActive(true);
+				popison=true;
 			}
 			else if(buttonname2==popup.message.retryButton)
 			{
@@ -479,7 +480,7 @@ public class StartLoader : MonoBehaviour
 		BlackBox.RubybyLvl=int.Parse(newformat[7]);
 		BlackBox.CoinbyLvl=int.Parse(newformat[8]);
 		BlackBox.LvlClearPoint=long.Parse(newformat[9]);
-		BlackBox.AddScoreRate=float.Parse(newformat[10]);
+		BlackBox.AddScoreRate=float.Parse(newformat[10], System.Globalization.CultureInfo.InvariantCulture);
 		
 		firstcoinnum=int.Parse(newformat[11]);
 		BlackBox.Bomb_Coin_Cost=int.Parse(newformat[12]);
@@ -742,7 +743,7 @@ public class StartLoader : MonoBehaviour
 				string[] curLevelData=tempdata.Split(new char[]{",".ToCharArray()[0]});
 				
 				BlackBox.LvlClearPoint=long.Parse(curLevelData[0]);
-				BlackBox.AddScoreRate=float.Parse(curLevelData[1]);
+				BlackBox.AddScoreRate=float.Parse(curLevelData[1], System.Globalization.CultureInfo.InvariantCulture);
 						
 				int lvlrubyaddtotalpoint=int.Parse(curLevelData[2]);
 				int lvlrubyaddpoint=lvlrubyaddtotalpoint-BlackBox.curRuby;

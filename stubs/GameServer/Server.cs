@@ -29,6 +29,9 @@ namespace GameServer
 		// Purchase signatures that count as paid, once each (command 5); a test adds the ones its billing stand-in issued.
 		public static HashSet<string> Signatures = new HashSet<string>();
 
+		// Commands that answer 500 with no body; only a test adds any, to fail one request while the others go through.
+		public HashSet<string> Down = new HashSet<string>();
+
 		readonly int port, news;
 		readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
 		int scores;
@@ -83,6 +86,11 @@ namespace GameServer
 				{
 					body = Png();
 					ctx.Response.ContentType = "image/png";
+				}
+				else if (Down.Contains(HttpUtility.ParseQueryString(q < 0 ? "" : raw.Substring(q + 1))["command"] ?? ""))
+				{
+					body = new byte[0];
+					ctx.Response.StatusCode = 500;
 				}
 				else
 				{

@@ -55,6 +55,12 @@ public class MainMenuTests
 			MainMenu_Center mm = UnityEngine.Object.FindObjectOfType<MainMenu_Center>();
 			Assert.True(mm.Item_UnLock_Icon.enabled);
 			Assert.False(mm.CC_UnLock_Icon.enabled);
+			// The App Store build shows its own menu's totals.
+			p.Boot(false);
+			Scenes.Market(SelectMarket.IOS_AppStore);
+			t = p.Do("wait 3", "texts");
+			Assert.Contains("RubyNum_IOS_Txt: X 10", t);
+			Assert.Contains("CoinNum_IOS_Txt: X 12K", t);
 			Assert.Empty(Engine.errors);
 		}
 	}

@@ -98,12 +98,26 @@ public class StartTests
 	}
 
 	[Fact]
+	public void AFailedInvitationBonusRequestShowsTheErrorPopup()
+	{
+		using (Play p = new Play())
+		{
+			p.server.Down.Add("14");
+			p.Boot();
+			Assert.Contains("popup.message.message_txt: Sorry, communication with the server has failed.", p.Do("wait 3", "texts"));
+			Assert.Empty(Engine.errors);
+		}
+	}
+
+	[Fact]
 	public void NoNetworkShowsTheErrorThenRetriesOrQuits()
 	{
 		using (Play p = new Play(network: false))
 		{
 			p.Boot();
 			Assert.Contains("popup.message.message_txt: Check Your Network", p.Do("wait 3", "texts"));
+			// Wrapped at the English line width of 13 characters.
+			Assert.Equal("Check Your\nNetwork", UnityEngine.Object.FindObjectOfType<StartLoader>().popup.message.message_txt.text);
 			p.server.Start();
 			p.Do("touch popup.message.retryButton", "wait 3");
 			Assert.Equal("2_MainMenu", Application.loadedLevelName);
