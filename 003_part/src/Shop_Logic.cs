@@ -550,6 +550,9 @@ public virtual  IEnumerator  ButtonHitDely ( Transform buttonname  ,   AudioClip
 				b_selected = false;
 				t_selected = false;	
 				thecost = 0;
+				tmpCrainID = BlackBox.curCrainID;
+				tmpJoystickID = BlackBox.curJoystickID;
+				tmpBackID = BlackBox.curBackID;
 				popup.itemaskpop.group.SetActiveRecursively(false);
 				popupisOn = false;
 				buttonisready = true;
@@ -587,6 +590,7 @@ public virtual  IEnumerator  ButtonHitDely ( Transform buttonname  ,   AudioClip
 			HookItemUnlockIcon.enabled = false;
 			BlackBox.hook_new_on = false;
 			Tabselectnum = 0;			
+			scrolladjust = 3;
 			ResetDBLength(hookdbsize);
 			ScrollReset(Tabselectnum);
 			HideScrollbyTabSel(Tabselectnum);			
@@ -599,6 +603,7 @@ public virtual  IEnumerator  ButtonHitDely ( Transform buttonname  ,   AudioClip
 			JoyItemUnlockIcon.enabled = false;
 			BlackBox.joy_new_on = false;
 			Tabselectnum = 1;	
+			scrolladjust = 3;
 			ResetDBLength(joydbsize);
 			ScrollReset(Tabselectnum);	
 			HideScrollbyTabSel(Tabselectnum);
@@ -623,6 +628,7 @@ public virtual  IEnumerator  ButtonHitDely ( Transform buttonname  ,   AudioClip
 			BGItemUnlockIcon.enabled = false;
 			BlackBox.bg_new_on = false;
 			Tabselectnum = 3;
+			scrolladjust = 2;
 			ResetDBLength(bgdbsize);		
 			ScrollReset(Tabselectnum);	
 			HideScrollbyTabSel(Tabselectnum);
@@ -720,6 +726,9 @@ public virtual  IEnumerator  SetButtonServerAction (){
 			}
 				serverconnetingison = false;
 				processingdone = true;
+				tmpCrainID = BlackBox.curCrainID;
+				tmpJoystickID = BlackBox.curJoystickID;
+				tmpBackID = BlackBox.curBackID;
 		}	//if(thecost > 0){
 }	// IEnumerator SetButtonServerAction
 public virtual  void  ScrollAction (){

@@ -102,6 +102,25 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void ARefusedOrCancelledItemIsNotSentWithTheNextPurchase()
+	{
+		using (Play p = new Play())
+		{
+			Shop(p, 5);
+			Assert.Equal(35, BlackBox.curRuby);
+			p.Do("touch Set_Button 3", "touch popup.itemaskpop.o_button", "wait 1", "touch popup.rubyGpop.x_button");
+			p.Do("touch joysticktabbutton", "touch Set_Button 2", "touch popup.itemaskpop.o_button", "wait 1");
+			Assert.Equal("QuickStick", BlackBox.curJoystickID);
+			Assert.Equal("NewbiePick", BlackBox.curCrainID);
+			p.Do("wait 3", "touch bgtabbutton", "touch Set_Button 2", "touch popup.itemaskpop.x_button");
+			p.Do("touch hooktabbutton", "touch Set_Button 2", "touch popup.itemaskpop.o_button", "wait 1");
+			Assert.Equal("TwinGrip", BlackBox.curCrainID);
+			Assert.Equal("NewWorld", BlackBox.curBackID);
+			Assert.Equal(0, BlackBox.curRuby);
+		}
+	}
+
+	[Fact]
 	public void LeavingSavesTheBadgesAndLoadsTheMainMenu()
 	{
 		using (Play p = new Play())
