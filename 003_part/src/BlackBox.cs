@@ -424,7 +424,7 @@ public class BlackBox : MonoBehaviour
 	public static System.Int64 curMyWorldScore;
 
 	[System.NonSerialized]
-	public static System.Int32 curWorldScoreCutLine;
+	public static System.Int64 curWorldScoreCutLine;
 
 	private System.Int32 currentBGIndexNum;
 
@@ -919,7 +919,7 @@ public class BlackBox : MonoBehaviour
 			n = Int32.Parse(curMyWorldRank);
 			// The rank is 1-based, so rank 3 reads element 2 of the comma-separated score list.
 			curMyWorldScore = Int64.Parse(l[n - 1]);
-			curWorldScoreCutLine = (Int32)curMyWorldScore;
+			curWorldScoreCutLine = curMyWorldScore;
 		}
 	}
 

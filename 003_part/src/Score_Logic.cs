@@ -982,7 +982,7 @@ public class Score_Logic : MonoBehaviour
                 int num = int.Parse(text);
                 int num2 = 0;
                 int i = 0;
-                while (i < 202)
+                while (i < this.phonecodearray.length)
                 {
                     if (RuntimeServices.EqualityOperator(num, this.phonecodearray[i]))
                     {
@@ -1560,7 +1560,7 @@ public class Score_Logic : MonoBehaviour
             popup.nameInputPop.ccodetxt.text = this.TempCCode;
             int num = int.Parse(this.TempCCode);
             int num2 = 0;
-            for (int i = 0; i < 202; i++)
+            for (int i = 0; i < this.phonecodearray.length; i++)
             {
                 if (RuntimeServices.EqualityOperator(num, this.phonecodearray[i]))
                 {
@@ -1899,8 +1899,8 @@ public class Score_Logic : MonoBehaviour
                 ","[0]
             });
         num = int.Parse(BlackBox.curMyWorldRank);
-        BlackBox.curMyWorldScore = (long)int.Parse(array[num - 1]);
-        BlackBox.curWorldScoreCutLine = (int)BlackBox.curMyWorldScore;
+        BlackBox.curMyWorldScore = long.Parse(array[num - 1]);
+        BlackBox.curWorldScoreCutLine = BlackBox.curMyWorldScore;
         return;
     }
 

@@ -101,11 +101,12 @@ public class UserInfo_Ctrl : MonoBehaviour {
 		string[] rawdata = gotUserProfile.text.Split(","[0]);
 		
 		// Either a transport error or a first field of "Error" shows the generic message, and the
-		// fields keep the defaults set above.
+		// panel shows the defaults set above.
 		if(string.IsNullOrEmpty(gotUserProfile.error) == false || rawdata[0] == "Error"){
 			//php error or webserver error
 			importmain.popup.message.messagetxt.text = importlang.AutoTrans("GuidMsg3", importmain.popup.message.messagetxt, false, 0);
 			importmain.PopUpTurnOn(importmain.popup.message.group);	
+			Setup();
 			
 		}else{
 			//No error case
