@@ -18,7 +18,7 @@ public class Ranking_Logic : MonoBehaviour
     public BlackBox importblackbox;
     public AudioClip click0;
     int myranking;
-    int mytopscore;
+    long mytopscore;
     public TextMesh myrank_text;
     public TextMesh myTopScore_text;
     public Transform Xbutton;
@@ -144,7 +144,7 @@ public class Ranking_Logic : MonoBehaviour
         if (myrank_text.text != "500+")
         {
             // The player's own row is at index rank-1 of the score list (rank 1 is the first field).
-            mytopscore = int.Parse((String)(s_array[myranking - 1]));
+            mytopscore = long.Parse((String)(s_array[myranking - 1]));
         }
         myTopScore_text.text = string.Empty + mytopscore;
     }
