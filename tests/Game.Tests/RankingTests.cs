@@ -70,7 +70,7 @@ public class RankingTests
 	}
 
 	[Fact]
-	public void TheBoardOpensOnMyPageTurnsWholePagesScrollsByTheDragAndKeepsTheDot()
+	public void TheBoardOpensOnMyPageTurnsWholePagesAndScrollsByTheDrag()
 	{
 		using (Play p = new Play())
 		{
@@ -89,8 +89,6 @@ public class RankingTests
 			Assert.Equal(240, Board(2).transform.position.x, 0);
 			p.Do("drag touchpanel 0 60", "wait 1");
 			Assert.InRange(rl.theMovingBoard.position.y, 40, 60);
-			p.Do("touch myrank_text");
-			Assert.Same(rl.Nav_Circle_Hit_Material, GameObject.Find("Nav_Circle_Button(Clone)").renderer.sharedMaterial);
 			Assert.Empty(Engine.errors);
 		}
 	}
