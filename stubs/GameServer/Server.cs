@@ -81,20 +81,21 @@ namespace GameServer
 				string raw = ctx.Request.RawUrl;
 				int q = raw.IndexOf('?');
 				string path = q < 0 ? raw : raw.Substring(0, q);
+				NameValueCollection query = HttpUtility.ParseQueryString(q < 0 ? "" : raw.Substring(q + 1));
 				byte[] body;
 				if (IsNewsImage(path))
 				{
 					body = Png();
 					ctx.Response.ContentType = "image/png";
 				}
-				else if (Down.Contains(HttpUtility.ParseQueryString(q < 0 ? "" : raw.Substring(q + 1))["command"] ?? ""))
+				else if (Down.Contains(query["command"] ?? ""))
 				{
 					body = new byte[0];
 					ctx.Response.StatusCode = 500;
 				}
 				else
 				{
-					body = Encoding.UTF8.GetBytes(Answer(HttpUtility.ParseQueryString(q < 0 ? "" : raw.Substring(q + 1))));
+					body = Encoding.UTF8.GetBytes(Answer(query));
 					ctx.Response.ContentType = "text/plain; charset=utf-8";
 				}
 				ctx.Response.ContentLength64 = body.Length;
