@@ -25,7 +25,7 @@ public class RubyList_Block : MonoBehaviour {
 		//for Tabjoy
 		if(imTabjoybutton == true){
 			importfinder = GameObject.Find("/AutoTransObj");
-			importlang = (Multi_Lang_Set)importfinder.GetComponent(typeof(Multi_Lang_Set));
+			importlang = importfinder.GetComponent<Multi_Lang_Set>();
 			RubyQuentitytxt.text = "";
 			TJButtonText.text = importlang.AutoTrans("GuidMsg25", TJButtonText, false, 0);	
 		}else{

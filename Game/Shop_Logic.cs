@@ -427,12 +427,12 @@ public virtual  void  FixedUpdate (){
 			if(hook_tabgroupobj.active){
 				for(int k = 0 ; k < hook_DBlength; k++){
 				if((hit.transform.position == 
-					((Hook_List_Logic)Hook_Set_Buttons[k].GetComponent(typeof(Hook_List_Logic))).Set_Button.transform.position)
+					Hook_Set_Buttons[k].GetComponent<Hook_List_Logic>().Set_Button.transform.position)
 					 && Input.GetMouseButton(0) && buttonisready){
 							scrolladjust = 3;
 							Hook_Button_Hit_num = k;
 							StartCoroutine_Auto(ButtonHitDely(
-								((Hook_List_Logic)Hook_Set_Buttons[k].GetComponent(typeof(Hook_List_Logic))).Set_Button.transform, item_fx,buttonenlargesize,true)
+								Hook_Set_Buttons[k].GetComponent<Hook_List_Logic>().Set_Button.transform, item_fx,buttonenlargesize,true)
 							);
 					}
 				}		
@@ -440,12 +440,12 @@ public virtual  void  FixedUpdate (){
 			if(joystick_tabgroupobj.active){
 				for(int k = 0; k < joy_DBlength; k++){
 				if((hit.transform.position == 
-					((Joy_List_Logic)Joy_Set_Buttons[k].GetComponent(typeof(Joy_List_Logic))).Set_Button.transform.position)
+					Joy_Set_Buttons[k].GetComponent<Joy_List_Logic>().Set_Button.transform.position)
 					 && Input.GetMouseButton(0) && buttonisready){
 							scrolladjust = 3;
 							Joy_Button_Hit_num = k;						
 							StartCoroutine_Auto(ButtonHitDely(
-								((Joy_List_Logic)Joy_Set_Buttons[k].GetComponent(typeof(Joy_List_Logic))).Set_Button.transform, item_fx,buttonenlargesize,true)
+								Joy_Set_Buttons[k].GetComponent<Joy_List_Logic>().Set_Button.transform, item_fx,buttonenlargesize,true)
 							);
 					}
 				}		
@@ -470,12 +470,12 @@ public virtual  void  FixedUpdate (){
 			if(bg_tabgroupobj.active){
 				for(int k = 0; k < bg_DBlength; k++){
 				if((hit.transform.position == 
-					((BG_List_Logic)Bg_Set_Buttons[k].GetComponent(typeof(BG_List_Logic))).Set_Button.transform.position)
+					Bg_Set_Buttons[k].GetComponent<BG_List_Logic>().Set_Button.transform.position)
 					 && Input.GetMouseButton(0) && buttonisready){
 							scrolladjust = 2;					
 							Bg_Button_Hit_num = k;						
 							StartCoroutine_Auto(ButtonHitDely(
-								((BG_List_Logic)Bg_Set_Buttons[k].GetComponent(typeof(BG_List_Logic))).Set_Button.transform, item_fx,buttonenlargesize,true)
+								Bg_Set_Buttons[k].GetComponent<BG_List_Logic>().Set_Button.transform, item_fx,buttonenlargesize,true)
 							);
 					}
 				}			
@@ -556,14 +556,14 @@ public virtual  IEnumerator  ButtonHitDely ( Transform buttonname  ,   AudioClip
 				popup.itemaskpop.group.SetActiveRecursively(false);
 				popupisOn = false;
 				buttonisready = true;
-		}else if(tempname == ((Hook_List_Logic)Hook_Set_Buttons[Hook_Button_Hit_num].GetComponent(typeof(Hook_List_Logic))).Set_Button.transform){
-				thecost = int.Parse(((Hook_List_Logic)Hook_Set_Buttons[Hook_Button_Hit_num].GetComponent(typeof(Hook_List_Logic))).RubyCosttxt.text);		
-				tmpCrainID = ((Hook_List_Logic)Hook_Set_Buttons[Hook_Button_Hit_num].GetComponent(typeof(Hook_List_Logic))).ItemNametxt.text;		
+		}else if(tempname == Hook_Set_Buttons[Hook_Button_Hit_num].GetComponent<Hook_List_Logic>().Set_Button.transform){
+				thecost = int.Parse(Hook_Set_Buttons[Hook_Button_Hit_num].GetComponent<Hook_List_Logic>().RubyCosttxt.text);		
+				tmpCrainID = Hook_Set_Buttons[Hook_Button_Hit_num].GetComponent<Hook_List_Logic>().ItemNametxt.text;		
 				SetButtonPressedAsk();
 				buttonisready = true;
-		}else if(tempname == ((Joy_List_Logic)Joy_Set_Buttons[Joy_Button_Hit_num].GetComponent(typeof(Joy_List_Logic))).Set_Button.transform){
-				thecost = int.Parse(((Joy_List_Logic)Joy_Set_Buttons[Joy_Button_Hit_num].GetComponent(typeof(Joy_List_Logic))).RubyCosttxt.text);		
-				tmpJoystickID = ((Joy_List_Logic)Joy_Set_Buttons[Joy_Button_Hit_num].GetComponent(typeof(Joy_List_Logic))).ItemNametxt.text;		
+		}else if(tempname == Joy_Set_Buttons[Joy_Button_Hit_num].GetComponent<Joy_List_Logic>().Set_Button.transform){
+				thecost = int.Parse(Joy_Set_Buttons[Joy_Button_Hit_num].GetComponent<Joy_List_Logic>().RubyCosttxt.text);		
+				tmpJoystickID = Joy_Set_Buttons[Joy_Button_Hit_num].GetComponent<Joy_List_Logic>().ItemNametxt.text;		
 				SetButtonPressedAsk();						
 				buttonisready = true;
 		}else if(tempname == bnt.bomb.setbutton.transform){
@@ -572,9 +572,9 @@ public virtual  IEnumerator  ButtonHitDely ( Transform buttonname  ,   AudioClip
 		}else if(tempname == bnt.time.setbutton.transform){
 				t_selected = true;
 				SetButtonPressedAsk();
-		}else if(tempname == ((BG_List_Logic)Bg_Set_Buttons[Bg_Button_Hit_num].GetComponent(typeof(BG_List_Logic))).Set_Button.transform){
-				thecost = int.Parse(((BG_List_Logic)Bg_Set_Buttons[Bg_Button_Hit_num].GetComponent(typeof(BG_List_Logic))).RubyCosttxt.text);		
-				tmpBackID = ((BG_List_Logic)Bg_Set_Buttons[Bg_Button_Hit_num].GetComponent(typeof(BG_List_Logic))).ItemNametxt.text;		
+		}else if(tempname == Bg_Set_Buttons[Bg_Button_Hit_num].GetComponent<BG_List_Logic>().Set_Button.transform){
+				thecost = int.Parse(Bg_Set_Buttons[Bg_Button_Hit_num].GetComponent<BG_List_Logic>().RubyCosttxt.text);		
+				tmpBackID = Bg_Set_Buttons[Bg_Button_Hit_num].GetComponent<BG_List_Logic>().ItemNametxt.text;		
 				SetButtonPressedAsk();						
 				buttonisready = true;
 		}		
@@ -920,7 +920,7 @@ public virtual  void  ListMaker (){
 	for(; hc < hook_DBlength;hc++){	
 		list_position.y -= list_space;
 		hooklist = (GameObject)Instantiate(hookitem_list_block,list_position,Quaternion.identity);
-		((Hook_List_Logic)hooklist.GetComponent(typeof(Hook_List_Logic))).mynum = hc;
+		hooklist.GetComponent<Hook_List_Logic>().mynum = hc;
 		hooklist.transform.parent = hooklistfolder;
 		Hook_Set_Buttons[hc] = hooklist;
 	}	
@@ -930,7 +930,7 @@ public virtual  void  ListMaker (){
 	for(; hc < joy_DBlength;hc++){	
 		list_position.y -= list_space;
 		joylist = (GameObject)Instantiate(joyitem_list_block,list_position,Quaternion.identity);
-		((Joy_List_Logic)joylist.GetComponent(typeof(Joy_List_Logic))).mynum = hc;
+		joylist.GetComponent<Joy_List_Logic>().mynum = hc;
 		joylist.transform.parent = joylistfolder;
 		Joy_Set_Buttons[hc] = joylist;
 	}		
@@ -939,7 +939,7 @@ public virtual  void  ListMaker (){
 	hc = 0;
 	for(; hc < bg_DBlength;hc++){	
 		bglist = (GameObject)Instantiate(bgitem_list_block,list_position,Quaternion.identity);
-		((BG_List_Logic)bglist.GetComponent(typeof(BG_List_Logic))).mynum = hc;
+		bglist.GetComponent<BG_List_Logic>().mynum = hc;
 		bglist.transform.parent = bglistfolder;
 		Bg_Set_Buttons[hc] = bglist;
 		list_position.y -= list_space;
@@ -958,11 +958,11 @@ public virtual  void  FinalizeSelectEmark (){
 	if(tabselectnum == 0){
 		int hc = 0;
 		for(; hc < hook_DBlength;hc++){	
-		((Hook_List_Logic)Hook_Set_Buttons[hc].GetComponent(typeof(Hook_List_Logic))).ResetEMark();
+		Hook_Set_Buttons[hc].GetComponent<Hook_List_Logic>().ResetEMark();
 		}			
 	}else if(tabselectnum == 1){
 			for(int jc = 0; jc < joy_DBlength;jc++){	
-		((Joy_List_Logic)Joy_Set_Buttons[jc].GetComponent(typeof(Joy_List_Logic))).ResetEMark();
+		Joy_Set_Buttons[jc].GetComponent<Joy_List_Logic>().ResetEMark();
 		}		
 		
 	}else if(tabselectnum == 2){
@@ -970,7 +970,7 @@ public virtual  void  FinalizeSelectEmark (){
 	}else if(tabselectnum == 3){
 	int hc = 0;
 		for(; hc < bg_DBlength;hc++){	
-		((BG_List_Logic)Bg_Set_Buttons[hc].GetComponent(typeof(BG_List_Logic))).ResetEMark();
+		Bg_Set_Buttons[hc].GetComponent<BG_List_Logic>().ResetEMark();
 		}		
 	}		
 			
