@@ -190,9 +190,9 @@ public class Ruby_Sail_Logic : MonoBehaviour
 				}
 				
 				// Ruby button pressed
-				if(hit.transform.position==((RubyList_Block)TabJoyButton.GetComponent(typeof(RubyList_Block))).BuyButton.position){
+				if(hit.transform.position==TabJoyButton.GetComponent<RubyList_Block>().BuyButton.position){
 					if(buttonIsReady && Input.GetMouseButton(0)){
-						StartCoroutine(TJButtonHit(((RubyList_Block)TabJoyButton.GetComponent(typeof(RubyList_Block))).BuyButton,click0,0.5f,false));
+						StartCoroutine(TJButtonHit(TabJoyButton.GetComponent<RubyList_Block>().BuyButton,click0,0.5f,false));
 					}
 				}
 			}
@@ -212,9 +212,9 @@ public class Ruby_Sail_Logic : MonoBehaviour
 				}
 				
 				// Ruby button pressed
-				if(hit.transform.position==((RubyList_Block)TabJoyButton.GetComponent(typeof(RubyList_Block))).BuyButton.position){
+				if(hit.transform.position==TabJoyButton.GetComponent<RubyList_Block>().BuyButton.position){
 					if(buttonIsReady && Input.GetMouseButton(0)){
-						StartCoroutine(ButtonHit(((RubyList_Block)TabJoyButton.GetComponent(typeof(RubyList_Block))).BuyButton,click0,0.5f,false));
+						StartCoroutine(ButtonHit(TabJoyButton.GetComponent<RubyList_Block>().BuyButton,click0,0.5f,false));
 					}
 				}
 				
@@ -296,7 +296,7 @@ public class Ruby_Sail_Logic : MonoBehaviour
 				
 				// Reseting way point position and target position and other arrays.
 				for(int i=0; i<IABUIManager.skus.Length; i++) {
-					((RubyList_Block)RubyProduct_Button[i].GetComponent(typeof(RubyList_Block))).Start();
+					RubyProduct_Button[i].GetComponent<RubyList_Block>().Start();
 				}
 				
 				RubyProcessErrorRecover();
@@ -356,7 +356,7 @@ public class Ruby_Sail_Logic : MonoBehaviour
 			if(buttonname == popup.tjwin.xbutton) {
 				ExitAction();
 			}
-			else if(buttonname == ((RubyList_Block)TabJoyButton.GetComponent(typeof(RubyList_Block))).BuyButton) {
+			else if(buttonname == TabJoyButton.GetComponent<RubyList_Block>().BuyButton) {
 				TabjoyMode = true;
 				TapjoyPlugin.ShowOffers();
 			}
@@ -430,7 +430,7 @@ public class Ruby_Sail_Logic : MonoBehaviour
 									+"&command=55";
 				sendPurLog_check = new WWW (sendPurLog);
 			}
-			else if(buttonname == ((RubyList_Block)TabJoyButton.GetComponent(typeof(RubyList_Block))).BuyButton) {
+			else if(buttonname == TabJoyButton.GetComponent<RubyList_Block>().BuyButton) {
 				TabjoyMode = true;
 				TapjoyPlugin.ShowOffers();
 			}
@@ -466,10 +466,7 @@ public class Ruby_Sail_Logic : MonoBehaviour
 			// Initialize "list_space" when we use this function. (list position)
 			list_space = 25.2f;
 			
-			float xp=RubyListBoard.position.x;
-			float yp=RubyListBoard.position.y;
-			float zp=RubyListBoard.position.z;
-			Vector3 instpos=new Vector3(xp,yp,zp);
+			Vector3 instpos=RubyListBoard.position;
 			
 			RubyProduct_Button = new GameObject[listNum];
 			
@@ -487,9 +484,9 @@ public class Ruby_Sail_Logic : MonoBehaviour
 			// Putting data by order
 			for(int i=0; i<listNum; i++) {
 				plist = (GameObject) Instantiate(RubyDataBlock, instpos, Quaternion.identity);
-				((RubyList_Block)plist.GetComponent(typeof(RubyList_Block))).RubyQuentity = int.Parse(getQ[i]);
-				((RubyList_Block)plist.GetComponent(typeof(RubyList_Block))).RubyCost.text = "$"+getC[i];
-				((RubyList_Block)plist.GetComponent(typeof(RubyList_Block))).RubyBonus.text = "Bonus +"+getB[i];
+				plist.GetComponent<RubyList_Block>().RubyQuentity = int.Parse(getQ[i]);
+				plist.GetComponent<RubyList_Block>().RubyCost.text = "$"+getC[i];
+				plist.GetComponent<RubyList_Block>().RubyBonus.text = "Bonus +"+getB[i];
 				plist.SetActiveRecursively(false);
 				plist.transform.parent = RubyListBoard;
 				RubyProduct_Button[i]=plist;
