@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Doll_Script : MonoBehaviour
@@ -81,7 +79,7 @@ public class Doll_Script : MonoBehaviour
 		
 		if (mainsctobj != null){
 			
-			importmain = mainsctobj.GetComponent(typeof(Main_Ctrl)) as Main_Ctrl;
+			importmain = mainsctobj.GetComponent<Main_Ctrl>();
 		
 		}
 		
@@ -90,7 +88,7 @@ public class Doll_Script : MonoBehaviour
     public virtual void Start()
     {
 
-		bool tempBoolean = true;
+		bool missionnotdone = true;
 		
         // The special effect is only allowed in the main game scene.
         if (Application.loadedLevelName != "3_MainGame")
@@ -99,8 +97,8 @@ public class Doll_Script : MonoBehaviour
         }
 		
         dropcheckstep = 0;
-        GameObject objHit2 = GameObject.Find("FX Sound Sources/FX Source For Doll");
-        audio_source_Doll = objHit2.audio;
+        GameObject dollfxsource = GameObject.Find("FX Sound Sources/FX Source For Doll");
+        audio_source_Doll = dollfxsource.audio;
         Hook_Pos = GameObject.Find("Hook Group/Rope_B/Hook Rotation Point/Hook Connector");
 				
 		// Renderers stay hidden until CheckHeight finds the doll within the visible height band.
@@ -126,7 +124,7 @@ public class Doll_Script : MonoBehaviour
 		}
 		
 		immission = false;
-		bool tempBoolean2 = false;
+		bool inmissionlist = false;
 			
 		// A doll counts as in a mission only if its name is in MissionCNameList and not in
 		// DoneMissionNames.
@@ -140,29 +138,29 @@ public class Doll_Script : MonoBehaviour
 					Vector3 temvec3 = DollCenterPos.position;
 					float tempmX = temvec3.x;
 					float tempmY = DollCenterPos.position.y + 1;
-					Vector3 tempmY2 = DollCenterPos.position;
+					Vector3 tempmV3 = DollCenterPos.position;
 					
-                    Vector3 missionMark_pos = new Vector3(tempmX, tempmY, tempmY2.z);
+                    Vector3 missionMark_pos = new Vector3(tempmX, tempmY, tempmV3.z);
 					
 					missionMark = ((GameObject) (UnityEngine.Object.Instantiate(MMarkObj, missionMark_pos, Quaternion.identity)));
 					
 					missionMark.transform.parent = DollCenterPos;
 					
-					tempBoolean2 = true;
+					inmissionlist = true;
 				}
 			}
 			
 			for (tempint = 0; tempint < BlackBox.DoneMissionNames.length; tempint++){
-				string tempString = ((object) BlackBox.DoneMissionNames[tempint]).ToString();
+				string donename = BlackBox.DoneMissionNames[tempint].ToString();
 					
-				if (names == tempString){
+				if (names == donename){
 					
-					tempBoolean = false;
+					missionnotdone = false;
 					
                 }
 			}
 			
-			if (tempBoolean2 == true && tempBoolean == true){
+			if (inmissionlist == true && missionnotdone == true){
 				immission = true;
 			}
 			
@@ -250,7 +248,7 @@ public class Doll_Script : MonoBehaviour
         // step.
         for (int i = 0; i < BlackBox.DoneMissionNames.length; i++){
 
-            if (RuntimeServices.EqualityOperator(names, BlackBox.DoneMissionNames[i])) {
+            if (names == (string)BlackBox.DoneMissionNames[i]) {
                 
                 KillMissionMark();
                 
@@ -391,13 +389,12 @@ public class Doll_Script : MonoBehaviour
 
             for (i = 0; i < templist.length; i += 1)
             {
-                object item = templist[i];
-                if (!(item is string)) { item = RuntimeServices.Coerce(item, typeof(string)); }
-                BlackBox.SpChCollection[i] = (string)item;
+                string item = (string)templist[i];
+                BlackBox.SpChCollection[i] = item;
 
                 if (i == 0){
-                    savestring = (string)item;
-                } else { savestring = savestring + "," + (string)item; }
+                    savestring = item;
+                } else { savestring = savestring + "," + item; }
             }
 
             PlayerPrefs.SetString("Lo_SPCCollection", savestring);
@@ -443,16 +440,15 @@ public class Doll_Script : MonoBehaviour
 
             for (i = 0; i < templist.length; i += 1)
             {
-                object item = templist[i];
-                if (!(item is string)) { item = RuntimeServices.Coerce(item, typeof(string)); }
-                BlackBox.ChCollection[i] = (string)item;
+                string item = (string)templist[i];
+                BlackBox.ChCollection[i] = item;
                 if (i == 0)
                 {
-                    savestring = (string)item;
+                    savestring = item;
                 }
                 else
                 {
-                    savestring = savestring + "," + (string)item;
+                    savestring = savestring + "," + item;
                 }
             }
 
