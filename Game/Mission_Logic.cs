@@ -1,4 +1,3 @@
-using Boo.Lang;
 using UnityEngine;
 using System;
 
@@ -40,7 +39,7 @@ public class Mission_Logic : MonoBehaviour
         imp_mission_obj = GameObject.Find("BlackBox Obj");
         if (imp_mission_obj != null)
         {
-            importMissionDB = (NewMissionDBSet)imp_mission_obj.GetComponent(typeof(NewMissionDBSet));
+            importMissionDB = imp_mission_obj.GetComponent<NewMissionDBSet>();
         }
     }
     public virtual void Start()
@@ -55,8 +54,8 @@ public class Mission_Logic : MonoBehaviour
     {
         if (BlackBox.curtMissionNum == 19 && BlackBox.curtClearedMissionNum == 19)
         {
-            Jupsi_Ctrl jp = (Jupsi_Ctrl)this.Jupsi[(int)BlackBox.curtClearedMissionNum].GetComponent(typeof(Jupsi_Ctrl));
-            jp.SetIndicator(2);
+            Jupsi_Ctrl jc = this.Jupsi[BlackBox.curtClearedMissionNum].GetComponent<Jupsi_Ctrl>();
+            jc.SetIndicator(2);
         }
         else
         {
@@ -93,7 +92,7 @@ public class Mission_Logic : MonoBehaviour
         Vector3 pos = OrderList_Block.transform.position;
         // The row count follows the character-name list; MissionQantList is indexed the same way
         // and needs at least as many entries.
-        numofgen = ((Array)BlackBox.MissionCNameList).Length;
+        numofgen = BlackBox.MissionCNameList.Length;
         Mission_Logic.GenOrderLists = new GameObject[numofgen];
         // Rotating by zero leaves the group unchanged; rows are created unrotated and the final
         // tilt is applied once after the loop.
@@ -102,7 +101,7 @@ public class Mission_Logic : MonoBehaviour
         for (i = 0; i < numofgen; i++)
         {
             GameObject gen = (GameObject)UnityEngine.Object.Instantiate(OrderList_Block, pos, OrderList_Block.transform.rotation);
-            Mission_Oder_Block macro = (Mission_Oder_Block)gen.GetComponent(typeof(Mission_Oder_Block));
+            Mission_Oder_Block block_ctrl = gen.GetComponent<Mission_Oder_Block>();
             string charnames = BlackBox.MissionCNameList[i];
             string kor_name = string.Empty;
             string jp_name = string.Empty;
@@ -110,12 +109,12 @@ public class Mission_Logic : MonoBehaviour
             int j;
             // Looks up the character prefab whose names matches, to get its Korean and Japanese
             // names; with no match both stay empty.
-            for (j = 0; j < ((Array)importcollection.ChPrefabs).Length; j++)
+            for (j = 0; j < importcollection.ChPrefabs.Length; j++)
             {
-                if (charnames == ((Doll_Script)importcollection.ChPrefabs[j].GetComponent(typeof(Doll_Script))).names)
+                if (charnames == importcollection.ChPrefabs[j].GetComponent<Doll_Script>().names)
                 {
-                    kor_name = ((Doll_Script)importcollection.ChPrefabs[j].GetComponent(typeof(Doll_Script))).names_ko;
-                    jp_name = ((Doll_Script)importcollection.ChPrefabs[j].GetComponent(typeof(Doll_Script))).names_jp;
+                    kor_name = importcollection.ChPrefabs[j].GetComponent<Doll_Script>().names_ko;
+                    jp_name = importcollection.ChPrefabs[j].GetComponent<Doll_Script>().names_jp;
                     break;
                 }
             }
@@ -136,8 +135,8 @@ public class Mission_Logic : MonoBehaviour
                     return_name = charnames;
                 }
             }
-            macro.ordernametext.text = importlang.AutoTrans(return_name, macro.ordernametext, true, 0);
-            macro.orderqantext.text = string.Empty + BlackBox.MissionQantList[i];
+            block_ctrl.ordernametext.text = importlang.AutoTrans(return_name, block_ctrl.ordernametext, true, 0);
+            block_ctrl.orderqantext.text = string.Empty + BlackBox.MissionQantList[i];
             gen.transform.parent = OrderList_Folder;
             Mission_Logic.GenOrderLists[i] = gen;
             // Each row sits orderlistspace (6) units below the last; for example, the third row is
@@ -156,18 +155,18 @@ public class Mission_Logic : MonoBehaviour
     public virtual void JupsiBuild()
     {
         int i;
-        for (i = 0; i < ((Array)this.Jupsi).Length; i++)
+        for (i = 0; i < this.Jupsi.Length; i++)
         {
             if (i == BlackBox.curtMissionNum)
             {
                 if (BlackBox.curtMissionNum == BlackBox.curtClearedMissionNum)
                 {
-                    Jupsi_Ctrl jc = (Jupsi_Ctrl)this.Jupsi[i].GetComponent(typeof(Jupsi_Ctrl));
+                    Jupsi_Ctrl jc = this.Jupsi[i].GetComponent<Jupsi_Ctrl>();
                     jc.SetIndicator(2);
                 }
                 else
                 {
-                    Jupsi_Ctrl jc = (Jupsi_Ctrl)this.Jupsi[i].GetComponent(typeof(Jupsi_Ctrl));
+                    Jupsi_Ctrl jc = this.Jupsi[i].GetComponent<Jupsi_Ctrl>();
                     jc.SetIndicator(1);
                 }
             }
@@ -175,12 +174,12 @@ public class Mission_Logic : MonoBehaviour
             {
                 if (i <= BlackBox.curtClearedMissionNum)
                 {
-                    Jupsi_Ctrl jc = (Jupsi_Ctrl)this.Jupsi[i].GetComponent(typeof(Jupsi_Ctrl));
+                    Jupsi_Ctrl jc = this.Jupsi[i].GetComponent<Jupsi_Ctrl>();
                     jc.SetIndicator(2);
                 }
                 else
                 {
-                    Jupsi_Ctrl jc = (Jupsi_Ctrl)this.Jupsi[i].GetComponent(typeof(Jupsi_Ctrl));
+                    Jupsi_Ctrl jc = this.Jupsi[i].GetComponent<Jupsi_Ctrl>();
                     jc.SetIndicator(0);
                 }
             }
@@ -220,7 +219,7 @@ public class Mission_Logic : MonoBehaviour
         // Rows are built from the Jupsi lists, which SetJupsiMission fills for the chosen mission.
         importMissionDB.SetJupsiMission(sel_num);
         Vector3 pos = OrderList_Block.transform.position;
-        numofgen = ((Array)BlackBox.JupsiMissionNameList).Length;
+        numofgen = BlackBox.JupsiMissionNameList.Length;
         Mission_Logic.GenOrderLists = new GameObject[numofgen];
         // The folder is turned back first, so the tilt below leaves it as it was and tilts only the
         // new rows, once.
@@ -229,18 +228,18 @@ public class Mission_Logic : MonoBehaviour
         while (i < numofgen)
         {
             GameObject gen = (GameObject)UnityEngine.Object.Instantiate(OrderList_Block, pos, OrderList_Block.transform.rotation);
-            Mission_Oder_Block macro = (Mission_Oder_Block)gen.GetComponent(typeof(Mission_Oder_Block));
+            Mission_Oder_Block block_ctrl = gen.GetComponent<Mission_Oder_Block>();
             string charnames = BlackBox.JupsiMissionNameList[i];
             string kor_name = string.Empty;
             string jp_name = string.Empty;
             string return_name = string.Empty;
             int j;
-            for (j = 0; j < ((Array)importcollection.ChPrefabs).Length; j++)
+            for (j = 0; j < importcollection.ChPrefabs.Length; j++)
             {
-                if (charnames == ((Doll_Script)importcollection.ChPrefabs[j].GetComponent(typeof(Doll_Script))).names)
+                if (charnames == importcollection.ChPrefabs[j].GetComponent<Doll_Script>().names)
                 {
-                    kor_name = ((Doll_Script)importcollection.ChPrefabs[j].GetComponent(typeof(Doll_Script))).names_ko;
-                    jp_name = ((Doll_Script)importcollection.ChPrefabs[j].GetComponent(typeof(Doll_Script))).names_jp;
+                    kor_name = importcollection.ChPrefabs[j].GetComponent<Doll_Script>().names_ko;
+                    jp_name = importcollection.ChPrefabs[j].GetComponent<Doll_Script>().names_jp;
                     break;
                 }
             }
@@ -259,8 +258,8 @@ public class Mission_Logic : MonoBehaviour
                     return_name = charnames;
                 }
             }
-            macro.ordernametext.text = importlang.AutoTrans(return_name, macro.ordernametext, true, 0);
-            macro.orderqantext.text = string.Empty + BlackBox.JupsiMissionQantList[i];
+            block_ctrl.ordernametext.text = importlang.AutoTrans(return_name, block_ctrl.ordernametext, true, 0);
+            block_ctrl.orderqantext.text = string.Empty + BlackBox.JupsiMissionQantList[i];
             gen.transform.parent = OrderList_Folder;
             Mission_Logic.GenOrderLists[i] = gen;
             pos.y -= orderlistspace;
@@ -269,16 +268,16 @@ public class Mission_Logic : MonoBehaviour
         OrderList_Folder.transform.Rotate(0, 0, 357.59f);
         // Only the chosen mission's select marker is shown; the state indicators set by JupsiBuild
         // are left as they are.
-        for (i = 0; i < ((Array)this.Jupsi).Length; i++)
+        for (i = 0; i < this.Jupsi.Length; i++)
         {
             if (i == sel_num)
             {
-                Jupsi_Ctrl jc = (Jupsi_Ctrl)this.Jupsi[i].GetComponent(typeof(Jupsi_Ctrl));
+                Jupsi_Ctrl jc = this.Jupsi[i].GetComponent<Jupsi_Ctrl>();
                 jc.selectIndicator.renderer.enabled = true;
             }
             else
             {
-                Jupsi_Ctrl jc = (Jupsi_Ctrl)this.Jupsi[i].GetComponent(typeof(Jupsi_Ctrl));
+                Jupsi_Ctrl jc = this.Jupsi[i].GetComponent<Jupsi_Ctrl>();
                 jc.selectIndicator.renderer.enabled = false;
             }
         }
