@@ -1,5 +1,3 @@
-using UnityScript.Lang;
-using Boo.Lang;
 using UnityEngine;
 using System;
 using System.Collections;
@@ -37,8 +35,8 @@ public class Ranking_Logic : MonoBehaviour
     Vector3 touchpos;
     bool itmovesYdir;
     int scorelenth;
-    float checkcounter1;
-    int checkcounter2;
+    float rawpages;
+    int pages;
     float boardWideSpace;
     int curFocusRange;
     float targetx;
@@ -116,14 +114,13 @@ public class Ranking_Logic : MonoBehaviour
         // score.
         scorelenth = s_array.length - 1;
         // Page count, rounded up: 250 scores with a limit of 100 gives 2.5, so 3 boards.
-        checkcounter1 = ((float)scorelenth + (float)0) / ((float)scoreList_View_Limit + (float)0);
-        checkcounter2 = (int)checkcounter1;
-        if (!(checkcounter1 <= checkcounter2))
+        rawpages = (float)scorelenth / scoreList_View_Limit;
+        pages = (int)rawpages;
+        if (!(rawpages <= pages))
         {
-            checkcounter2++;
+            pages++;
         }
-        numofcirclebutton = checkcounter2;
-        int i = numofcirclebutton;
+        numofcirclebutton = pages;
         GameObject gen = null;
         Vector3 board_pos = default(Vector3);
         board_pos = theBoard.transform.position;
@@ -131,11 +128,11 @@ public class Ranking_Logic : MonoBehaviour
         // step per page.
         boardWideSpace = Screen.width / 4 + boardXspacer;
         int j = default(int);
-        for (j = 0; j <= i - 1; j++)
+        for (j = 0; j <= numofcirclebutton - 1; j++)
         {
             gen = (GameObject)UnityEngine.Object.Instantiate(theBoard, board_pos, theBoard.transform.rotation);
             gen.transform.parent = theMovingBoard;
-            Board_Script gb = (Board_Script)gen.GetComponent(typeof(Board_Script));
+            Board_Script gb = gen.GetComponent<Board_Script>();
             gb.board_num = j;
             gb.showlimit = scoreList_View_Limit;
             gb.scoreLenth = scorelenth;
@@ -180,15 +177,15 @@ public class Ranking_Logic : MonoBehaviour
                 slidermovecheckonce = false;
                 if (!(theMovingBoard.position.y >= 0))
                 {
-                    Vector3 tmpValue = theMovingBoard.position;
-                    tmpValue.y = 0;
-                    theMovingBoard.position = tmpValue;
+                    Vector3 boardPos = theMovingBoard.position;
+                    boardPos.y = 0;
+                    theMovingBoard.position = boardPos;
                 }
                 if (!(theMovingBoard.position.y <= 550))
                 {
-                    Vector3 tmpValue = theMovingBoard.position;
-                    tmpValue.y = 550;
-                    theMovingBoard.position = tmpValue;
+                    Vector3 boardPos = theMovingBoard.position;
+                    boardPos.y = 550;
+                    theMovingBoard.position = boardPos;
                 }
                 // A large vertical movement counts as a scroll, so that release does not also turn
                 // the page.
@@ -260,26 +257,26 @@ public class Ranking_Logic : MonoBehaviour
         genNavCircleButton = new GameObject[Mathf.Max(numofcirclebutton, 1)];
         Nav_Circle_Button.transform.parent = this.Gen_Circle_Button_Folder.transform;
         genNavCircleButton[0] = Nav_Circle_Button;
-        int x = default(int);
-        for (x = 1; x <= numofcirclebutton - 1; x++)
+        int circlenum = default(int);
+        for (circlenum = 1; circlenum <= numofcirclebutton - 1; circlenum++)
         {
             gen = (GameObject)UnityEngine.Object.Instantiate(Nav_Circle_Button, circle_pos, Nav_Circle_Button.transform.rotation);
-            genNavCircleButton[x] = gen;
+            genNavCircleButton[circlenum] = gen;
             gen.transform.parent = Gen_Circle_Button_Folder.transform;
             circle_pos.x += circleSpace;
         }
         float cc_pos_resultVal = Gen_Circle_Button_Folder.transform.position.x - (circle_pos.x - circleSpace) / 2;
-        Vector3 tmpValue = Gen_Circle_Button_Folder.transform.position;
-        tmpValue.x = cc_pos_resultVal;
-        Gen_Circle_Button_Folder.transform.position = tmpValue;
+        Vector3 folderPos = Gen_Circle_Button_Folder.transform.position;
+        folderPos.x = cc_pos_resultVal;
+        Gen_Circle_Button_Folder.transform.position = folderPos;
         // The starting page holds the player's rank: rank 150 with a limit of 100 gives page 2.
-        checkcounter1 = ((float)myranking + (float)0) / ((float)scoreList_View_Limit + (float)0);
-        checkcounter2 = (int)checkcounter1;
-        if (!(checkcounter1 <= checkcounter2))
+        rawpages = (float)myranking / scoreList_View_Limit;
+        pages = (int)rawpages;
+        if (!(rawpages <= pages))
         {
-            checkcounter2++;
+            pages++;
         }
-        focusrange = checkcounter2;
+        focusrange = pages;
         genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
     }
     /// <summary>
@@ -287,20 +284,20 @@ public class Ranking_Logic : MonoBehaviour
     /// </summary>
     public virtual void CircleButtonRunTimeAction()
     {
-        int y = default(int);
-        for (y = 0; y <= numofcirclebutton - 1; y++)
+        int circlenum = default(int);
+        for (circlenum = 0; circlenum <= numofcirclebutton - 1; circlenum++)
         {
-            if (touched.transform.position == genNavCircleButton[y].transform.position)
+            if (touched.transform.position == genNavCircleButton[circlenum].transform.position)
             {
-                genNavCircleButton[y].renderer.material = Nav_Circle_Hit_Material;
-                focusrange = y + 1;
-                Vector3 tmpValue = theMovingBoard.position;
-                tmpValue.y = 0;
-                theMovingBoard.position = tmpValue;
+                genNavCircleButton[circlenum].renderer.material = Nav_Circle_Hit_Material;
+                focusrange = circlenum + 1;
+                Vector3 boardPos = theMovingBoard.position;
+                boardPos.y = 0;
+                theMovingBoard.position = boardPos;
             }
             else
             {
-                genNavCircleButton[y].renderer.material = Nav_Circle_NoHit_Material;
+                genNavCircleButton[circlenum].renderer.material = Nav_Circle_NoHit_Material;
                 genNavCircleButton[focusrange - 1].renderer.material = Nav_Circle_Hit_Material;
             }
         }
@@ -316,18 +313,18 @@ public class Ranking_Logic : MonoBehaviour
             targetx = (Screen.width / 4 + boardXspacer) * (1 - curFocusRange);
             targetx -= (Screen.width / 4 + boardXspacer) * (focusrange - curFocusRange);
             curFocusRange = focusrange;
-            Vector3 tmpValue = theMovingBoard.position;
-            tmpValue.y = 0;
-            theMovingBoard.position = tmpValue;
+            Vector3 resetPos = theMovingBoard.position;
+            resetPos.y = 0;
+            theMovingBoard.position = resetPos;
         }
         if (curFocusRange > focusrange)
         {
             targetx = (Screen.width / 4 + boardXspacer) * (1 - curFocusRange);
             targetx += (Screen.width / 4 + boardXspacer) * (curFocusRange - focusrange);
             curFocusRange = focusrange;
-            Vector3 tmpValue = theMovingBoard.position;
-            tmpValue.y = 0;
-            theMovingBoard.position = tmpValue;
+            Vector3 resetPos = theMovingBoard.position;
+            resetPos.y = 0;
+            theMovingBoard.position = resetPos;
         }
         float newX = Mathf.SmoothDamp(theMovingBoard.position.x, targetx, ref Board_Velocity, Board_X_Speed);
         Vector3 boardPos = theMovingBoard.position;
