@@ -1,6 +1,3 @@
-using UnityScript.Lang;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System;
 
@@ -42,14 +39,14 @@ public class Board_Script : MonoBehaviour
         {
             if (shifter < endrange && shifter < scoreLenth)
             {
-                r_array[(int)i] = RuntimeServices.op_Addition(startrange + i + 1, ".\n");
-                s_array[(int)i] = RuntimeServices.op_Addition(s_array[(int)shifter], "\n");
-                n_array[(int)i] = RuntimeServices.op_Addition(n_array[(int)shifter], "\n");
+                r_array[i] = (startrange + i + 1) + ".\n";
+                s_array[i] = s_array[shifter] + "\n";
+                n_array[i] = n_array[shifter] + "\n";
             }
             else
             {
-                s_array[(int)i] = (String)(string.Empty);
-                n_array[(int)i] = (String)(string.Empty);
+                s_array[i] = string.Empty;
+                n_array[i] = string.Empty;
             }
             shifter++;
         }

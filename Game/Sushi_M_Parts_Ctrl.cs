@@ -1,4 +1,3 @@
-using Boo.Lang;
 using UnityEngine;
 using System;
 
@@ -20,7 +19,7 @@ public class Sushi_M_Parts_Ctrl : MonoBehaviour
     {
         int i = default(int);
         // Without a match the texture is left as it is; with duplicate names the last match wins.
-        for (i = 0; i < ((Array)name_array).Length; i++)
+        for (i = 0; i < name_array.Length; i++)
         {
             if (myname == name_array[i])
             {
