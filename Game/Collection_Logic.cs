@@ -291,11 +291,9 @@ public void MakeChList (float listspace)
 		
 		listbox = Instantiate (chListBox, list_position, Quaternion.identity) as GameObject;
 		
-		string DollCallNameKR;
-		string DollCallNameJP;
 		string DollCallNameRoma = ChPrefabs[scrolllist].GetComponent<Doll_Script>().names;
 		
-		string DollNameKR;
+		string DollName;
 		
 	if(BlackBox.sysCountry == "KR")
 	{
@@ -305,8 +303,7 @@ public void MakeChList (float listspace)
 		devide_temp = guideTemp.Split(";"[0]);
 		char_guide_Trans = devide_temp[0];
 		char_guide_description_Trans = importlang.FormatString2(devide_temp[1],13);		
-		DollCallNameKR = ChPrefabs[scrolllist].GetComponent<Doll_Script>().names_ko;
-		DollNameKR = DollCallNameKR;
+		DollName = ChPrefabs[scrolllist].GetComponent<Doll_Script>().names_ko;
 		}
 	
 		else if(BlackBox.sysCountry == "JP")
@@ -315,28 +312,27 @@ public void MakeChList (float listspace)
 		devide_temp = guideTemp.Split(";"[0]);
 		char_guide_Trans = devide_temp[0];
 		char_guide_description_Trans = importlang.JPSplitword(devide_temp[1],14);		
-		DollCallNameJP = ChPrefabs[scrolllist].GetComponent<Doll_Script>().names_jp;
-		DollNameKR = DollCallNameJP;
+		DollName = ChPrefabs[scrolllist].GetComponent<Doll_Script>().names_jp;
 		}
 	else {
 		guideTemp = ChPrefabs[scrolllist].GetComponent<Doll_Script>().guide;
 		devide_temp = guideTemp.Split(";"[0]);
 		char_guide_Trans = devide_temp[0];
 		char_guide_description_Trans = importlang.FormatString2(devide_temp[1],12);		 
-		DollNameKR = DollCallNameRoma;
+		DollName = DollCallNameRoma;
 		}		
 	
-	TextMesh compn = listbox.GetComponent<ChList_Logic>().nameText;
-	TextMesh compsn = listbox.GetComponent<ChList_Logic>().sushiNameText;
-	TextMesh compd = listbox.GetComponent<ChList_Logic>().DescriptionText;
+	TextMesh nametext = listbox.GetComponent<ChList_Logic>().nameText;
+	TextMesh sushinametext = listbox.GetComponent<ChList_Logic>().sushiNameText;
+	TextMesh desctext = listbox.GetComponent<ChList_Logic>().DescriptionText;
 
-		compn.text = importlang.AutoTrans(DollNameKR, compn, true, 0);
+		nametext.text = importlang.AutoTrans(DollName, nametext, true, 0);
 		
-		compsn.text = char_guide_Trans;
-		compd.text = (string) char_guide_description_Trans;
+		sushinametext.text = char_guide_Trans;
+		desctext.text = char_guide_description_Trans;
 		
-		importlang.SettingFontMat2(compsn,2);
-		importlang.SettingFontMat2(compd,2);
+		importlang.SettingFontMat2(sushinametext,2);
+		importlang.SettingFontMat2(desctext,2);
 		
 		listbox.GetComponent<ChList_Logic>().exText.text = "" + ChPrefabs[scrolllist].GetComponent<Doll_Script>().char_score + " P.";
 		listbox.GetComponent<ChList_Logic>().picmaterial.material.mainTexture = chTextureArray[scrolllist];
