@@ -314,7 +314,7 @@ public class MainMenu_Center : MonoBehaviour
 								  {//ranking_user_info
 									// Positions are compared to identify the button, so two
 									// buttons placed at the same position would both match.
-									if(hit.transform.position == ((ScoreList_Block)AllRankBlock[ij].GetComponent(typeof(ScoreList_Block))).userinfobutton.transform.position && buttonIsReady && Input.GetMouseButton(0))
+									if(hit.transform.position == AllRankBlock[ij].GetComponent<ScoreList_Block>().userinfobutton.transform.position && buttonIsReady && Input.GetMouseButton(0))
 									{   
 										Vector3 inputwinpos =  maincamera.ScreenToWorldPoint(new Vector3(0,Input.mousePosition.y,0));
 										
@@ -325,7 +325,7 @@ public class MainMenu_Center : MonoBehaviour
 										{ 
                                         	SelUserNum = ij;
 											
-											StartCoroutine(ButtonHit(((ScoreList_Block)AllRankBlock[ij].GetComponent(typeof(ScoreList_Block))).userinfobutton.transform,click0,0.5f,true,false));
+											StartCoroutine(ButtonHit(AllRankBlock[ij].GetComponent<ScoreList_Block>().userinfobutton.transform,click0,0.5f,true,false));
 										}
 										break;
 									}  
@@ -513,17 +513,17 @@ public class MainMenu_Center : MonoBehaviour
 			for(int rk = 0; rk <= listNum - 1; rk++)
 			{
 			   R_List = (GameObject)Instantiate(ranking_list_Block, getnewpos, Quaternion.identity);
-			   ((ScoreList_Block)R_List.GetComponent(typeof(ScoreList_Block))).ranktxt.text = string.Empty + (rk + 1);
-			   ((ScoreList_Block)R_List.GetComponent(typeof(ScoreList_Block))).nametxt.text = preRankNameData[rk];
-			   ((ScoreList_Block)R_List.GetComponent(typeof(ScoreList_Block))).scoretxt.text = importblackbox.ScoreDisplayManager(long.Parse(preRankScoreData[rk]));
-			   ((ScoreList_Block)R_List.GetComponent(typeof(ScoreList_Block))).countrynum = int.Parse(preRankCountryData[rk]);
+			   R_List.GetComponent<ScoreList_Block>().ranktxt.text = string.Empty + (rk + 1);
+			   R_List.GetComponent<ScoreList_Block>().nametxt.text = preRankNameData[rk];
+			   R_List.GetComponent<ScoreList_Block>().scoretxt.text = importblackbox.ScoreDisplayManager(long.Parse(preRankScoreData[rk]));
+			   R_List.GetComponent<ScoreList_Block>().countrynum = int.Parse(preRankCountryData[rk]);
 			   R_List.name = "rank" + (rk+1);
 			   AllRankBlock[rk] = R_List;
 			   
 			   // Odd rows lose their background block, which makes the list striped.
 			   if(rk % 2 == 1)
 		       {
-		       	 Destroy(((ScoreList_Block)R_List.GetComponent(typeof(ScoreList_Block))).bgblock);
+		       	 Destroy(R_List.GetComponent<ScoreList_Block>().bgblock);
 		       }
 			   //neatly classify each file
 			  	 if(rk < BoardBlockSize * rk03)
@@ -1107,10 +1107,10 @@ public class MainMenu_Center : MonoBehaviour
 			   
 			   // true shows the player's own profile with the invitation button. The leaderboard
 			   // branch passes false and hides that button.
-			   StartCoroutine_Auto(((UserInfo_Ctrl)popup.userinfopop.group.GetComponent(typeof(UserInfo_Ctrl))).CallUserInfo(SelUserNum,true));
+			   StartCoroutine_Auto(popup.userinfopop.group.GetComponent<UserInfo_Ctrl>().CallUserInfo(SelUserNum,true));
 			}
 			
-			else if(SelUserNum < AllRankBlock.Length && btn == ((ScoreList_Block)AllRankBlock[SelUserNum].GetComponent(typeof(ScoreList_Block))).userinfobutton.transform)
+			else if(SelUserNum < AllRankBlock.Length && btn == AllRankBlock[SelUserNum].GetComponent<ScoreList_Block>().userinfobutton.transform)
 			{
 			   PopUpTurnOn(popup.userinfopop.group);
                
@@ -1124,7 +1124,7 @@ public class MainMenu_Center : MonoBehaviour
 			   profileInvitationGroup.SetActive(false);
 			   
 			
-			   StartCoroutine_Auto(((UserInfo_Ctrl)popup.userinfopop.group.GetComponent(typeof(UserInfo_Ctrl))).CallUserInfo(SelUserNum,false));
+			   StartCoroutine_Auto(popup.userinfopop.group.GetComponent<UserInfo_Ctrl>().CallUserInfo(SelUserNum,false));
 			}			
 			
 			else if(btn == popup.userinfopop.xbutton)
@@ -1179,7 +1179,7 @@ public class MainMenu_Center : MonoBehaviour
 			
 			 else if(btn == popup.keybpop.num_bt[keynumselectnum].transform)
 			 {
-			 	 string getnumtext = ((KeyPad_Logic)popup.keybpop.num_bt[keynumselectnum].GetComponent(typeof(KeyPad_Logic))).keytext.text;
+			 	 string getnumtext = popup.keybpop.num_bt[keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text;
 				 // Digits are appended as shown on the key. The shift state only changes what
 				 // KeyUpdate writes on the keys.
 				 string newnum = popup.invinputpop.idtext.text + getnumtext;// num always automatically net shifon check 
@@ -1190,7 +1190,7 @@ public class MainMenu_Center : MonoBehaviour
 			 
 			  else if(btn == popup.keybpop.key_bt[keyselectnum].transform)
 			 {
-				 string getkeytext = ((KeyPad_Logic)popup.keybpop.key_bt[keyselectnum].GetComponent(typeof(KeyPad_Logic))).keytext.text;
+				 string getkeytext = popup.keybpop.key_bt[keyselectnum].GetComponent<KeyPad_Logic>().keytext.text;
 				 string newkey = popup.invinputpop.idtext.text + getkeytext;
 				 popup.invinputpop.idtext.text = newkey;
 				 
@@ -1840,31 +1840,31 @@ public class MainMenu_Center : MonoBehaviour
 			{
 			    for(five = 0; five < 10; five++)
                     {
-					    ((KeyPad_Logic)popup.keybpop.num_bt[five].GetComponent(typeof(KeyPad_Logic))).shifton = false;
-                        ((KeyPad_Logic)popup.keybpop.num_bt[five].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+					    popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().shifton = false;
+                        popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 					
 					five = 0;
 					for( five = 0; five < 26; five++)
                     {
 					  
-					  ((KeyPad_Logic)popup.keybpop.key_bt[five].GetComponent(typeof(KeyPad_Logic))).shifton = false;
-                      ((KeyPad_Logic)popup.keybpop.key_bt[five].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+					  popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().shifton = false;
+                      popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 			}
 			else
 		    {
 			    for(five = 0; five < 10; five++)
                     {
-					  ((KeyPad_Logic)popup.keybpop.num_bt[five].GetComponent(typeof(KeyPad_Logic))).shifton = true;
-                      ((KeyPad_Logic)popup.keybpop.num_bt[five].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+					  popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().shifton = true;
+                      popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 					
 					five = 0;
 					for( five = 0; five < 26; five++)
                     {
-					  ((KeyPad_Logic)popup.keybpop.key_bt[five].GetComponent(typeof(KeyPad_Logic))).shifton = true;
-                      ((KeyPad_Logic)popup.keybpop.key_bt[five].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+					  popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().shifton = true;
+                      popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 		    }   
         }
