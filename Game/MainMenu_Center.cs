@@ -488,20 +488,20 @@ public class MainMenu_Center : MonoBehaviour
 			
 			Vector3 getnewpos = Ranking_Board.position; 
 			
-			float numB = listNum; 
+			float listnumfloat = listNum; 
 			// Ceiling division: 120 rows over 50 per folder gives 2.4, which rounds up to 3
 			// folders.
-			float numFy = (float)(numB / BoardBlockSize);
+			float boardrangefloat = (float)(listnumfloat / BoardBlockSize);
             numofBoardRange = listNum / BoardBlockSize;
 			
-			if(numFy > (float)numofBoardRange)
+			if(boardrangefloat > (float)numofBoardRange)
 			  numofBoardRange += 1;
 			
 			RankBlocks = new GameObject[numofBoardRange];
 			AllRankBlock = new GameObject[listNum];
 			
 			///////part02
-			int rk03 = 1;
+			int foldernum = 1;
 			for(int gh = 0; gh <= numofBoardRange-1; gh++)
 			{
 				R_Folder = (GameObject)Instantiate(emptyfolder, Ranking_Board.position, Quaternion.identity);
@@ -526,16 +526,16 @@ public class MainMenu_Center : MonoBehaviour
 		       	 Destroy(R_List.GetComponent<ScoreList_Block>().bgblock);
 		       }
 			   //neatly classify each file
-			  	 if(rk < BoardBlockSize * rk03)
+			  	 if(rk < BoardBlockSize * foldernum)
 				 {
 			  	   // Only the first two folders stay active at build time. Later folders are
 			  	   // switched on by ScrollAction as the board scrolls near them.
-			  	   if(rk03 > 2)// for leav two bucket active = true
-				     RankBlocks[rk03-1].SetActive(false);// clear space for taking big exbuffningProgress
-					R_List.transform.parent = RankBlocks[rk03-1].transform;
+			  	   if(foldernum > 2)// for leav two bucket active = true
+				     RankBlocks[foldernum-1].SetActive(false);// clear space for taking big exbuffningProgress
+					R_List.transform.parent = RankBlocks[foldernum-1].transform;
 
-				   if(rk == BoardBlockSize * rk03 - 1)
-				   	 rk03++;
+				   if(rk == BoardBlockSize * foldernum - 1)
+				   	 foldernum++;
 				  } 
 			 // Rows are stacked downward, one list_space (13.935) apart.
 			 getnewpos.y -= list_space;
@@ -740,9 +740,9 @@ public class MainMenu_Center : MonoBehaviour
 			// Both dragging and the scroll button only set scrolltarget. The board eases toward it
 			// at scrollspeed.
 			Get_y_pos = Mathf.SmoothDamp(Ranking_Board.position.y,scrolltarget,ref scrollvel,scrollspeed);
-			Vector3 giv2 =  Ranking_Board.position;
-		    giv2.y = Get_y_pos;
-		    Ranking_Board.position = giv2;
+			Vector3 boardpos =  Ranking_Board.position;
+		    boardpos.y = Get_y_pos;
+		    Ranking_Board.position = boardpos;
 		    
 		    //position to scroll percentage
 		    float nonspercent = ((list_space * (listNum - scrollmin)) - Ranking_Board.position.y)/(list_space * (listNum - scrollmin)) * 100;//percent
@@ -1272,25 +1272,25 @@ public class MainMenu_Center : MonoBehaviour
 			  	{
 				if (Physics.Raycast(ray, out hit, 80))
 				{
-					int five = 0;
+					int keyindex = 0;
 					// The keypad has 10 number keys and 26 letter keys. num_bt and key_bt must
 					// hold at least that many.
-					for( five = 0; five < 10; five++)
+					for( keyindex = 0; keyindex < 10; keyindex++)
                     {
-				  	 if(hit.transform.position == popup.keybpop.num_bt[five].transform.position && buttonIsReady && Input.GetMouseButton(0))
+				  	 if(hit.transform.position == popup.keybpop.num_bt[keyindex].transform.position && buttonIsReady && Input.GetMouseButton(0))
                      {
-                       keynumselectnum = five;
-				       StartCoroutine(ButtonHit(popup.keybpop.num_bt[five].transform,keyboardfx,0.08f,false,true));
+                       keynumselectnum = keyindex;
+				       StartCoroutine(ButtonHit(popup.keybpop.num_bt[keyindex].transform,keyboardfx,0.08f,false,true));
 				     }
                     }
 					
-					five = 0;
-					for( five = 0; five < 26; five++)
+					keyindex = 0;
+					for( keyindex = 0; keyindex < 26; keyindex++)
                     {
-				  	 if(hit.transform.position == popup.keybpop.key_bt[five].transform.position && buttonIsReady && Input.GetMouseButton(0))
+				  	 if(hit.transform.position == popup.keybpop.key_bt[keyindex].transform.position && buttonIsReady && Input.GetMouseButton(0))
                      {
-                       keyselectnum = five;
-				       StartCoroutine(ButtonHit(popup.keybpop.key_bt[five].transform,keyboardfx,0.08f,false,true));
+                       keyselectnum = keyindex;
+				       StartCoroutine(ButtonHit(popup.keybpop.key_bt[keyindex].transform,keyboardfx,0.08f,false,true));
 				     }
                     }
                     
@@ -1835,36 +1835,36 @@ public class MainMenu_Center : MonoBehaviour
 		//you use true for entering shiftmode
         public virtual void ShiftOnOff(bool ShiftOn)
 		{
-			int five;
+			int keyindex;
 			if(! ShiftOn)
 			{
-			    for(five = 0; five < 10; five++)
+			    for(keyindex = 0; keyindex < 10; keyindex++)
                     {
-					    popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().shifton = false;
-                        popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
+					    popup.keybpop.num_bt[keyindex].GetComponent<KeyPad_Logic>().shifton = false;
+                        popup.keybpop.num_bt[keyindex].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 					
-					five = 0;
-					for( five = 0; five < 26; five++)
+					keyindex = 0;
+					for( keyindex = 0; keyindex < 26; keyindex++)
                     {
 					  
-					  popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().shifton = false;
-                      popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
+					  popup.keybpop.key_bt[keyindex].GetComponent<KeyPad_Logic>().shifton = false;
+                      popup.keybpop.key_bt[keyindex].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 			}
 			else
 		    {
-			    for(five = 0; five < 10; five++)
+			    for(keyindex = 0; keyindex < 10; keyindex++)
                     {
-					  popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().shifton = true;
-                      popup.keybpop.num_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
+					  popup.keybpop.num_bt[keyindex].GetComponent<KeyPad_Logic>().shifton = true;
+                      popup.keybpop.num_bt[keyindex].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 					
-					five = 0;
-					for( five = 0; five < 26; five++)
+					keyindex = 0;
+					for( keyindex = 0; keyindex < 26; keyindex++)
                     {
-					  popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().shifton = true;
-                      popup.keybpop.key_bt[five].GetComponent<KeyPad_Logic>().KeyUpdate();
+					  popup.keybpop.key_bt[keyindex].GetComponent<KeyPad_Logic>().shifton = true;
+                      popup.keybpop.key_bt[keyindex].GetComponent<KeyPad_Logic>().KeyUpdate();
                     }
 		    }   
         }
