@@ -491,7 +491,7 @@ public class MainMenu_Center : MonoBehaviour
 			float listnumfloat = listNum; 
 			// Ceiling division: 120 rows over 50 per folder gives 2.4, which rounds up to 3
 			// folders.
-			float boardrangefloat = (float)(listnumfloat / BoardBlockSize);
+			float boardrangefloat = listnumfloat / BoardBlockSize;
             numofBoardRange = listNum / BoardBlockSize;
 			
 			if(boardrangefloat > (float)numofBoardRange)
