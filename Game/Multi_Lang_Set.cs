@@ -39,69 +39,67 @@ public class Multi_Lang_Set : MonoBehaviour{
 	public virtual void InvitationMenuTrans(int CodeNum ,int rubynum){
 		// Each array holds one UI element (title, confirm button or skip button) in all three
 		// languages, indexed by langset: 0 English, 1 Korean, 2 Japanese.
-		string[] enginvitationmsg	= new string[3];
-		string[] korinvitationmsg 	= new string[3];
-		string[] jpninvitationmsg 	= new string[3];
-		int	CodeNumber	= CodeNum;
-		switch(CodeNumber){
+		string[] inv_titlemsg	= new string[3];
+		string[] inv_confirmmsg 	= new string[3];
+		string[] inv_skipmsg 	= new string[3];
+		switch(CodeNum){
 		//다국어 코드 : CheckInvitationMenu0
 		case 0:
 			//초대코드 입력 타이틀 부분.
-			enginvitationmsg[0]	= "Input the invitation code";
-			enginvitationmsg[1]	= "초대코드입력";
-			enginvitationmsg[2]	= "招待コード入力";
+			inv_titlemsg[0]	= "Input the invitation code";
+			inv_titlemsg[1]	= "초대코드입력";
+			inv_titlemsg[2]	= "招待コード入力";
 			//초대코드 입력 확인 버튼 값.
-			korinvitationmsg[0]	= "Confirm";
-			korinvitationmsg[1]	= "확인";
-			korinvitationmsg[2]	= "確認";
+			inv_confirmmsg[0]	= "Confirm";
+			inv_confirmmsg[1]	= "확인";
+			inv_confirmmsg[2]	= "確認";
 			//초대코드 입력 취소 버튼 값.
-			jpninvitationmsg[0]	= "Skip";
-			jpninvitationmsg[1]	= "취소";
-			jpninvitationmsg[2]	= "スキップ";
+			inv_skipmsg[0]	= "Skip";
+			inv_skipmsg[1]	= "취소";
+			inv_skipmsg[2]	= "スキップ";
 			break;
 			
 		//다국어 코드 : CheckInvitationMenu1
 		case 1:
 			//초대코드 입력 타이틀 부분.
-			enginvitationmsg[0]	= "The Code is invalid";
-			enginvitationmsg[1]	= "무효한 초대코드입니다.";
-			enginvitationmsg[2]	= "無効なコードです";
+			inv_titlemsg[0]	= "The Code is invalid";
+			inv_titlemsg[1]	= "무효한 초대코드입니다.";
+			inv_titlemsg[2]	= "無効なコードです";
 			//초대코드 입력 확인 버튼 값.
-			korinvitationmsg[0]	= "Reconfirm";
-			korinvitationmsg[1]	= "재입력";
-			korinvitationmsg[2]	= "再確認";
+			inv_confirmmsg[0]	= "Reconfirm";
+			inv_confirmmsg[1]	= "재입력";
+			inv_confirmmsg[2]	= "再確認";
 			//초대코드 입력 취소 버튼 값.
-			jpninvitationmsg[0]	= "Skip";
-			jpninvitationmsg[1]	= "취소";
-			jpninvitationmsg[2]	= "スキップ";
+			inv_skipmsg[0]	= "Skip";
+			inv_skipmsg[1]	= "취소";
+			inv_skipmsg[2]	= "スキップ";
 			break;
 
 		//다국어 코드 : CheckInvitationMenu2
 		case 2:
 			//초대코드 입력
-			enginvitationmsg[0]	= "Benefits of invitation Get " + rubynum + "rubies!";
+			inv_titlemsg[0]	= "Benefits of invitation Get " + rubynum + "rubies!";
 			// The Korean title keeps its literal backslashes in the string.
-			enginvitationmsg[1]	= "초대특전으로 \\\\루비 " + rubynum + "개를 획득!";
-			enginvitationmsg[2]	= "招待特典でルビー" + rubynum + "個をゲット！";
+			inv_titlemsg[1]	= "초대특전으로 \\\\루비 " + rubynum + "개를 획득!";
+			inv_titlemsg[2]	= "招待特典でルビー" + rubynum + "個をゲット！";
 			//초대코드 입력 확인 버튼 값.
-			korinvitationmsg[0]	= "Confirm";
-			korinvitationmsg[1]	= "확인";
-			korinvitationmsg[2]	= "確認";
+			inv_confirmmsg[0]	= "Confirm";
+			inv_confirmmsg[1]	= "확인";
+			inv_confirmmsg[2]	= "確認";
 			//초대코드 입력 취소 버튼 값.
-			jpninvitationmsg[0]	= "";
-			jpninvitationmsg[1]	= "";
-			jpninvitationmsg[2]	= "";
+			inv_skipmsg[0]	= "";
+			inv_skipmsg[1]	= "";
+			inv_skipmsg[2]	= "";
 			break;
 		}
 				
 		// langset is read here but not set, so a font change through SettingFontMat must have
 		// happened first for the current country. For a CodeNum other than 0 to 2 the entries stay
 		// null.
-		string inv_titletext1		= enginvitationmsg[langset];
 		// The title wraps at 8 characters regardless of language.
-		inv_titletext				= FormatString2(inv_titletext1, 8);
-		inv_confirmbuttontext		= korinvitationmsg[langset];
-		inv_skipbuttontext			= jpninvitationmsg[langset];		
+		inv_titletext				= FormatString2(inv_titlemsg[langset], 8);
+		inv_confirmbuttontext		= inv_confirmmsg[langset];
+		inv_skipbuttontext			= inv_skipmsg[langset];		
 	}
 
 	
@@ -109,7 +107,7 @@ public class Multi_Lang_Set : MonoBehaviour{
 	public virtual string AutoTrans(string Msgcode ,TextMesh txtobj ,bool simpletrans ,int fontstyle){
 		//폰트와 Material을 전환시킨다음에 다국 전환 시작.
 		//폰트 전환..
-		string[] enginvitationmsg	= new string[3];
+		string[] langmsg	= new string[3];
 		// This runs first because it sets langset and maxLineChars, which the lookup and
 		// FormatString below depend on.
 		SettingFontMat(txtobj, fontstyle);	//영어나 한글,일어 폰트를 선택함.
@@ -120,194 +118,194 @@ public class Multi_Lang_Set : MonoBehaviour{
 			switch (Msgcode){
 			//서버에 접속 실패했음을 알리는 경고 메세지
 			case "GuidMsg0_0":
-				enginvitationmsg[0] = "Sorry, communication with the server has failed. Please try later.";
-				enginvitationmsg[1] = "죄송합니다. 서버와의 통신이 실패했습니다. 잠시후 다시 시도해 주세요.";
-				enginvitationmsg[2] = "申し訳ありませんが、サーバーとの通信に失敗しました。後でやり直してください。";
+				langmsg[0] = "Sorry, communication with the server has failed. Please try later.";
+				langmsg[1] = "죄송합니다. 서버와의 통신이 실패했습니다. 잠시후 다시 시도해 주세요.";
+				langmsg[2] = "申し訳ありませんが、サーバーとの通信に失敗しました。後でやり直してください。";
 				// useAutoLine is a field, so each case must set it. A code that matches no case
 				// keeps the value from the previous call.
 				useAutoLine = true;
 				break;
 			//서버 연결시도시 연결이 완료되기 전까지 보여지는 메세지
 			case "GuidMsg0":
-				enginvitationmsg[0] = "Connecting to server";
-				enginvitationmsg[1] = "서버와 통신중 입니다.";
-				enginvitationmsg[2] = "サーバーとの通信中です。";
+				langmsg[0] = "Connecting to server";
+				langmsg[1] = "서버와 통신중 입니다.";
+				langmsg[2] = "サーバーとの通信中です。";
 				useAutoLine = true;
 				break;
 			//서버 연결시도시 세이브를 시도한다는 메세지
 			case "GuidMsg0_1":
-				enginvitationmsg[0] = "Saving ...";
-				enginvitationmsg[1] = "저장중입니다....";
-				enginvitationmsg[2] = "保存しています。";
+				langmsg[0] = "Saving ...";
+				langmsg[1] = "저장중입니다....";
+				langmsg[2] = "保存しています。";
 				useAutoLine = true;
 				break;
 			//메세지 타이틀 1에 대한 설명 
 			case "GuidMsg1":
-				enginvitationmsg[0] = "Loading ...";
-				enginvitationmsg[1] = "로딩중입니다 ...";
-				enginvitationmsg[2] = "ローディング中です。";
+				langmsg[0] = "Loading ...";
+				langmsg[1] = "로딩중입니다 ...";
+				langmsg[2] = "ローディング中です。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg2":
-				enginvitationmsg[0] = "Check Your Network";
-				enginvitationmsg[1] = "네트워크를 확인해주세요.";
-				enginvitationmsg[2] = "ネットワークを    ご確認下さい";
+				langmsg[0] = "Check Your Network";
+				langmsg[1] = "네트워크를 확인해주세요.";
+				langmsg[2] = "ネットワークを    ご確認下さい";
 				useAutoLine = true;
 				break;
 			case "GuidMsg3":
-				enginvitationmsg[0] = "Connection Fail. Please Check Your Network.";
-				enginvitationmsg[1] = "네트워크 접속이 안됩니다. 네트워크 연결을 확인해주세요.";
-				enginvitationmsg[2] = "ネットが繋がっておりません。ネット接続をご確認下さい。";
+				langmsg[0] = "Connection Fail. Please Check Your Network.";
+				langmsg[1] = "네트워크 접속이 안됩니다. 네트워크 연결을 확인해주세요.";
+				langmsg[2] = "ネットが繋がっておりません。ネット接続をご確認下さい。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg4":
-				enginvitationmsg[0] = "Sorry. You Dont Have Enough Ruby.";
-				enginvitationmsg[1] = "루비가 부족합니다. 루비를 구입해주세요.";
-				enginvitationmsg[2] = "ルビーが不足しております。ルビーを購入して下さい。";
+				langmsg[0] = "Sorry. You Dont Have Enough Ruby.";
+				langmsg[1] = "루비가 부족합니다. 루비를 구입해주세요.";
+				langmsg[2] = "ルビーが不足しております。ルビーを購入して下さい。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg5":
 				// This message already contains its own line breaks, so automatic wrapping is
 				// turned off.
-				enginvitationmsg[0] = "Not Enough Coin. \nWant to exchange \nruby to coin?";
-				enginvitationmsg[1] = "코인이 부족합니다.\n루비를 코인으로\n교환하시겠습니까?";
-				enginvitationmsg[2] = "コインが不足しています。\nルビーをコインに\n交換しますか？";
+				langmsg[0] = "Not Enough Coin. \nWant to exchange \nruby to coin?";
+				langmsg[1] = "코인이 부족합니다.\n루비를 코인으로\n교환하시겠습니까?";
+				langmsg[2] = "コインが不足しています。\nルビーをコインに\n交換しますか？";
 				useAutoLine = false;
 				break;
 			case "GuidMsg6":
-				enginvitationmsg[0] = "Sorry. You Don't Have Enough Ruby For the Item";
-				enginvitationmsg[1] = "아이템 구입을 위한 루비가 부족합니다. 루비를 구입해주세요.";
-				enginvitationmsg[2] = "アイテム購入に必要なルビーが不足しております。ルビーを購入して下さい。";
+				langmsg[0] = "Sorry. You Don't Have Enough Ruby For the Item";
+				langmsg[1] = "아이템 구입을 위한 루비가 부족합니다. 루비를 구입해주세요.";
+				langmsg[2] = "アイテム購入に必要なルビーが不足しております。ルビーを購入して下さい。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg7":
-				enginvitationmsg[0] = "Purchase process has been canceled.";
-				enginvitationmsg[1] = "구입이 취소되었습니다.";
-				enginvitationmsg[2] = "購入が取消されました。";
+				langmsg[0] = "Purchase process has been canceled.";
+				langmsg[1] = "구입이 취소되었습니다.";
+				langmsg[2] = "購入が取消されました。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg8":
-				enginvitationmsg[0] = "Check Your Net Connection. The process will continue.";
-				enginvitationmsg[1] = "네트워크를 확인하세요. 연결후 구입과정이 진행됩니다.";
-				enginvitationmsg[2] = "ネットワークの接続を 確認して下さい。接続後に購入が可能です。";
+				langmsg[0] = "Check Your Net Connection. The process will continue.";
+				langmsg[1] = "네트워크를 확인하세요. 연결후 구입과정이 진행됩니다.";
+				langmsg[2] = "ネットワークの接続を 確認して下さい。接続後に購入が可能です。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg9":
-				enginvitationmsg[0] = "Purchase process has been canceled due to illigal operation.";
-				enginvitationmsg[1] = "입력 정보에 문제가 발생하여 구입에 실패하였습니다.";
-				enginvitationmsg[2] = "入力情報に問題が有り購入が出来ませんでした。";
+				langmsg[0] = "Purchase process has been canceled due to illigal operation.";
+				langmsg[1] = "입력 정보에 문제가 발생하여 구입에 실패하였습니다.";
+				langmsg[2] = "入力情報に問題が有り購入が出来ませんでした。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg10":
-				enginvitationmsg[0] = "Ruby has been recovered from poor net connection.";
-				enginvitationmsg[1] = "불안정한 네트워크로부터 루비가 복구되었습니다.";
-				enginvitationmsg[2] = "ネットが不安定でルビーの数が修復されました。";
+				langmsg[0] = "Ruby has been recovered from poor net connection.";
+				langmsg[1] = "불안정한 네트워크로부터 루비가 복구되었습니다.";
+				langmsg[2] = "ネットが不安定でルビーの数が修復されました。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg11":
-				enginvitationmsg[0] = "TANK YOU \n Purchase process has been completed.";
-				enginvitationmsg[1] = "감사합니다. 구입이 완료되었습니다.";
-				enginvitationmsg[2] = "購入が完了しました。有り難うございます。";
+				langmsg[0] = "TANK YOU \n Purchase process has been completed.";
+				langmsg[1] = "감사합니다. 구입이 완료되었습니다.";
+				langmsg[2] = "購入が完了しました。有り難うございます。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg12":
-				enginvitationmsg[0] = "TANK YOU \n Processing...";
-				enginvitationmsg[1] = "감사합니다. 잠시만 기다려주세요.";
-				enginvitationmsg[2] = "処理中です。少々お待ち下さい。";
+				langmsg[0] = "TANK YOU \n Processing...";
+				langmsg[1] = "감사합니다. 잠시만 기다려주세요.";
+				langmsg[2] = "処理中です。少々お待ち下さい。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg13":
-				enginvitationmsg[0] = "You Don't Have Enough Ruby. Would you buy the ruby \u200B\u200Bnow?";
-				enginvitationmsg[1] = "루비가 부족합니다. 지금 루비를 구입하시겠습니까?";
-				enginvitationmsg[2] = "ルビーが不足しています。今ルビーを購入しますか？";
+				langmsg[0] = "You Don't Have Enough Ruby. Would you buy the ruby \u200B\u200Bnow?";
+				langmsg[1] = "루비가 부족합니다. 지금 루비를 구입하시겠습니까?";
+				langmsg[2] = "ルビーが不足しています。今ルビーを購入しますか？";
 				useAutoLine = true;
 				break;
 			case "GuidMsg14":
-				enginvitationmsg[0] = "Item exchange has been completed.";
-				enginvitationmsg[1] = "아이템 교환이 완료되었습니다.";
-				enginvitationmsg[2] = "アイテムの交換が完了しました。";
+				langmsg[0] = "Item exchange has been completed.";
+				langmsg[1] = "아이템 교환이 완료되었습니다.";
+				langmsg[2] = "アイテムの交換が完了しました。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg15":
-				enginvitationmsg[0] = "Do you want to exchange the item?";
-				enginvitationmsg[1] = "아이템을 교환하시겠습니까?";
-				enginvitationmsg[2] = "アイテムを交換しますか？";
+				langmsg[0] = "Do you want to exchange the item?";
+				langmsg[1] = "아이템을 교환하시겠습니까?";
+				langmsg[2] = "アイテムを交換しますか？";
 				useAutoLine = true;
 				break;
 			case "GuidMsg16":
-				enginvitationmsg[0] = "Item Unlocked";
-				enginvitationmsg[1] = "잠금이 해제된 아이템이 있습니다.";
-				enginvitationmsg[2] = "ロックが解除されたアイテムがあります。";
+				langmsg[0] = "Item Unlocked";
+				langmsg[1] = "잠금이 해제된 아이템이 있습니다.";
+				langmsg[2] = "ロックが解除されたアイテムがあります。";
 				useAutoLine = true;
 				break;	
 			case "GuidMsg17":
-				enginvitationmsg[0] = "Please Wait. Point to the Ruby is in transition.";
-				enginvitationmsg[1] = "포인트를 루비로 전환중 입니다.";
-				enginvitationmsg[2] = "ポイントをルビーに移行中です。";
+				langmsg[0] = "Please Wait. Point to the Ruby is in transition.";
+				langmsg[1] = "포인트를 루비로 전환중 입니다.";
+				langmsg[2] = "ポイントをルビーに移行中です。";
 				useAutoLine = true;
 				break;	
 			case "GuidMsg18":
-				enginvitationmsg[0] = "Transition has been canceled. Please try again.";
-				enginvitationmsg[1] = "포인트를 루비로 전환중 취소되었습니다. 다시 시도해 주세요.";
-				enginvitationmsg[2] = "ポイントをルビーに変換中にキャンセルされました。もう一度やり直してください。";
+				langmsg[0] = "Transition has been canceled. Please try again.";
+				langmsg[1] = "포인트를 루비로 전환중 취소되었습니다. 다시 시도해 주세요.";
+				langmsg[2] = "ポイントをルビーに変換中にキャンセルされました。もう一度やり直してください。";
 				useAutoLine = true;
 				break;	
 			case "GuidMsg19":
-				enginvitationmsg[0] = "Updating point score. Please Wait.";
-				enginvitationmsg[1] = "포인트 정보를 불러오는 중입니다. 잠시만 기다리세요.";
-				enginvitationmsg[2] = "ポイント情報を読み込み中。しばらくお待ちください。";
+				langmsg[0] = "Updating point score. Please Wait.";
+				langmsg[1] = "포인트 정보를 불러오는 중입니다. 잠시만 기다리세요.";
+				langmsg[2] = "ポイント情報を読み込み中。しばらくお待ちください。";
 				useAutoLine = true;
 				break;	
 			case "GuidMsg20":
 				// The number is read at the moment the message is built.
 				int earnedtappoint = BlackBox.earnedtappoint;
-				enginvitationmsg[0] = "You earned " +  earnedtappoint + " Free Ruby.";
-				enginvitationmsg[1] = "무료 루비 " +  earnedtappoint + " 개를 획득하였습니다.";
-				enginvitationmsg[2] = "無料ルビー" +  earnedtappoint + "個を獲得しました";
+				langmsg[0] = "You earned " +  earnedtappoint + " Free Ruby.";
+				langmsg[1] = "무료 루비 " +  earnedtappoint + " 개를 획득하였습니다.";
+				langmsg[2] = "無料ルビー" +  earnedtappoint + "個を獲得しました";
 				useAutoLine = true;
 				break;	
 			case "GuidMsg21":
-				enginvitationmsg[0] = "Transition process has been canceled due to illigal operation.";
-				enginvitationmsg[1] = "입력 정보에 문제가 발생하여 전환이 실패하였습니다.";
-				enginvitationmsg[2] = "入力情報に問題が発生して変換が失敗しました。";
+				langmsg[0] = "Transition process has been canceled due to illigal operation.";
+				langmsg[1] = "입력 정보에 문제가 발생하여 전환이 실패하였습니다.";
+				langmsg[2] = "入力情報に問題が発生して変換が失敗しました。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg22":
-				enginvitationmsg[0] = "No points added.";
-				enginvitationmsg[1] = "추가된 포인트가 없습니다.";
-				enginvitationmsg[2] = "追加されたポイントはありません。";
+				langmsg[0] = "No points added.";
+				langmsg[1] = "추가된 포인트가 없습니다.";
+				langmsg[2] = "追加されたポイントはありません。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg23":
-				enginvitationmsg[0] = "Too Much Ruby. Please Try later";
-				enginvitationmsg[1] = "루비가 너무 많습니다. 다음에 다시해 주세요.";
-				enginvitationmsg[2] = "ルビーが多すぎます。その後、再びしてください。";
+				langmsg[0] = "Too Much Ruby. Please Try later";
+				langmsg[1] = "루비가 너무 많습니다. 다음에 다시해 주세요.";
+				langmsg[2] = "ルビーが多すぎます。その後、再びしてください。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg24":
-				enginvitationmsg[0] = "Mission completed.";
-				enginvitationmsg[1] = "미션이 완료되었습니다.";
-				enginvitationmsg[2] = "ミッション完了しました。";
+				langmsg[0] = "Mission completed.";
+				langmsg[1] = "미션이 완료되었습니다.";
+				langmsg[2] = "ミッション完了しました。";
 				useAutoLine = true;
 				break;
 			case "GuidMsg25":
-				enginvitationmsg[0] = "FREE RUBY";
-				enginvitationmsg[1] = "무료 루비";
-				enginvitationmsg[2] = "無料ルビー";
+				langmsg[0] = "FREE RUBY";
+				langmsg[1] = "무료 루비";
+				langmsg[2] = "無料ルビー";
 				useAutoLine = true;
 				break;
 			case "GuidMsg26":
 				int todaybonuscoin = BlackBox.TodayBonusCoin;
 				// This message has manual line breaks and is not wrapped automatically.
-				enginvitationmsg[0] = "* Daily Bonus * \n You got " +  todaybonuscoin + " bonus \n coins today.";
-				enginvitationmsg[1] = "* 매일 매일 보너스 * \n 오늘 " +  todaybonuscoin + "개의 \n 보너스 코인을 받으셨습니다.";
-				enginvitationmsg[2] = "* デイリーボーナス * \n 今日 " +  todaybonuscoin + "個のボーナスコイン \n を貰えました。";
+				langmsg[0] = "* Daily Bonus * \n You got " +  todaybonuscoin + " bonus \n coins today.";
+				langmsg[1] = "* 매일 매일 보너스 * \n 오늘 " +  todaybonuscoin + "개의 \n 보너스 코인을 받으셨습니다.";
+				langmsg[2] = "* デイリーボーナス * \n 今日 " +  todaybonuscoin + "個のボーナスコイン \n を貰えました。";
 				useAutoLine = false;
 				break;		
 			case "GuidMsg27":
-				enginvitationmsg[0] = "Check Your Mission.";
-				enginvitationmsg[1] = "미션을 확인해 주세요.";
-				enginvitationmsg[2] = "ミッションを確認してください。";
+				langmsg[0] = "Check Your Mission.";
+				langmsg[1] = "미션을 확인해 주세요.";
+				langmsg[2] = "ミッションを確認してください。";
 				useAutoLine = true;
 				break;
 			}
@@ -315,10 +313,10 @@ public class Multi_Lang_Set : MonoBehaviour{
 			//개행 설정이 필요한 메세지인지 파악
 			if(useAutoLine){
 			// Wraps the text according to the current language's line width.
-			transedMsg	= FormatString(enginvitationmsg[langset]);
+			transedMsg	= FormatString(langmsg[langset]);
 			}
 			else{
-			transedMsg	= enginvitationmsg[langset];
+			transedMsg	= langmsg[langset];
 			}
 		}
 		//단어나 짧은 문장의 다국 처리
@@ -333,7 +331,7 @@ public class Multi_Lang_Set : MonoBehaviour{
 	//문장이 길 경우에 자동으로 행구분을 해서 New스트링을 추가함
 	public virtual string FormatString(string text){
 		int index = 1;
-		int j = 0;
+		int linechars = 0;
 		string result = string.Empty;
 		string jpntext;
 		string[] words = null;
@@ -347,19 +345,19 @@ public class Multi_Lang_Set : MonoBehaviour{
 			// words.
 			words = text.Split(" "[0]);		
 			for(int i=0; i< words.Length; i++){
-				var s = words[i].Trim();
+				var word = words[i].Trim();
 				// The first word counts toward the line width.
-				if(i==0)	{ result = words[0]; j = s.Length; }
+				if(i==0)	{ result = words[0]; linechars = word.Length; }
 				if(i!=0){
 					// Each later word adds its length plus one for its space. With a width of 13,
 					// "Check Your Network" gives 5, then 10, then 18, so "Network" opens a new line.
-					j += s.Length+1;
-					if(j <= maxLineChars)	result = result + " " + s;
+					linechars += word.Length+1;
+					if(linechars <= maxLineChars)	result = result + " " + word;
 					else{
 						// After a wrap the counter restarts at the length of the word that opens
 						// the new line.
-						j = s.Length;
-						result = result + "\n" + s;
+						linechars = word.Length;
+						result = result + "\n" + word;
 					}
 				}
 			}
@@ -375,7 +373,7 @@ public class Multi_Lang_Set : MonoBehaviour{
 	/// </summary>
 	public virtual string FormatString2(string text ,int maxchr){
 		int index = 1;
-		int j = 0;
+		int linechars = 0;
 		string result = string.Empty;
 		string jpntext;
 		string[] words = null;
@@ -387,14 +385,14 @@ public class Multi_Lang_Set : MonoBehaviour{
 		else{
 			words = text.Split(" "[0]);		
 			for(int i=0; i< words.Length; i++){
-				var s = words[i].Trim();
-				if(i==0)	{ result = words[0]; j = s.Length; }
+				var word = words[i].Trim();
+				if(i==0)	{ result = words[0]; linechars = word.Length; }
 				if(i!=0){
-					j += s.Length+1;
-					if(j <= maxchr)	result = result + " " + s;
+					linechars += word.Length+1;
+					if(linechars <= maxchr)	result = result + " " + word;
 					else{
-						j = s.Length;
-						result = result + "\n" + s;
+						linechars = word.Length;
+						result = result + "\n" + word;
 					}
 				}
 			}
@@ -437,15 +435,15 @@ public class Multi_Lang_Set : MonoBehaviour{
 		// The first object whose English name matches wins. If nothing matches, the method returns
 		// null. Every ChObj entry must have a Doll_Script component.
 		for (int i=0; i< ChObj.Length; i++){
-			if(chname==((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names){
+			if(chname==ChObj[i].GetComponent<Doll_Script>().names){
 				if(langset==1){
-					result = ((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names_ko;
+					result = ChObj[i].GetComponent<Doll_Script>().names_ko;
 				}
 				else if(langset==2){
-					result = ((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names_jp;
+					result = ChObj[i].GetComponent<Doll_Script>().names_jp;
 				}
 				else{
-					result = ((Doll_Script)ChObj[i].GetComponent(typeof(Doll_Script))).names;
+					result = ChObj[i].GetComponent<Doll_Script>().names;
 				}
 				break;
 			}
