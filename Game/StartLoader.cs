@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class StartLoader : MonoBehaviour
@@ -206,8 +204,8 @@ public class StartLoader : MonoBehaviour
 			string get_rubyp_data=BlackBox.targetUrl+"?command="+3;
 			get_ruby_product_data=new WWW(get_rubyp_data);
 			
-			string invresult=BlackBox.targetUrl+"?appid="+WWW.EscapeURL(myAppId)+"&command="+14;
-			get_inv_data=new WWW(invresult);
+			string getinvdata=BlackBox.targetUrl+"?appid="+WWW.EscapeURL(myAppId)+"&command="+14;
+			get_inv_data=new WWW(getinvdata);
 			
 			yield return get_starting_data;
 			yield return get_ruby_product_data;
@@ -304,8 +302,8 @@ public class StartLoader : MonoBehaviour
 			float progesst=progesspersent/100*-1;
 			LoadBar.renderer.material.SetTextureOffset("_Mask",new Vector2(progesst,0));
 			
-			int newsprogesspersent=(int)progesspersent;
-			persentnmumtxt.text= newsprogesspersent + "%";
+			int shownpersent=(int)progesspersent;
+			persentnmumtxt.text= shownpersent + "%";
 			if(loadingtimmer>NextScene_DelyTime && progesspersent>=100 && loadingscene!=null && ReadyToGO && !finalload)
 			{
 				finalload=true;
@@ -396,39 +394,38 @@ public class StartLoader : MonoBehaviour
 		
 		if(!blockcommand)
 		{
-			Transform buttonname2=buttonname;
-			if(buttonname2==popup.news.x_button)
+			if(buttonname==popup.news.x_button)
 			{
 				AsyncOperation loadingscene=null;
 				loadingscene=Application.LoadLevelAsync("2_MainMenu");
 				yield return loadingscene;
 			}
-			else if(buttonname2==popup.news.nextbutton)
+			else if(buttonname==popup.news.nextbutton)
 			{
 				currentpage++;
 				shownews(currentpage);
 			}
-			else if(buttonname2==popup.news.link_button)
+			else if(buttonname==popup.news.link_button)
 			{
 				Application.OpenURL(currenttargeturl);
 			}
-			else if(buttonname2==popup.message.x_button)
+			else if(buttonname==popup.message.x_button)
 			{
 				if(popup.message.group.active) popup.message.group.SetActive(false);
 				popup.ox.group.SetActive(true);
 				popison=true;
 			}
-			else if(buttonname2==popup.message.retryButton)
+			else if(buttonname==popup.message.retryButton)
 			{
 				if(popup.message.group.active) popup.message.group.SetActive(false);
 				StartCoroutine(Start());
 			}
-			else if(buttonname2==popup.ox.x_button)
+			else if(buttonname==popup.ox.x_button)
 			{
 				if(popup.ox.group.active) popup.ox.group.SetActive(false);
 				StartCoroutine(Start());
 			}
-			else if(buttonname2==popup.ox.o_button)
+			else if(buttonname==popup.ox.o_button)
 			{
 				StartCoroutine(ExitTheGame());
 			}
@@ -510,16 +507,16 @@ public class StartLoader : MonoBehaviour
 		
 	}
 	
-	public virtual IEnumerator URLImageLoading(string[] cud, int n, int nop)
+	public virtual IEnumerator URLImageLoading(string[] newformat, int newsindex, int numofpage)
 	{
 		while(true)
 		{
-			string sendurl= "http://" + cud[n + 17];
+			string sendurl= "http://" + newformat[newsindex + 17];
 			WWW imgurl = new WWW(sendurl);
 			yield return imgurl;
-			popup.news.NewsImages[n]= new Texture2D(480,854);
-			imgurl.LoadImageIntoTexture(popup.news.NewsImages[n]);
-			if(n==nop-1) 
+			popup.news.NewsImages[newsindex]= new Texture2D(480,854);
+			imgurl.LoadImageIntoTexture(popup.news.NewsImages[newsindex]);
+			if(newsindex==numofpage-1) 
 			{
 				newsloadingisdone=true;
 				break;
