@@ -500,36 +500,35 @@ public class BlackBox : MonoBehaviour
 	{
 		// Stop runs first, so index 0 and any index above 5 leave the music silent.
 		bgaudio.Stop();
-		Int32 soundIndex = indexnum;
-		if (soundIndex == 0)
+		if (indexnum == 0)
 		{
 			return;
 		}
-		else if (soundIndex == 1)
+		else if (indexnum == 1)
 		{
 			bgaudio.clip = gameintroaudio;
 			bgaudio.loop = true;
 			bgaudio.Play();
 		}
-		else if (soundIndex == 2)
+		else if (indexnum == 2)
 		{
 			bgaudio.clip = gamebgaudio1;
 			bgaudio.loop = true;
 			bgaudio.Play();
 		}
-		else if (soundIndex == 3)
+		else if (indexnum == 3)
 		{
 			bgaudio.clip = gamebgaudio2;
 			bgaudio.loop = true;
 			bgaudio.Play();
 		}
-		else if (soundIndex == 4)
+		else if (indexnum == 4)
 		{
 			bgaudio.clip = gameendaudio;
 			bgaudio.loop = true;
 			bgaudio.Play();
 		}
-		else if (soundIndex == 5)
+		else if (indexnum == 5)
 		{
 			bgaudio.clip = gamescoreboard;
 			bgaudio.loop = true;
@@ -913,12 +912,12 @@ public class BlackBox : MonoBehaviour
 		else
 		{
 			String temptargetData = String.Empty;
-			Int32 n = 0;
+			Int32 myrank = 0;
 			temptargetData = curRankScoreData;
-			String[] l = (temptargetData.Split(","[0]));
-			n = Int32.Parse(curMyWorldRank);
+			String[] rankscores = (temptargetData.Split(","[0]));
+			myrank = Int32.Parse(curMyWorldRank);
 			// The rank is 1-based, so rank 3 reads element 2 of the comma-separated score list.
-			curMyWorldScore = Int64.Parse(l[n - 1]);
+			curMyWorldScore = Int64.Parse(rankscores[myrank - 1]);
 			curWorldScoreCutLine = curMyWorldScore;
 		}
 	}
@@ -939,11 +938,11 @@ public class BlackBox : MonoBehaviour
 		return tempoutput;
 	}
 
-	public virtual String ScoreDisplayManager(Int64 num)
+	public virtual String ScoreDisplayManager(Int64 inputscore)
 	{
 		String tempoutput = String.Empty;
 		// The trailing 0 keeps a digit for zero. 1234567 gives "1,234,567", and 0 gives "0".
-		tempoutput = string.Format("{0:#,###0}", num);
+		tempoutput = string.Format("{0:#,###0}", inputscore);
 		return tempoutput;
 	}
 
