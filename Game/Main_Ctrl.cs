@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
 
 [Serializable]
@@ -342,7 +341,7 @@ public class Main_Ctrl : MonoBehaviour
         for (int i = 0; i < numofgen; i++)
         {
             GameObject newBlock = (GameObject)GameObject.Instantiate(OrderList_Block, folderpos, OrderList_Block.transform.rotation);
-            Mission_Oder_Block block_ctrl = (Mission_Oder_Block)newBlock.GetComponent(typeof(Mission_Oder_Block));
+            Mission_Oder_Block block_ctrl = newBlock.GetComponent<Mission_Oder_Block>();
             string pagename = BlackBox.MissionCNameList[i];
             string re_ko = string.Empty;
             string re_jp = string.Empty;
@@ -351,10 +350,10 @@ public class Main_Ctrl : MonoBehaviour
             // match wins. Without a match, KR and JP get an empty name.
             for (int j = 0; j < importgenerator.model.Length; j++)
             {
-                if (pagename == ((Doll_Script)importgenerator.model[j].GetComponent(typeof(Doll_Script))).names)
+                if (pagename == importgenerator.model[j].GetComponent<Doll_Script>().names)
                 {
-                    re_ko = ((Doll_Script)importgenerator.model[j].GetComponent(typeof(Doll_Script))).names_ko;
-                    re_jp = ((Doll_Script)importgenerator.model[j].GetComponent(typeof(Doll_Script))).names_jp;
+                    re_ko = importgenerator.model[j].GetComponent<Doll_Script>().names_ko;
+                    re_jp = importgenerator.model[j].GetComponent<Doll_Script>().names_jp;
                 }
             }
             if (BlackBox.sysCountry == "KR")
@@ -408,7 +407,7 @@ public class Main_Ctrl : MonoBehaviour
                         importscore.MissionFound();
                         Debug.Log("Mission Found!");
                         recipeleft = int.Parse(BlackBox.MissionQantList[i]) - 1;
-                        Mission_Oder_Block block_ctrl = (Mission_Oder_Block)GenOrderLists[i].GetComponent(typeof(Mission_Oder_Block));
+                        Mission_Oder_Block block_ctrl = GenOrderLists[i].GetComponent<Mission_Oder_Block>();
                         if (recipeleft <= 0)
                         {
                             recipeleft = 0;
@@ -461,7 +460,7 @@ public class Main_Ctrl : MonoBehaviour
         bool getbg = false;
         for (int j = 0; j < i; j++)
         {
-            if (((Hook_Starter)((GameObject)Hooks[j]).GetComponent(typeof(Hook_Starter))).sethookname == BlackBox.curCrainID)
+            if (Hooks[j].GetComponent<Hook_Starter>().sethookname == BlackBox.curCrainID)
             {
                 gethook = true;
                 _Hook = (GameObject)GameObject.Instantiate(Hooks[j], HookConnector.position, Quaternion.identity);
@@ -475,7 +474,7 @@ public class Main_Ctrl : MonoBehaviour
         }
         for (int k = 0; k < num_joy; k++)
         {
-            if (((JoyStick_Starter)((GameObject)Joys[k]).GetComponent(typeof(JoyStick_Starter))).setjoyname == BlackBox.curJoystickID)
+            if (Joys[k].GetComponent<JoyStick_Starter>().setjoyname == BlackBox.curJoystickID)
             {
                 getjoy = true;
                 _Joy = (GameObject)GameObject.Instantiate(Joys[k], JoysticConnector.position, Quaternion.identity);
@@ -490,7 +489,7 @@ public class Main_Ctrl : MonoBehaviour
         }
         for (int l = 0; l < num_box; l++)
         {
-            if (((Box_Starter)((GameObject)Boxs[l]).GetComponent(typeof(Box_Starter))).boxname == BlackBox.curBoxID)
+            if (Boxs[l].GetComponent<Box_Starter>().boxname == BlackBox.curBoxID)
             {
                 getbox = true;
                 _Box = (GameObject)GameObject.Instantiate(Boxs[l], BoxConnector.position, Quaternion.identity);
@@ -504,15 +503,15 @@ public class Main_Ctrl : MonoBehaviour
         }
         // The chosen box decides whether drag rotation and top view are allowed for the whole
         // round.
-        mainctrl_boxrotate_enable = ((Box_Starter)_Box.GetComponent(typeof(Box_Starter))).boxrotate_enable;
-        maincrtl_boxtopview_enable = ((Box_Starter)_Box.GetComponent(typeof(Box_Starter))).boxtopview_enable;
+        mainctrl_boxrotate_enable = _Box.GetComponent<Box_Starter>().boxrotate_enable;
+        maincrtl_boxtopview_enable = _Box.GetComponent<Box_Starter>().boxtopview_enable;
         Debug.Log("importblackbox.curBackID : " + BlackBox.curBackID);
         // "NewWorld" is loaded as the "Catcher3D" background.
         if (BlackBox.curBackID == "NewWorld")
             BlackBox.curBackID = "Catcher3D";
         for (int m = 0; m < num_bg; m++)
         {
-            if (((BG_Starter)((GameObject)BGs[m]).GetComponent(typeof(BG_Starter))).bgname == BlackBox.curBackID)
+            if (BGs[m].GetComponent<BG_Starter>().bgname == BlackBox.curBackID)
             {
                 getbg = true;
                 _BG = (GameObject)GameObject.Instantiate(BGs[m], BGConnector.position, Quaternion.identity);
@@ -587,7 +586,7 @@ public class Main_Ctrl : MonoBehaviour
         }
         // The opening rewind uses orirewindspeed as its smoothing time.
         hookmovesmooth = orirewindspeed;
-        ((Collider)holecover).collider.enabled = true;
+        holecover.collider.enabled = true;
         // Layers 8 and 9 start without collisions between them; the pick button turns them on.
         Physics.IgnoreLayerCollision(8, 9, true);
         float opa_mat001 = 1f;
@@ -596,7 +595,7 @@ public class Main_Ctrl : MonoBehaviour
         boxframematerial.color = colormat;
         gamestep = 0;
         BlackBox.pausegame = false;
-        ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+        pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
         joborirotation = JogShuttle.eulerAngles.z;
         // Converts the inspector speed to per-pixel units. Running Start again would divide it
         // again.
@@ -604,7 +603,7 @@ public class Main_Ctrl : MonoBehaviour
         firsttouchmousepos = Vector2.zero;
         firsttouchjoystickpos = Vector2.zero;
         currenthookpos = Vector3.zero;
-        ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+        bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
         ropeupperlinkoripos = ropeupperlink.position;
         gameaudio.volume = BlackBox.fxsoundvol;
         audio_source_UI.volume = gameaudio.volume;
@@ -631,26 +630,25 @@ public class Main_Ctrl : MonoBehaviour
 		
         buttonname.transform.localScale = new Vector3(buttonname.transform.localScale.x - clicksize, 1, buttonname.transform.localScale.z - clicksize);
         buttonisready = true;
-        Transform buttonname_new = buttonname;
-        if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)exitpopup.obutton)
+        if (buttonname == exitpopup.obutton)
         {
             BeforeEndGame();
             Application.LoadLevel("2_MainMenu");
         }
         else
-            if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)exitpopup.xbutton)
+            if (buttonname == exitpopup.xbutton)
             {
                 exitpopup.group.SetActiveRecursively(false);
                 BlackBox.pausegame = false;
             }
             else
-                if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)OpenOrderListButton)
+                if (buttonname == OpenOrderListButton)
                 {
                     OrderList_PopGroup.SetActive(true);
                     OpenOrderListButtonObj.SetActive(false);
                 }
                 else
-                    if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)CloseOrderListButton)
+                    if (buttonname == CloseOrderListButton)
                     {
                         OrderList_PopGroup.SetActive(false);
                         OpenOrderListButtonObj.SetActive(true);
@@ -751,8 +749,8 @@ public class Main_Ctrl : MonoBehaviour
                 // game.
                 if (Score_Logic.timeover)
                 {
-                    ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-                    ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+                    pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
+                    bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
                     joystickbaseUI.mainTexture = joystickbaseredtexture;
                     joystickistouching = false;
                     rewindisdone = false;
@@ -761,7 +759,7 @@ public class Main_Ctrl : MonoBehaviour
                 joystickray = joystickcamera.ScreenPointToRay(Input.mousePosition);
                 if (!Generator.genisdone && !GameStarted)
                 {
-                    ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+                    pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
                 }
                 else
                 {
@@ -776,7 +774,7 @@ public class Main_Ctrl : MonoBehaviour
                         if (!Score_Logic.gamestart)
                         {
                             GameStarted = true;
-                            ((Collider)holecover).collider.enabled = false;
+                            holecover.collider.enabled = false;
                             Score_Logic.gamestart = true;
                         }
                         // Steering uses the player's joystick speed as the smoothing time;
@@ -792,7 +790,7 @@ public class Main_Ctrl : MonoBehaviour
                             // 8 and 9. They stay on until 0.5 s after the hook is home again.
                             rewindisdone = false;
                             abouttodrop = false;
-                            ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonGreenPushed;
+                            pickbutton.renderer.material.mainTexture = pickbuttonGreenPushed;
                             pickbuttonison = true;
                             hookisgrap = false;
                             // If the displayed score has not changed since the previous pick, the
@@ -808,7 +806,7 @@ public class Main_Ctrl : MonoBehaviour
                             gamestep = 3;
                         }
                         else
-                            ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonGreenNoPushed;
+                            pickbutton.renderer.material.mainTexture = pickbuttonGreenNoPushed;
                         if (Physics.Raycast(ray, out hit, 7) && hit.transform.position == bombbutton.position && Input.GetMouseButton(0) && !jogistouching && BlackBox.BombisReady && numofbomb != 0)
                         {
                             BlackBox.BombisReady = false;
@@ -820,7 +818,7 @@ public class Main_Ctrl : MonoBehaviour
                             numofbombtext.transform.position = _num_pos;
                             if (numofbomb > 0)
                             {
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonGreenPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonGreenPushed;
                                 // countstopperon lets one press drop only one bomb, however long
                                 // it is held. It is cleared once the ray leaves the button or the
                                 // mouse is released.
@@ -836,16 +834,16 @@ public class Main_Ctrl : MonoBehaviour
                                 }
                             }
                             else
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonRedPushed;
                         }
                         else
                         {
                             if (countstopperon)
                                 countstopperon = false;
                             if (numofbomb > 0 && !pickbuttonison && BlackBox.BombisReady)
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonGreenNoPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonGreenNoPushed;
                             else
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
                             if (numofbombtext.transform.position.y != numofbombtextoripos.y)
                             {
                                 float _num_y = numofbombtextoripos.y;
@@ -862,8 +860,8 @@ public class Main_Ctrl : MonoBehaviour
                     }
                     else
                     {
-                        ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-                        ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+                        pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
+                        bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
                     }
                 }
             }
@@ -872,7 +870,7 @@ public class Main_Ctrl : MonoBehaviour
                 if (Physics.Raycast(ray, out hit, 7))
                 {
                     if (!(hit.transform.position == pickbutton.position && Input.GetMouseButton(0) && !joystickistouching))
-                        ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+                        pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
                 }
                 // Lowers by 0.05 per fixed step until it is hookloweringdis below the rest height
                 // or hits something. With the default of 3, that takes 60 steps.
@@ -908,7 +906,7 @@ public class Main_Ctrl : MonoBehaviour
             }
             if (gamestep == 4)
             {
-                ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+                pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
                 // Rises by 0.03 per fixed step back to the rest height (100 steps after a drop of
                 // 3), then hands over to the rewind in step 1.
                 if (!(ropeupperlink.position.y >= ropeupperlinkoripos.y))
@@ -1146,8 +1144,8 @@ public class Main_Ctrl : MonoBehaviour
             // the local up axis.
             rotationforce = jogxmove / 10 * 0.01f;
             hookrotatepoint.transform.RotateAroundLocal(Vector3.up, rotationforce);
-            ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-            ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+            pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
+            bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
         }
         else
         {
