@@ -379,9 +379,8 @@ public class Main_Ctrl : MonoBehaviour
         // The tilt is applied after the blocks are parented, so they tilt with the group. Each
         // call adds another -2.3°.
         OrderList_PopGroup.transform.Rotate(0, 0, -2.3f);
-        float opacity = 0.5f;
         Color bgcolor = OrderListBG.renderer.material.color;
-        bgcolor.a = opacity;
+        bgcolor.a = 0.5f;
         OrderListBG.renderer.material.color = bgcolor;
     }
 
@@ -393,8 +392,7 @@ public class Main_Ctrl : MonoBehaviour
     {
         if (!RecentMissionisDone)
         {
-            int recipeleft;
-            recipeleft = default(int);
+            int recipeleft = 0;
             int numleft = 0;
             if (BlackBox.curtClearedMissionNum != BlackBox.curtMissionNum)
             {
@@ -450,7 +448,7 @@ public class Main_Ctrl : MonoBehaviour
         GameObject _Joy = null;
         GameObject _Box = null;
         GameObject _BG = null;
-        int i = Hooks.Length;
+        int num_hook = Hooks.Length;
         int num_joy = Joys.Length;
         int num_box = Boxs.Length;
         int num_bg = BGs.Length;
@@ -458,7 +456,7 @@ public class Main_Ctrl : MonoBehaviour
         bool getjoy = false;
         bool getbox = false;
         bool getbg = false;
-        for (int j = 0; j < i; j++)
+        for (int j = 0; j < num_hook; j++)
         {
             if (Hooks[j].GetComponent<Hook_Starter>().sethookname == BlackBox.curCrainID)
             {
@@ -527,9 +525,8 @@ public class Main_Ctrl : MonoBehaviour
 
     public virtual void Start()
     {
-        float opacity = 0;
         Color bgcolor = iosclosebutton.renderer.material.color;
-        bgcolor.a = opacity;
+        bgcolor.a = 0;
         iosclosebutton.renderer.material.color = bgcolor;
         // Missions completed in this scene are collected afresh.
         BlackBox.DoneMissionNames = new UnityScript.Lang.Array(0);
@@ -589,9 +586,8 @@ public class Main_Ctrl : MonoBehaviour
         holecover.collider.enabled = true;
         // Layers 8 and 9 start without collisions between them; the pick button turns them on.
         Physics.IgnoreLayerCollision(8, 9, true);
-        float opa_mat001 = 1f;
         Color colormat = boxframematerial.color;
-        colormat.a = opa_mat001;
+        colormat.a = 1f;
         boxframematerial.color = colormat;
         gamestep = 0;
         BlackBox.pausegame = false;
@@ -956,9 +952,9 @@ public class Main_Ctrl : MonoBehaviour
                 }
                 if (maincrtl_boxtopview_enable)
                 {
-                    float _camer_rx = Mathf.SmoothDampAngle(camergroup.eulerAngles.x, yrotationtarget, ref rotationvelocity2, rotationsmooth);
+                    float _camera_rx = Mathf.SmoothDampAngle(camergroup.eulerAngles.x, yrotationtarget, ref rotationvelocity2, rotationsmooth);
                     Vector3 _camera_rot = camergroup.eulerAngles;
-                    _camera_rot.x = _camer_rx;
+                    _camera_rot.x = _camera_rx;
                     camergroup.eulerAngles = _camera_rot;
                     float _local_rx = Mathf.SmoothDampAngle(localcamera.localEulerAngles.x, localcamtopadj_target, ref rotationvelocity3, rotationsmooth);
                     Vector3 _local_rot = localcamera.localEulerAngles;
@@ -1034,26 +1030,25 @@ public class Main_Ctrl : MonoBehaviour
         {
             // boxlookdir is the quarter-turn the camera has snapped to. Each case rotates the
             // stick axes by that quarter-turn, so stick directions follow the current view.
-            int _boxlookdir = boxlookdir;
-            if (_boxlookdir == 0)
+            if (boxlookdir == 0)
             {
                 currenthookpos.z = currenthookpos.z + joyymove * hookmovespeed;
                 currenthookpos.x = currenthookpos.x + joyxmove * hookmovespeed;
             }
             else
-                if (_boxlookdir == 1)
+                if (boxlookdir == 1)
                 {
                     currenthookpos.x = currenthookpos.x - joyymove * hookmovespeed;
                     currenthookpos.z = currenthookpos.z + joyxmove * hookmovespeed;
                 }
                 else
-                    if (_boxlookdir == 2)
+                    if (boxlookdir == 2)
                     {
                         currenthookpos.z = currenthookpos.z - joyymove * hookmovespeed;
                         currenthookpos.x = currenthookpos.x - joyxmove * hookmovespeed;
                     }
                     else
-                        if (_boxlookdir == 3)
+                        if (boxlookdir == 3)
                         {
                             currenthookpos.x = currenthookpos.x + joyymove * hookmovespeed;
                             currenthookpos.z = currenthookpos.z - joyxmove * hookmovespeed;
@@ -1097,14 +1092,14 @@ public class Main_Ctrl : MonoBehaviour
                 joyymove = -100;
             // Handle tilt is offset / 2.5 degrees, at most 40°. For example, a 50 px drag right
             // gives joyxmove 50 and a z tilt of -20°.
-            float radz = joyxmove * -1 / 2.5f;
-            Vector3 retz = joystickhandle.eulerAngles;
-            retz.z = radz;
-            joystickhandle.eulerAngles = retz;
-            float radx = joyymove / 2.5f;
-            Vector3 retx = joystickhandle.eulerAngles;
-            retx.x = radx;
-            joystickhandle.eulerAngles = retx;
+            float tiltz = joyxmove * -1 / 2.5f;
+            Vector3 handlerotz = joystickhandle.eulerAngles;
+            handlerotz.z = tiltz;
+            joystickhandle.eulerAngles = handlerotz;
+            float tiltx = joyymove / 2.5f;
+            Vector3 handlerotx = joystickhandle.eulerAngles;
+            handlerotx.x = tiltx;
+            joystickhandle.eulerAngles = handlerotx;
         }
         else
         {
@@ -1112,14 +1107,12 @@ public class Main_Ctrl : MonoBehaviour
             audio_source_Hook.Stop();
             joyxmove = 0;
             joyymove = 0;
-            int rad_z_ori = 0;
-            Vector3 ret_z_ori = joystickhandle.eulerAngles;
-            ret_z_ori.z = rad_z_ori;
-            joystickhandle.eulerAngles = ret_z_ori;
-            int rad_x_ori = 0;
-            Vector3 ret_x_ori = joystickhandle.eulerAngles;
-            ret_x_ori.x = rad_x_ori;
-            joystickhandle.eulerAngles = ret_x_ori;
+            Vector3 handlerotz = joystickhandle.eulerAngles;
+            handlerotz.z = 0;
+            joystickhandle.eulerAngles = handlerotz;
+            Vector3 handlerotx = joystickhandle.eulerAngles;
+            handlerotx.x = 0;
+            joystickhandle.eulerAngles = handlerotx;
             firsttouchjoystickpos = Vector2.zero;
             joystickistouching = false;
         }
@@ -1131,18 +1124,18 @@ public class Main_Ctrl : MonoBehaviour
         if (jogistouching && Input.GetMouseButton(0))
         {
             // The wheel angle follows the vertical drag in pixels, clamped to ±40.
-            float jogxmove = Input.mousePosition.y - firsttouchjogpos.y;
-            if (!(jogxmove <= wheelarc))
-                jogxmove = wheelarc;
-            if (!(jogxmove >= wheelarc * -1))
-                jogxmove = wheelarc * -1;
-            float radz = jogxmove * -1;
-            Vector3 retz = JogShuttle.eulerAngles;
-            retz.z = radz;
-            JogShuttle.eulerAngles = retz;
+            float jogymove = Input.mousePosition.y - firsttouchjogpos.y;
+            if (!(jogymove <= wheelarc))
+                jogymove = wheelarc;
+            if (!(jogymove >= wheelarc * -1))
+                jogymove = wheelarc * -1;
+            float wheelz = jogymove * -1;
+            Vector3 jogrot = JogShuttle.eulerAngles;
+            jogrot.z = wheelz;
+            JogShuttle.eulerAngles = jogrot;
             // Spin per fixed step scales with the drag: 40 px gives 40 / 10 × 0.01 = 0.04 around
             // the local up axis.
-            rotationforce = jogxmove / 10 * 0.01f;
+            rotationforce = jogymove / 10 * 0.01f;
             hookrotatepoint.transform.RotateAroundLocal(Vector3.up, rotationforce);
             pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
             bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
@@ -1150,10 +1143,9 @@ public class Main_Ctrl : MonoBehaviour
         else
         {
             // On release the wheel returns to joborirotation and stops spinning the hook.
-            float rad_z_ori = joborirotation;
-            Vector3 ret_z_ori = JogShuttle.eulerAngles;
-            ret_z_ori.z = rad_z_ori;
-            JogShuttle.eulerAngles = ret_z_ori;
+            Vector3 jogrot = JogShuttle.eulerAngles;
+            jogrot.z = joborirotation;
+            JogShuttle.eulerAngles = jogrot;
             jogistouching = false;
         }
     }
@@ -1355,13 +1347,11 @@ public class Main_Ctrl : MonoBehaviour
 
     public virtual void SetGuideArrowDisplay()
     {
-        float opacity = 1f;
         Color colormat1 = boxrotateguidemat.color;
-        colormat1.a = opacity;
+        colormat1.a = 1f;
         boxrotateguidemat.color = colormat1;
-        float opacity2 = 1f;
         Color colormat2 = boxtoprotateguidemat.color;
-        colormat2.a = opacity2;
+        colormat2.a = 1f;
         boxtoprotateguidemat.color = colormat2;
         if (mainctrl_boxrotate_enable)
             boxrotateguidemat.mainTexture = boxrotateguide_unlocktexture;
@@ -1425,8 +1415,7 @@ public class Main_Ctrl : MonoBehaviour
     /// </summary>
     public virtual void BeforeEndGame()
     {
-        int wastopview;
-        wastopview = default(int);
+        int wastopview = 0;
         BlackBox.wastopview = currenttopviewpos;
         if (BlackBox.pausesound)
             BlackBox.pausesound = false;
@@ -1450,13 +1439,11 @@ public class Main_Ctrl : MonoBehaviour
                 yrotationtarget = updowncameralimit;
                 localcamtopadj_target = localcamtopadj;
                 targetlocalpos = localposadj;
-                float _camer_rx = yrotationtarget;
                 Vector3 _camera_rot = camergroup.eulerAngles;
-                _camera_rot.x = _camer_rx;
+                _camera_rot.x = yrotationtarget;
                 camergroup.eulerAngles = _camera_rot;
-                float _local_rx = localcamtopadj_target;
                 Vector3 _local_rot = localcamera.localEulerAngles;
-                _local_rot.x = _local_rx;
+                _local_rot.x = localcamtopadj_target;
                 localcamera.localEulerAngles = _local_rot;
                 localcamera.localPosition = targetlocalpos;
             }
