@@ -56,16 +56,14 @@ public class Hook_Starter : MonoBehaviour {
 		// the side arm power.
 		foreach (HingeJoint hj in hinges){
 			
-			float tempfloat = sethookpickpower;
 			JointSpring tempJSpring  =  hj.spring;
-			tempJSpring.spring = tempfloat;
+			tempJSpring.spring = sethookpickpower;
 			hj.spring = tempJSpring;
 						
 			if (hj.name == "SideHook"){
 				
-				float tempfloat2 = setSidearmPower;
 				JointSpring tempJSpring2  =  hj.spring;
-				tempJSpring2.spring = tempfloat2;
+				tempJSpring2.spring = setSidearmPower;
 				hj.spring = tempJSpring2;
 				
 			}
@@ -77,30 +75,26 @@ public class Hook_Starter : MonoBehaviour {
 		
 		// Both rope hinges get limits of minus and plus setstability. JointLimits is a struct, so
 		// each copy must be written back to take effect.
-		float tempmin = setstability * -1;
         JointLimits tempjointlimit = Rope_A.GetComponent<Rigidbody>().hingeJoint.limits;
 		
-		tempjointlimit.min = tempmin;
+		tempjointlimit.min = setstability * -1;
 		Rope_A.GetComponent<Rigidbody>().hingeJoint.limits = tempjointlimit;
 		
 		
-		float tempmax = setstability;
         JointLimits tempjointlimit2 = Rope_A.GetComponent<Rigidbody>().hingeJoint.limits;
 		
-		tempjointlimit2.max = tempmax;
+		tempjointlimit2.max = setstability;
 		Rope_A.GetComponent<Rigidbody>().hingeJoint.limits = tempjointlimit2;
 		
 		
-		float tempmin2 = setstability * -1;
         JointLimits tempjointlimit3 = Rope_B.GetComponent<Rigidbody>().hingeJoint.limits;
 		
-		tempjointlimit3.min = tempmin2;
+		tempjointlimit3.min = setstability * -1;
 		Rope_B.GetComponent<Rigidbody>().hingeJoint.limits = tempjointlimit3;
 		
-		float tempmax2 = setstability;
         JointLimits tempjointlimit4 = Rope_B.GetComponent<Rigidbody>().hingeJoint.limits;
 		
-		tempjointlimit4.max = tempmax2;
+		tempjointlimit4.max = setstability;
 		Rope_B.GetComponent<Rigidbody>().hingeJoint.limits = tempjointlimit4;
 		
 		
