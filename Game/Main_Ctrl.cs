@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
 
 [Serializable]
@@ -342,7 +341,7 @@ public class Main_Ctrl : MonoBehaviour
         for (int i = 0; i < numofgen; i++)
         {
             GameObject newBlock = (GameObject)GameObject.Instantiate(OrderList_Block, folderpos, OrderList_Block.transform.rotation);
-            Mission_Oder_Block block_ctrl = (Mission_Oder_Block)newBlock.GetComponent(typeof(Mission_Oder_Block));
+            Mission_Oder_Block block_ctrl = newBlock.GetComponent<Mission_Oder_Block>();
             string pagename = BlackBox.MissionCNameList[i];
             string re_ko = string.Empty;
             string re_jp = string.Empty;
@@ -351,10 +350,10 @@ public class Main_Ctrl : MonoBehaviour
             // match wins. Without a match, KR and JP get an empty name.
             for (int j = 0; j < importgenerator.model.Length; j++)
             {
-                if (pagename == ((Doll_Script)importgenerator.model[j].GetComponent(typeof(Doll_Script))).names)
+                if (pagename == importgenerator.model[j].GetComponent<Doll_Script>().names)
                 {
-                    re_ko = ((Doll_Script)importgenerator.model[j].GetComponent(typeof(Doll_Script))).names_ko;
-                    re_jp = ((Doll_Script)importgenerator.model[j].GetComponent(typeof(Doll_Script))).names_jp;
+                    re_ko = importgenerator.model[j].GetComponent<Doll_Script>().names_ko;
+                    re_jp = importgenerator.model[j].GetComponent<Doll_Script>().names_jp;
                 }
             }
             if (BlackBox.sysCountry == "KR")
@@ -380,9 +379,8 @@ public class Main_Ctrl : MonoBehaviour
         // The tilt is applied after the blocks are parented, so they tilt with the group. Each
         // call adds another -2.3°.
         OrderList_PopGroup.transform.Rotate(0, 0, -2.3f);
-        float opacity = 0.5f;
         Color bgcolor = OrderListBG.renderer.material.color;
-        bgcolor.a = opacity;
+        bgcolor.a = 0.5f;
         OrderListBG.renderer.material.color = bgcolor;
     }
 
@@ -394,8 +392,7 @@ public class Main_Ctrl : MonoBehaviour
     {
         if (!RecentMissionisDone)
         {
-            int recipeleft;
-            recipeleft = default(int);
+            int recipeleft = 0;
             int numleft = 0;
             if (BlackBox.curtClearedMissionNum != BlackBox.curtMissionNum)
             {
@@ -408,7 +405,7 @@ public class Main_Ctrl : MonoBehaviour
                         importscore.MissionFound();
                         Debug.Log("Mission Found!");
                         recipeleft = int.Parse(BlackBox.MissionQantList[i]) - 1;
-                        Mission_Oder_Block block_ctrl = (Mission_Oder_Block)GenOrderLists[i].GetComponent(typeof(Mission_Oder_Block));
+                        Mission_Oder_Block block_ctrl = GenOrderLists[i].GetComponent<Mission_Oder_Block>();
                         if (recipeleft <= 0)
                         {
                             recipeleft = 0;
@@ -451,7 +448,7 @@ public class Main_Ctrl : MonoBehaviour
         GameObject _Joy = null;
         GameObject _Box = null;
         GameObject _BG = null;
-        int i = Hooks.Length;
+        int num_hook = Hooks.Length;
         int num_joy = Joys.Length;
         int num_box = Boxs.Length;
         int num_bg = BGs.Length;
@@ -459,9 +456,9 @@ public class Main_Ctrl : MonoBehaviour
         bool getjoy = false;
         bool getbox = false;
         bool getbg = false;
-        for (int j = 0; j < i; j++)
+        for (int j = 0; j < num_hook; j++)
         {
-            if (((Hook_Starter)((GameObject)Hooks[j]).GetComponent(typeof(Hook_Starter))).sethookname == BlackBox.curCrainID)
+            if (Hooks[j].GetComponent<Hook_Starter>().sethookname == BlackBox.curCrainID)
             {
                 gethook = true;
                 _Hook = (GameObject)GameObject.Instantiate(Hooks[j], HookConnector.position, Quaternion.identity);
@@ -475,7 +472,7 @@ public class Main_Ctrl : MonoBehaviour
         }
         for (int k = 0; k < num_joy; k++)
         {
-            if (((JoyStick_Starter)((GameObject)Joys[k]).GetComponent(typeof(JoyStick_Starter))).setjoyname == BlackBox.curJoystickID)
+            if (Joys[k].GetComponent<JoyStick_Starter>().setjoyname == BlackBox.curJoystickID)
             {
                 getjoy = true;
                 _Joy = (GameObject)GameObject.Instantiate(Joys[k], JoysticConnector.position, Quaternion.identity);
@@ -490,7 +487,7 @@ public class Main_Ctrl : MonoBehaviour
         }
         for (int l = 0; l < num_box; l++)
         {
-            if (((Box_Starter)((GameObject)Boxs[l]).GetComponent(typeof(Box_Starter))).boxname == BlackBox.curBoxID)
+            if (Boxs[l].GetComponent<Box_Starter>().boxname == BlackBox.curBoxID)
             {
                 getbox = true;
                 _Box = (GameObject)GameObject.Instantiate(Boxs[l], BoxConnector.position, Quaternion.identity);
@@ -504,15 +501,15 @@ public class Main_Ctrl : MonoBehaviour
         }
         // The chosen box decides whether drag rotation and top view are allowed for the whole
         // round.
-        mainctrl_boxrotate_enable = ((Box_Starter)_Box.GetComponent(typeof(Box_Starter))).boxrotate_enable;
-        maincrtl_boxtopview_enable = ((Box_Starter)_Box.GetComponent(typeof(Box_Starter))).boxtopview_enable;
+        mainctrl_boxrotate_enable = _Box.GetComponent<Box_Starter>().boxrotate_enable;
+        maincrtl_boxtopview_enable = _Box.GetComponent<Box_Starter>().boxtopview_enable;
         Debug.Log("importblackbox.curBackID : " + BlackBox.curBackID);
         // "NewWorld" is loaded as the "Catcher3D" background.
         if (BlackBox.curBackID == "NewWorld")
             BlackBox.curBackID = "Catcher3D";
         for (int m = 0; m < num_bg; m++)
         {
-            if (((BG_Starter)((GameObject)BGs[m]).GetComponent(typeof(BG_Starter))).bgname == BlackBox.curBackID)
+            if (BGs[m].GetComponent<BG_Starter>().bgname == BlackBox.curBackID)
             {
                 getbg = true;
                 _BG = (GameObject)GameObject.Instantiate(BGs[m], BGConnector.position, Quaternion.identity);
@@ -528,9 +525,8 @@ public class Main_Ctrl : MonoBehaviour
 
     public virtual void Start()
     {
-        float opacity = 0;
         Color bgcolor = iosclosebutton.renderer.material.color;
-        bgcolor.a = opacity;
+        bgcolor.a = 0;
         iosclosebutton.renderer.material.color = bgcolor;
         // Missions completed in this scene are collected afresh.
         BlackBox.DoneMissionNames = new UnityScript.Lang.Array(0);
@@ -587,16 +583,15 @@ public class Main_Ctrl : MonoBehaviour
         }
         // The opening rewind uses orirewindspeed as its smoothing time.
         hookmovesmooth = orirewindspeed;
-        ((Collider)holecover).collider.enabled = true;
+        holecover.collider.enabled = true;
         // Layers 8 and 9 start without collisions between them; the pick button turns them on.
         Physics.IgnoreLayerCollision(8, 9, true);
-        float opa_mat001 = 1f;
         Color colormat = boxframematerial.color;
-        colormat.a = opa_mat001;
+        colormat.a = 1f;
         boxframematerial.color = colormat;
         gamestep = 0;
         BlackBox.pausegame = false;
-        ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+        pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
         joborirotation = JogShuttle.eulerAngles.z;
         // Converts the inspector speed to per-pixel units. Running Start again would divide it
         // again.
@@ -604,7 +599,7 @@ public class Main_Ctrl : MonoBehaviour
         firsttouchmousepos = Vector2.zero;
         firsttouchjoystickpos = Vector2.zero;
         currenthookpos = Vector3.zero;
-        ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+        bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
         ropeupperlinkoripos = ropeupperlink.position;
         gameaudio.volume = BlackBox.fxsoundvol;
         audio_source_UI.volume = gameaudio.volume;
@@ -631,26 +626,25 @@ public class Main_Ctrl : MonoBehaviour
 		
         buttonname.transform.localScale = new Vector3(buttonname.transform.localScale.x - clicksize, 1, buttonname.transform.localScale.z - clicksize);
         buttonisready = true;
-        Transform buttonname_new = buttonname;
-        if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)exitpopup.obutton)
+        if (buttonname == exitpopup.obutton)
         {
             BeforeEndGame();
             Application.LoadLevel("2_MainMenu");
         }
         else
-            if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)exitpopup.xbutton)
+            if (buttonname == exitpopup.xbutton)
             {
                 exitpopup.group.SetActiveRecursively(false);
                 BlackBox.pausegame = false;
             }
             else
-                if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)OpenOrderListButton)
+                if (buttonname == OpenOrderListButton)
                 {
                     OrderList_PopGroup.SetActive(true);
                     OpenOrderListButtonObj.SetActive(false);
                 }
                 else
-                    if ((UnityEngine.Object)buttonname_new == (UnityEngine.Object)CloseOrderListButton)
+                    if (buttonname == CloseOrderListButton)
                     {
                         OrderList_PopGroup.SetActive(false);
                         OpenOrderListButtonObj.SetActive(true);
@@ -751,8 +745,8 @@ public class Main_Ctrl : MonoBehaviour
                 // game.
                 if (Score_Logic.timeover)
                 {
-                    ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-                    ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+                    pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
+                    bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
                     joystickbaseUI.mainTexture = joystickbaseredtexture;
                     joystickistouching = false;
                     rewindisdone = false;
@@ -761,7 +755,7 @@ public class Main_Ctrl : MonoBehaviour
                 joystickray = joystickcamera.ScreenPointToRay(Input.mousePosition);
                 if (!Generator.genisdone && !GameStarted)
                 {
-                    ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+                    pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
                 }
                 else
                 {
@@ -776,7 +770,7 @@ public class Main_Ctrl : MonoBehaviour
                         if (!Score_Logic.gamestart)
                         {
                             GameStarted = true;
-                            ((Collider)holecover).collider.enabled = false;
+                            holecover.collider.enabled = false;
                             Score_Logic.gamestart = true;
                         }
                         // Steering uses the player's joystick speed as the smoothing time;
@@ -792,7 +786,7 @@ public class Main_Ctrl : MonoBehaviour
                             // 8 and 9. They stay on until 0.5 s after the hook is home again.
                             rewindisdone = false;
                             abouttodrop = false;
-                            ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonGreenPushed;
+                            pickbutton.renderer.material.mainTexture = pickbuttonGreenPushed;
                             pickbuttonison = true;
                             hookisgrap = false;
                             // If the displayed score has not changed since the previous pick, the
@@ -808,7 +802,7 @@ public class Main_Ctrl : MonoBehaviour
                             gamestep = 3;
                         }
                         else
-                            ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonGreenNoPushed;
+                            pickbutton.renderer.material.mainTexture = pickbuttonGreenNoPushed;
                         if (Physics.Raycast(ray, out hit, 7) && hit.transform.position == bombbutton.position && Input.GetMouseButton(0) && !jogistouching && BlackBox.BombisReady && numofbomb != 0)
                         {
                             BlackBox.BombisReady = false;
@@ -820,7 +814,7 @@ public class Main_Ctrl : MonoBehaviour
                             numofbombtext.transform.position = _num_pos;
                             if (numofbomb > 0)
                             {
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonGreenPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonGreenPushed;
                                 // countstopperon lets one press drop only one bomb, however long
                                 // it is held. It is cleared once the ray leaves the button or the
                                 // mouse is released.
@@ -836,16 +830,16 @@ public class Main_Ctrl : MonoBehaviour
                                 }
                             }
                             else
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonRedPushed;
                         }
                         else
                         {
                             if (countstopperon)
                                 countstopperon = false;
                             if (numofbomb > 0 && !pickbuttonison && BlackBox.BombisReady)
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonGreenNoPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonGreenNoPushed;
                             else
-                                ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+                                bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
                             if (numofbombtext.transform.position.y != numofbombtextoripos.y)
                             {
                                 float _num_y = numofbombtextoripos.y;
@@ -862,8 +856,8 @@ public class Main_Ctrl : MonoBehaviour
                     }
                     else
                     {
-                        ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-                        ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+                        pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
+                        bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
                     }
                 }
             }
@@ -872,7 +866,7 @@ public class Main_Ctrl : MonoBehaviour
                 if (Physics.Raycast(ray, out hit, 7))
                 {
                     if (!(hit.transform.position == pickbutton.position && Input.GetMouseButton(0) && !joystickistouching))
-                        ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+                        pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
                 }
                 // Lowers by 0.05 per fixed step until it is hookloweringdis below the rest height
                 // or hits something. With the default of 3, that takes 60 steps.
@@ -908,7 +902,7 @@ public class Main_Ctrl : MonoBehaviour
             }
             if (gamestep == 4)
             {
-                ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
+                pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
                 // Rises by 0.03 per fixed step back to the rest height (100 steps after a drop of
                 // 3), then hands over to the rewind in step 1.
                 if (!(ropeupperlink.position.y >= ropeupperlinkoripos.y))
@@ -958,9 +952,9 @@ public class Main_Ctrl : MonoBehaviour
                 }
                 if (maincrtl_boxtopview_enable)
                 {
-                    float _camer_rx = Mathf.SmoothDampAngle(camergroup.eulerAngles.x, yrotationtarget, ref rotationvelocity2, rotationsmooth);
+                    float _camera_rx = Mathf.SmoothDampAngle(camergroup.eulerAngles.x, yrotationtarget, ref rotationvelocity2, rotationsmooth);
                     Vector3 _camera_rot = camergroup.eulerAngles;
-                    _camera_rot.x = _camer_rx;
+                    _camera_rot.x = _camera_rx;
                     camergroup.eulerAngles = _camera_rot;
                     float _local_rx = Mathf.SmoothDampAngle(localcamera.localEulerAngles.x, localcamtopadj_target, ref rotationvelocity3, rotationsmooth);
                     Vector3 _local_rot = localcamera.localEulerAngles;
@@ -1036,26 +1030,25 @@ public class Main_Ctrl : MonoBehaviour
         {
             // boxlookdir is the quarter-turn the camera has snapped to. Each case rotates the
             // stick axes by that quarter-turn, so stick directions follow the current view.
-            int _boxlookdir = boxlookdir;
-            if (_boxlookdir == 0)
+            if (boxlookdir == 0)
             {
                 currenthookpos.z = currenthookpos.z + joyymove * hookmovespeed;
                 currenthookpos.x = currenthookpos.x + joyxmove * hookmovespeed;
             }
             else
-                if (_boxlookdir == 1)
+                if (boxlookdir == 1)
                 {
                     currenthookpos.x = currenthookpos.x - joyymove * hookmovespeed;
                     currenthookpos.z = currenthookpos.z + joyxmove * hookmovespeed;
                 }
                 else
-                    if (_boxlookdir == 2)
+                    if (boxlookdir == 2)
                     {
                         currenthookpos.z = currenthookpos.z - joyymove * hookmovespeed;
                         currenthookpos.x = currenthookpos.x - joyxmove * hookmovespeed;
                     }
                     else
-                        if (_boxlookdir == 3)
+                        if (boxlookdir == 3)
                         {
                             currenthookpos.x = currenthookpos.x + joyymove * hookmovespeed;
                             currenthookpos.z = currenthookpos.z - joyxmove * hookmovespeed;
@@ -1099,14 +1092,14 @@ public class Main_Ctrl : MonoBehaviour
                 joyymove = -100;
             // Handle tilt is offset / 2.5 degrees, at most 40°. For example, a 50 px drag right
             // gives joyxmove 50 and a z tilt of -20°.
-            float radz = joyxmove * -1 / 2.5f;
-            Vector3 retz = joystickhandle.eulerAngles;
-            retz.z = radz;
-            joystickhandle.eulerAngles = retz;
-            float radx = joyymove / 2.5f;
-            Vector3 retx = joystickhandle.eulerAngles;
-            retx.x = radx;
-            joystickhandle.eulerAngles = retx;
+            float tiltz = joyxmove * -1 / 2.5f;
+            Vector3 handlerotz = joystickhandle.eulerAngles;
+            handlerotz.z = tiltz;
+            joystickhandle.eulerAngles = handlerotz;
+            float tiltx = joyymove / 2.5f;
+            Vector3 handlerotx = joystickhandle.eulerAngles;
+            handlerotx.x = tiltx;
+            joystickhandle.eulerAngles = handlerotx;
         }
         else
         {
@@ -1114,14 +1107,12 @@ public class Main_Ctrl : MonoBehaviour
             audio_source_Hook.Stop();
             joyxmove = 0;
             joyymove = 0;
-            int rad_z_ori = 0;
-            Vector3 ret_z_ori = joystickhandle.eulerAngles;
-            ret_z_ori.z = rad_z_ori;
-            joystickhandle.eulerAngles = ret_z_ori;
-            int rad_x_ori = 0;
-            Vector3 ret_x_ori = joystickhandle.eulerAngles;
-            ret_x_ori.x = rad_x_ori;
-            joystickhandle.eulerAngles = ret_x_ori;
+            Vector3 handlerotz = joystickhandle.eulerAngles;
+            handlerotz.z = 0;
+            joystickhandle.eulerAngles = handlerotz;
+            Vector3 handlerotx = joystickhandle.eulerAngles;
+            handlerotx.x = 0;
+            joystickhandle.eulerAngles = handlerotx;
             firsttouchjoystickpos = Vector2.zero;
             joystickistouching = false;
         }
@@ -1133,29 +1124,28 @@ public class Main_Ctrl : MonoBehaviour
         if (jogistouching && Input.GetMouseButton(0))
         {
             // The wheel angle follows the vertical drag in pixels, clamped to ±40.
-            float jogxmove = Input.mousePosition.y - firsttouchjogpos.y;
-            if (!(jogxmove <= wheelarc))
-                jogxmove = wheelarc;
-            if (!(jogxmove >= wheelarc * -1))
-                jogxmove = wheelarc * -1;
-            float radz = jogxmove * -1;
-            Vector3 retz = JogShuttle.eulerAngles;
-            retz.z = radz;
-            JogShuttle.eulerAngles = retz;
+            float jogymove = Input.mousePosition.y - firsttouchjogpos.y;
+            if (!(jogymove <= wheelarc))
+                jogymove = wheelarc;
+            if (!(jogymove >= wheelarc * -1))
+                jogymove = wheelarc * -1;
+            float wheelz = jogymove * -1;
+            Vector3 jogrot = JogShuttle.eulerAngles;
+            jogrot.z = wheelz;
+            JogShuttle.eulerAngles = jogrot;
             // Spin per fixed step scales with the drag: 40 px gives 40 / 10 × 0.01 = 0.04 around
             // the local up axis.
-            rotationforce = jogxmove / 10 * 0.01f;
+            rotationforce = jogymove / 10 * 0.01f;
             hookrotatepoint.transform.RotateAroundLocal(Vector3.up, rotationforce);
-            ((Renderer)pickbutton.renderer).material.mainTexture = pickbuttonRedNoPushed;
-            ((Renderer)bombbutton.renderer).material.mainTexture = bombbuttonRedNoPushed;
+            pickbutton.renderer.material.mainTexture = pickbuttonRedNoPushed;
+            bombbutton.renderer.material.mainTexture = bombbuttonRedNoPushed;
         }
         else
         {
             // On release the wheel returns to joborirotation and stops spinning the hook.
-            float rad_z_ori = joborirotation;
-            Vector3 ret_z_ori = JogShuttle.eulerAngles;
-            ret_z_ori.z = rad_z_ori;
-            JogShuttle.eulerAngles = ret_z_ori;
+            Vector3 jogrot = JogShuttle.eulerAngles;
+            jogrot.z = joborirotation;
+            JogShuttle.eulerAngles = jogrot;
             jogistouching = false;
         }
     }
@@ -1357,13 +1347,11 @@ public class Main_Ctrl : MonoBehaviour
 
     public virtual void SetGuideArrowDisplay()
     {
-        float opacity = 1f;
         Color colormat1 = boxrotateguidemat.color;
-        colormat1.a = opacity;
+        colormat1.a = 1f;
         boxrotateguidemat.color = colormat1;
-        float opacity2 = 1f;
         Color colormat2 = boxtoprotateguidemat.color;
-        colormat2.a = opacity2;
+        colormat2.a = 1f;
         boxtoprotateguidemat.color = colormat2;
         if (mainctrl_boxrotate_enable)
             boxrotateguidemat.mainTexture = boxrotateguide_unlocktexture;
@@ -1427,8 +1415,7 @@ public class Main_Ctrl : MonoBehaviour
     /// </summary>
     public virtual void BeforeEndGame()
     {
-        int wastopview;
-        wastopview = default(int);
+        int wastopview = 0;
         BlackBox.wastopview = currenttopviewpos;
         if (BlackBox.pausesound)
             BlackBox.pausesound = false;
@@ -1452,13 +1439,11 @@ public class Main_Ctrl : MonoBehaviour
                 yrotationtarget = updowncameralimit;
                 localcamtopadj_target = localcamtopadj;
                 targetlocalpos = localposadj;
-                float _camer_rx = yrotationtarget;
                 Vector3 _camera_rot = camergroup.eulerAngles;
-                _camera_rot.x = _camer_rx;
+                _camera_rot.x = yrotationtarget;
                 camergroup.eulerAngles = _camera_rot;
-                float _local_rx = localcamtopadj_target;
                 Vector3 _local_rot = localcamera.localEulerAngles;
-                _local_rot.x = _local_rx;
+                _local_rot.x = localcamtopadj_target;
                 localcamera.localEulerAngles = _local_rot;
                 localcamera.localPosition = targetlocalpos;
             }
