@@ -345,7 +345,7 @@ public class Doll_Script : MonoBehaviour
 
         if (this != null)
         {
-            ((CapsuleCollider)GetComponentInChildren(typeof(CapsuleCollider))).height = 0.05f;
+            GetComponentInChildren<CapsuleCollider>().height = 0.05f;
         } 
     }
 

@@ -34,7 +34,7 @@ public class Hook_Starter : MonoBehaviour {
 	/// This runs in Awake so pickingani is set before other scripts' Start methods run.
 	/// </summary>
 	void Awake () {
-		Main_Ctrl.pickingani = GetComponentInChildren(typeof(Animation)) as Animation;
+		Main_Ctrl.pickingani = GetComponentInChildren<Animation>();
 	}
 	
 

@@ -561,7 +561,7 @@ public class Main_Ctrl : MonoBehaviour
         localcamtopadj_target = orilocalcamtopadj;
         CheckWasItTopView();
         // -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Screen.SetResolution(Screen.width, Screen.height, true);
         Screen.fullScreen = !Screen.fullScreen;
         pickingani["pickani"].wrapMode = WrapMode.Once;
@@ -573,12 +573,12 @@ public class Main_Ctrl : MonoBehaviour
         numofbombtextoripos = numofbombtext.transform.position;
         if (jogshuttle_enable)
         {
-            ((Renderer)JogShuttle.GetComponentInChildren(typeof(Renderer))).renderer.enabled = true;
+            JogShuttle.GetComponentInChildren<Renderer>().renderer.enabled = true;
             JogShuttle.collider.enabled = true;
         }
         else
         {
-            ((Renderer)JogShuttle.GetComponentInChildren(typeof(Renderer))).renderer.enabled = false;
+            JogShuttle.GetComponentInChildren<Renderer>().renderer.enabled = false;
             JogShuttle.collider.enabled = false;
         }
         // The opening rewind uses orirewindspeed as its smoothing time.

@@ -7,7 +7,7 @@ using UnityEngine;
 [System.Serializable] public class PopUpWindows {
 	public InvitationBonusP		invBonusPop = new InvitationBonusP();
 	public InvitationInput		invinputpop = new InvitationInput();
-	public KeyBoardPopUp0		keybpop		= new KeyBoardPopUp0();
+	public InvitationKeyBoardPopUp		keybpop		= new InvitationKeyBoardPopUp();
 	public UserInFO				userinfopop	= new UserInFO();
 	public AskPop				askpop		= new AskPop();
 	public CoinAddPop			coinadd		= new CoinAddPop();

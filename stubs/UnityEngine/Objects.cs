@@ -164,6 +164,7 @@ namespace UnityEngine
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponentInChildren(Type t) { return go.GetComponentInChildren(t); }
+		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren(typeof(T)) as T; }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }

@@ -31,6 +31,8 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return name == "escape" && Engine.keys.Contains(KeyCode.Escape); }
 	}
 
+	public static class SleepTimeout { public const int NeverSleep = -1; }
+
 	public static class Screen
 	{
 		public static int width = 480, height = 854, sleepTimeout;

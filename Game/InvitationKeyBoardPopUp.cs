@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Arrays hold as many buttons as the inspector assigns; their length is not fixed here.
 /// </summary>
-[System.Serializable] public class KeyBoardPopUp0 {
+[System.Serializable] public class InvitationKeyBoardPopUp {
 	public GameObject		group;
 	public GameObject[]		num_bt;
 	public GameObject[]		key_bt;
