@@ -416,13 +416,13 @@ public class Score_Logic : MonoBehaviour
             }
             if (this.ccode_input != 0)
             {
-                ((FlagPanScript)popup.nameInputPop.flag1_button.GetComponent(typeof(FlagPanScript))).SetFlag(this.ccode_input);
+                popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(this.ccode_input);
                 popup.nameInputPop.ccodetxt.text = RuntimeServices.op_Addition(string.Empty, this.phonecodearray[this.ccode_input]);
             }
             else
             {
                 popup.nameInputPop.ccodetxt.text = "0000";
-                ((FlagPanScript)popup.nameInputPop.flag1_button.GetComponent(typeof(FlagPanScript))).SetFlag(0);
+                popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(0);
             }
             popup.nameInputPop.newscore.text = ScoreDisplayManagerLocal((long)(BlackBox.curscore - BlackBox.scorescramble));
             this.setoncenameinput_done = true;
@@ -971,13 +971,13 @@ public class Score_Logic : MonoBehaviour
         {
             if (this.namefield_on && this.name_input.Length < 15)
             {
-                this.name_input = RuntimeServices.op_Addition(this.name_input, ((KeyPad_Logic)popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent(typeof(KeyPad_Logic))).keytext.text);
+                this.name_input = RuntimeServices.op_Addition(this.name_input, popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text);
                 popup.nameInputPop.nametxt.text = this.name_input;
             }
             string text = popup.nameInputPop.ccodetxt.text;
             if (this.ccodefield_on && text.Length < 4)
             {
-                text = RuntimeServices.op_Addition(text, ((KeyPad_Logic)popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent(typeof(KeyPad_Logic))).keytext.text);
+                text = RuntimeServices.op_Addition(text, popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text);
                 popup.nameInputPop.ccodetxt.text = text;
                 int num = int.Parse(text);
                 int num2 = 0;
@@ -995,7 +995,7 @@ public class Score_Logic : MonoBehaviour
                 {
                     this.showCcode = 0;
                 }
-                ((FlagPanScript)popup.nameInputPop.flag1_button.GetComponent(typeof(FlagPanScript))).SetFlag(this.showCcode);
+                popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(this.showCcode);
             }
             this.keynumselectnum = 0;
         }
@@ -1003,7 +1003,7 @@ public class Score_Logic : MonoBehaviour
         {
             if (this.namefield_on && this.name_input.Length < 15)
             {
-                this.name_input = RuntimeServices.op_Addition(this.name_input, ((KeyPad_Logic)popup.KeyBoardPop.key_bt[this.keyselectnum].GetComponent(typeof(KeyPad_Logic))).keytext.text);
+                this.name_input = RuntimeServices.op_Addition(this.name_input, popup.KeyBoardPop.key_bt[this.keyselectnum].GetComponent<KeyPad_Logic>().keytext.text);
                 popup.nameInputPop.nametxt.text = this.name_input;
             }
             this.keyselectnum = 0;
@@ -1057,7 +1057,7 @@ public class Score_Logic : MonoBehaviour
         }
         else if (activeScreen == popup.nameInputPop.enterbutton)
         {
-            BlackBox.curcountrynum = ((FlagPanScript)popup.nameInputPop.flag1_button.GetComponent(typeof(FlagPanScript))).countrynum;
+            BlackBox.curcountrynum = popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().countrynum;
             BlackBox.curname = popup.nameInputPop.nametxt.text;
             this.StartCoroutine_Auto(this.SaveProcess());
         }
@@ -1142,42 +1142,42 @@ public class Score_Logic : MonoBehaviour
         {
             for (i = 0; i < 10; i++)
             {
-                ((KeyPad_Logic)popup.KeyBoardPop.num_bt[i].GetComponent(typeof(KeyPad_Logic))).shifton = false;
-                ((KeyPad_Logic)popup.KeyBoardPop.num_bt[i].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+                popup.KeyBoardPop.num_bt[i].GetComponent<KeyPad_Logic>().shifton = false;
+                popup.KeyBoardPop.num_bt[i].GetComponent<KeyPad_Logic>().KeyUpdate();
             }
             for (i = 0; i < 26; i++)
             {
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).shifton = false;
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().shifton = false;
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().KeyUpdate();
             }
         }
         else
         {
             for (i = 0; i < 10; i++)
             {
-                ((KeyPad_Logic)popup.KeyBoardPop.num_bt[i].GetComponent(typeof(KeyPad_Logic))).shifton = true;
-                ((KeyPad_Logic)popup.KeyBoardPop.num_bt[i].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+                popup.KeyBoardPop.num_bt[i].GetComponent<KeyPad_Logic>().shifton = true;
+                popup.KeyBoardPop.num_bt[i].GetComponent<KeyPad_Logic>().KeyUpdate();
             }
             for (i = 0; i < 26; i++)
             {
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).shifton = true;
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().shifton = true;
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().KeyUpdate();
             }
         }
         if (NumOnly)
         {
             for (i = 0; i < 26; i++)
             {
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).hide = true;
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().hide = true;
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().KeyUpdate();
             }
         }
         else
         {
             for (i = 0; i < 26; i++)
             {
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).hide = false;
-                ((KeyPad_Logic)popup.KeyBoardPop.key_bt[i].GetComponent(typeof(KeyPad_Logic))).KeyUpdate();
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().hide = false;
+                popup.KeyBoardPop.key_bt[i].GetComponent<KeyPad_Logic>().KeyUpdate();
             }
         }
         return;
@@ -1540,15 +1540,15 @@ public class Score_Logic : MonoBehaviour
     public virtual void PopTextShow(Vector3 loc, string showtext, float dptime, bool newdoll, bool newmission)
     {
         this.newpoptext = (GameObject)UnityEngine.Object.Instantiate(this.poptext, loc, Quaternion.identity);
-        ((TextPop_Logic)this.newpoptext.GetComponent(typeof(TextPop_Logic))).ShowText = showtext;
-        ((TextPop_Logic)this.newpoptext.GetComponent(typeof(TextPop_Logic))).DPTime = dptime;
+        this.newpoptext.GetComponent<TextPop_Logic>().ShowText = showtext;
+        this.newpoptext.GetComponent<TextPop_Logic>().DPTime = dptime;
         if (newmission)
         {
-            ((TextPop_Logic)this.newpoptext.GetComponent(typeof(TextPop_Logic))).newmission = true;
+            this.newpoptext.GetComponent<TextPop_Logic>().newmission = true;
         }
         else if (newdoll)
         {
-            ((TextPop_Logic)this.newpoptext.GetComponent(typeof(TextPop_Logic))).newdoll = true;
+            this.newpoptext.GetComponent<TextPop_Logic>().newdoll = true;
         }
         return;
     }
@@ -1568,7 +1568,7 @@ public class Score_Logic : MonoBehaviour
                     BlackBox.curcountrynum = num2;
                 }
             }
-            ((FlagPanScript)popup.nameInputPop.flag1_button.GetComponent(typeof(FlagPanScript))).SetFlag(num2);
+            popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(num2);
         }
         if (this.namefield_on && this.name_input.Length < 2)
         {
@@ -1593,9 +1593,9 @@ public class Score_Logic : MonoBehaviour
             if (i == 0)
             {
                 num = 0;
-                for (int j = 0; j < UnityScript.Lang.Extensions.get_length(((Hook_List_Logic)this.hooklistDB.GetComponent(typeof(Hook_List_Logic))).hook); j++)
+                for (int j = 0; j < this.hooklistDB.GetComponent<Hook_List_Logic>().hook.Length; j++)
                 {
-                    if (((Hook_List_Logic)this.hooklistDB.GetComponent(typeof(Hook_List_Logic))).hook[j].lvl <= curLevel)
+                    if (this.hooklistDB.GetComponent<Hook_List_Logic>().hook[j].lvl <= curLevel)
                     {
                         num++;
                     }
@@ -1605,9 +1605,9 @@ public class Score_Logic : MonoBehaviour
             if (i == 1)
             {
                 num = 0;
-                for (int k = 0; k < UnityScript.Lang.Extensions.get_length(((Joy_List_Logic)this.joylistDB.GetComponent(typeof(Joy_List_Logic))).joy); k++)
+                for (int k = 0; k < this.joylistDB.GetComponent<Joy_List_Logic>().joy.Length; k++)
                 {
-                    if (((Joy_List_Logic)this.joylistDB.GetComponent(typeof(Joy_List_Logic))).joy[k].lvl <= curLevel)
+                    if (this.joylistDB.GetComponent<Joy_List_Logic>().joy[k].lvl <= curLevel)
                     {
                         num++;
                     }
@@ -1658,9 +1658,9 @@ public class Score_Logic : MonoBehaviour
             if (i == 3)
             {
                 num = 0;
-                for (int l = 0; l < UnityScript.Lang.Extensions.get_length(((BG_List_Logic)this.bglistDB.GetComponent(typeof(BG_List_Logic))).bg); l++)
+                for (int l = 0; l < this.bglistDB.GetComponent<BG_List_Logic>().bg.Length; l++)
                 {
-                    if (((BG_List_Logic)this.bglistDB.GetComponent(typeof(BG_List_Logic))).bg[l].lvl <= curLevel)
+                    if (this.bglistDB.GetComponent<BG_List_Logic>().bg[l].lvl <= curLevel)
                     {
                         num++;
                     }
@@ -1680,9 +1680,9 @@ public class Score_Logic : MonoBehaviour
             if (i == 0)
             {
                 num = 0;
-                for (int j = 0; j < UnityScript.Lang.Extensions.get_length(((Hook_List_Logic)this.hooklistDB.GetComponent(typeof(Hook_List_Logic))).hook); j++)
+                for (int j = 0; j < this.hooklistDB.GetComponent<Hook_List_Logic>().hook.Length; j++)
                 {
-                    if (((Hook_List_Logic)this.hooklistDB.GetComponent(typeof(Hook_List_Logic))).hook[j].lvl <= curLevel)
+                    if (this.hooklistDB.GetComponent<Hook_List_Logic>().hook[j].lvl <= curLevel)
                     {
                         num++;
                     }
@@ -1697,9 +1697,9 @@ public class Score_Logic : MonoBehaviour
             if (i == 1)
             {
                 num = 0;
-                for (int k = 0; k < UnityScript.Lang.Extensions.get_length(((Joy_List_Logic)this.joylistDB.GetComponent(typeof(Joy_List_Logic))).joy); k++)
+                for (int k = 0; k < this.joylistDB.GetComponent<Joy_List_Logic>().joy.Length; k++)
                 {
-                    if (((Joy_List_Logic)this.joylistDB.GetComponent(typeof(Joy_List_Logic))).joy[k].lvl <= curLevel)
+                    if (this.joylistDB.GetComponent<Joy_List_Logic>().joy[k].lvl <= curLevel)
                     {
                         num++;
                     }
@@ -1760,9 +1760,9 @@ public class Score_Logic : MonoBehaviour
             if (i == 3)
             {
                 num = 0;
-                for (int l = 0; l < UnityScript.Lang.Extensions.get_length(((BG_List_Logic)this.bglistDB.GetComponent(typeof(BG_List_Logic))).bg); l++)
+                for (int l = 0; l < this.bglistDB.GetComponent<BG_List_Logic>().bg.Length; l++)
                 {
-                    if (((BG_List_Logic)this.bglistDB.GetComponent(typeof(BG_List_Logic))).bg[l].lvl <= curLevel)
+                    if (this.bglistDB.GetComponent<BG_List_Logic>().bg[l].lvl <= curLevel)
                     {
                         num++;
                     }
@@ -1875,7 +1875,7 @@ public class Score_Logic : MonoBehaviour
                 popup.mission.group,
                 popup.ItemUnlockPop.group
             };
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length(array); i++)
+        for (int i = 0; i < array.Length; i++)
         {
             if (array[i] == TurnOnPopUp)
             {
