@@ -309,7 +309,7 @@ public class Score_Logic : MonoBehaviour
         }
         else
         {
-            this.mylocaltopscore = (long)0;
+            this.mylocaltopscore = 0L;
         }
         this.addscorerate = BlackBox.AddScoreRate;
         int time = BlackBox.giventime;
@@ -417,7 +417,7 @@ public class Score_Logic : MonoBehaviour
             if (this.ccode_input != 0)
             {
                 popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(this.ccode_input);
-                popup.nameInputPop.ccodetxt.text = RuntimeServices.op_Addition(string.Empty, this.phonecodearray[this.ccode_input]);
+                popup.nameInputPop.ccodetxt.text = string.Empty + this.phonecodearray[this.ccode_input];
             }
             else
             {
@@ -482,9 +482,9 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.combocounter > 1)
         {
-            this.combo_dp_Sc.Text = RuntimeServices.op_Addition("Combo X", this.combocounter);
+            this.combo_dp_Sc.Text = "Combo X" + this.combocounter;
             this.audio_source_Score_FX2.PlayOneShot(this.combo_fx);
-            this.PopTextShow(new Vector3(0f, -3.18f, 0f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("X", this.combocounter), " COMBO"), 1.3f, false, false);
+            this.PopTextShow(new Vector3(0f, -3.18f, 0f), "X" + this.combocounter + " COMBO", 1.3f, false, false);
             this.comboChageScore = this.combocounter * this.combocounter * 1000;
             this.comboscore += this.comboChageScore;
         }
@@ -500,7 +500,7 @@ public class Score_Logic : MonoBehaviour
             {
                 this.audio_source_Score_FX2.PlayOneShot(this.multi_fx);
             }
-            this.PopTextShow(new Vector3(0f, -3.18f, 0f), RuntimeServices.op_Addition(RuntimeServices.op_Addition("X", this.multicounter), " Multi"), 1.3f, false, false);
+            this.PopTextShow(new Vector3(0f, -3.18f, 0f), "X" + this.multicounter + " Multi", 1.3f, false, false);
             this.multiscore += this.multiaddeach;
             Score_Logic.showdpscore = Score_Logic.showdpscore + (long)this.multiaddeach;
             this.UI_Score_Sc.Text = this.importblackbox.ScoreDisplayManager(Score_Logic.showdpscore - BlackBox.scorescramble);
@@ -542,7 +542,7 @@ public class Score_Logic : MonoBehaviour
             this.eachaddscore = Score_Logic.ch_in_point + this.comboChageScore + this.tempspscore;
             this.tempspscore = 0;
             Score_Logic.showdpscore = Score_Logic.showdpscore + (long)this.eachaddscore;
-            this.UI_Score_Add_Sc.Text = RuntimeServices.op_Addition("+", this.ScoreDisplayManagerLocal((long)this.eachaddscore));
+            this.UI_Score_Add_Sc.Text = "+" + this.ScoreDisplayManagerLocal((long)this.eachaddscore);
             this.UI_Score_Add_txt.renderer.enabled = true;
             Score_Logic.ch_in_point = 0;
             this.prv_pickscore = this.pickscore;
@@ -596,7 +596,7 @@ public class Score_Logic : MonoBehaviour
     public virtual float Boing(float start, float end, float value)
     {
         value = Mathf.Clamp01(value);
-        value = (Mathf.Sin(value * 3.14159274f * (8f * value * value * value)) * Mathf.Pow(1f - value, 1.3f) + value) * (1f + 1.2f * (1f - value));
+        value = (Mathf.Sin(value * Mathf.PI * (8f * value * value * value)) * Mathf.Pow(1f - value, 1.3f) + value) * (1f + 1.2f * (1f - value));
         return start + (end - start) * value;
     }
 
@@ -656,7 +656,7 @@ public class Score_Logic : MonoBehaviour
         }
         else
         {
-            this.UI_Timmer_Sc.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, this.min.ToString("D1")), ":"), this.sec.ToString("D2"));
+            this.UI_Timmer_Sc.Text = this.min.ToString("D1") + ":" + this.sec.ToString("D2");
         }
         return;
     }
@@ -689,20 +689,20 @@ public class Score_Logic : MonoBehaviour
             this.audio_source_Score_FX1.clip = this.upscorefx;
             this.audio_source_Score_FX1.loop = true;
             this.audio_source_Score_FX1.pitch = 1f;
-            popup.scorecalpop.pickscoretxt.text = RuntimeServices.op_Addition(string.Empty, 0);
-            popup.scorecalpop.speacialchtxt.text = RuntimeServices.op_Addition(string.Empty, 0);
-            popup.scorecalpop.combonumtxt.text = RuntimeServices.op_Addition(string.Empty, 0);
-            popup.scorecalpop.multicatchnumtxt.text = RuntimeServices.op_Addition(string.Empty, 0);
-            popup.scorecalpop.lvladdpointtxt.text = RuntimeServices.op_Addition(string.Empty, 0);
-            popup.scorecalpop.totalscoretxt.text = RuntimeServices.op_Addition(string.Empty, 0);
+            popup.scorecalpop.pickscoretxt.text = "0";
+            popup.scorecalpop.speacialchtxt.text = "0";
+            popup.scorecalpop.combonumtxt.text = "0";
+            popup.scorecalpop.multicatchnumtxt.text = "0";
+            popup.scorecalpop.lvladdpointtxt.text = "0";
+            popup.scorecalpop.totalscoretxt.text = "0";
             popup.scorecalpop.group.SetActive(true);
             popup.scorecalpop.poptext.text = string.Empty;
             this.pickinc_sc = 0;
             this.specinc_sc = 0;
             this.combinc_sc = 0;
             this.multinc_sc = 0;
-            this.leveinc_sc = (long)0;
-            this.totainc_sc = (long)0;
+            this.leveinc_sc = 0L;
+            this.totainc_sc = 0L;
             this.pick_sc_on = true;
             this.ScoreCalStart = true;
             this.timecounter = Time.time;
@@ -971,13 +971,13 @@ public class Score_Logic : MonoBehaviour
         {
             if (this.namefield_on && this.name_input.Length < 15)
             {
-                this.name_input = RuntimeServices.op_Addition(this.name_input, popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text);
+                this.name_input = this.name_input + popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text;
                 popup.nameInputPop.nametxt.text = this.name_input;
             }
             string text = popup.nameInputPop.ccodetxt.text;
             if (this.ccodefield_on && text.Length < 4)
             {
-                text = RuntimeServices.op_Addition(text, popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text);
+                text = text + popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text;
                 popup.nameInputPop.ccodetxt.text = text;
                 int num = int.Parse(text);
                 int num2 = 0;
@@ -1003,7 +1003,7 @@ public class Score_Logic : MonoBehaviour
         {
             if (this.namefield_on && this.name_input.Length < 15)
             {
-                this.name_input = RuntimeServices.op_Addition(this.name_input, popup.KeyBoardPop.key_bt[this.keyselectnum].GetComponent<KeyPad_Logic>().keytext.text);
+                this.name_input = this.name_input + popup.KeyBoardPop.key_bt[this.keyselectnum].GetComponent<KeyPad_Logic>().keytext.text;
                 popup.nameInputPop.nametxt.text = this.name_input;
             }
             this.keyselectnum = 0;
@@ -1034,7 +1034,7 @@ public class Score_Logic : MonoBehaviour
         {
             if (this.namefield_on && this.name_input.Length < 15 && this.name_input.Length >= 1)
             {
-                this.name_input = RuntimeServices.op_Addition(this.name_input, " ");
+                this.name_input = this.name_input + " ";
                 popup.nameInputPop.nametxt.text = this.name_input;
             }
         }
@@ -1323,7 +1323,7 @@ public class Score_Logic : MonoBehaviour
             {
                 this.checkanyerror = false;
                 string text = this.get_rank_up_result.text;
-                Debug.Log(RuntimeServices.op_Addition("temprank", text));
+                Debug.Log("temprank" + text);
                 string[] array2 = text.Split(new char[]
                     {
                         "\n"[0]
@@ -1347,7 +1347,7 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.NEWLevel_ON)
         {
-            string uplevelinfo = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(BlackBox.targetUrl, "?appid="), WWW.EscapeURL(s_appid)), "&nlevel="), s_level), "&command="), 9);
+            string uplevelinfo = BlackBox.targetUrl + "?appid=" + WWW.EscapeURL(s_appid) + "&nlevel=" + s_level + "&command=" + 9;
             this.send_levelup_info = new WWW(uplevelinfo);
             yield return this.send_levelup_info;
             string[] chklvlerror = null;
@@ -1395,9 +1395,9 @@ public class Score_Logic : MonoBehaviour
                 }
                 popup.messagepop.group.SetActive(false);
                 this.PopUpTurnOn(popup.lvluppop.group);
-                popup.lvluppop.curLevelnum.text = RuntimeServices.op_Addition(string.Empty, BlackBox.curLevel);
-                popup.lvluppop.rubyaddnum.text = RuntimeServices.op_Addition("+ ", num7);
-                popup.lvluppop.coinaddnum.text = RuntimeServices.op_Addition("+ ", int.Parse(array3[3]));
+                popup.lvluppop.curLevelnum.text = string.Empty + BlackBox.curLevel;
+                popup.lvluppop.rubyaddnum.text = "+ " + num7;
+                popup.lvluppop.coinaddnum.text = "+ " + int.Parse(array3[3]);
                 BlackBox.exaddscore = 0L;
                 BlackBox.dpgettingscore = 0L;
                 BlackBox.totalremainpoint = BlackBox.LvlClearPoint;
@@ -1909,7 +1909,7 @@ public class Score_Logic : MonoBehaviour
         string text = string.Empty;
         if (num > 999999999L)
         {
-            text = RuntimeServices.op_Addition(string.Format("{0:#,###0}", num / 1000L), " k");
+            text = string.Format("{0:#,###0}", num / 1000L) + " k";
         }
         else
         {
