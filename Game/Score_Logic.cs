@@ -403,11 +403,11 @@ public class Score_Logic : MonoBehaviour
             popup.nameInputPop.nametxt.text = this.name_input;
             if (BlackBox.sysPhoneCode != string.Empty && this.ccode_input == 0)
             {
-                int num = 0;
-                int.TryParse(BlackBox.sysPhoneCode, out num);
+                int phonecode = 0;
+                int.TryParse(BlackBox.sysPhoneCode, out phonecode);
                 for (int i = 0; i < this.phonecodearray.length; i++)
                 {
-                    if (RuntimeServices.EqualityOperator(this.phonecodearray[i], num))
+                    if ((int)this.phonecodearray[i] == phonecode)
                     {
                         this.ccode_input = i;
                         break;
@@ -554,13 +554,13 @@ public class Score_Logic : MonoBehaviour
         }
         if (Score_Logic.pickscoreaddanishow)
         {
-            float num = this.UI_Score_txt.renderer.bounds.max.x + 0.15f;
-            Vector3 vector = this.UI_Score_Add_txt.transform.position;
-            vector.x = num;
-            this.UI_Score_Add_txt.transform.position = vector;
-            float num2 = Time.time - this.timecounter;
-            float num3 = this.Boing(0f, 1.3f, num2);
-            this.UI_Score_Add_txt.transform.localScale = new Vector3(num3, num3, 1f);
+            float scoreedgex = this.UI_Score_txt.renderer.bounds.max.x + 0.15f;
+            Vector3 addtxtpos = this.UI_Score_Add_txt.transform.position;
+            addtxtpos.x = scoreedgex;
+            this.UI_Score_Add_txt.transform.position = addtxtpos;
+            float elapsedtime = Time.time - this.timecounter;
+            float boingscale = this.Boing(0f, 1.3f, elapsedtime);
+            this.UI_Score_Add_txt.transform.localScale = new Vector3(boingscale, boingscale, 1f);
             if (Score_Logic.dp_score >= Score_Logic.showdpscore)
             {
                 Score_Logic.dp_score = Score_Logic.showdpscore;
@@ -578,7 +578,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 Score_Logic.dp_score = Score_Logic.dp_score + 1L;
-                if (num2 > showtimelimit)
+                if (elapsedtime > showtimelimit)
                 {
                     Score_Logic.dp_score = Score_Logic.showdpscore;
                 }
@@ -707,10 +707,10 @@ public class Score_Logic : MonoBehaviour
             this.ScoreCalStart = true;
             this.timecounter = Time.time;
         }
-        float num;
+        float elapsedtime;
         if (this.pick_sc_on)
         {
-            num = Time.time - this.timecounter;
+            elapsedtime = Time.time - this.timecounter;
             if (this.pickinc_sc < this.pickscore)
             {
                 if (!this.audio_source_Score_FX1.isPlaying && this.audio_source_Score_FX1.clip.isReadyToPlay)
@@ -718,7 +718,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 this.pickinc_sc++;
-                if (num > incdelytime - 0.5f)
+                if (elapsedtime > incdelytime - 0.5f)
                 {
                     this.pickinc_sc = this.pickscore;
                 }
@@ -736,7 +736,7 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.spec_sc_on)
         {
-            num = Time.time - this.timecounter;
+            elapsedtime = Time.time - this.timecounter;
             if (this.specinc_sc < this.specialscore)
             {
                 if (!this.audio_source_Score_FX1.isPlaying && this.audio_source_Score_FX1.clip.isReadyToPlay)
@@ -744,7 +744,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 this.specinc_sc++;
-                if (num > incdelytime - 0.5f)
+                if (elapsedtime > incdelytime - 0.5f)
                 {
                     this.specinc_sc = this.specialscore;
                 }
@@ -762,7 +762,7 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.comb_sc_on)
         {
-            num = Time.time - this.timecounter;
+            elapsedtime = Time.time - this.timecounter;
             if (this.combinc_sc < this.comboscore)
             {
                 if (!this.audio_source_Score_FX1.isPlaying && this.audio_source_Score_FX1.clip.isReadyToPlay)
@@ -770,7 +770,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 this.combinc_sc++;
-                if (num > incdelytime - 0.5f)
+                if (elapsedtime > incdelytime - 0.5f)
                 {
                     this.combinc_sc = this.comboscore;
                 }
@@ -788,7 +788,7 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.mult_sc_on)
         {
-            num = Time.time - this.timecounter;
+            elapsedtime = Time.time - this.timecounter;
             if (this.multinc_sc < this.multiscore)
             {
                 if (!this.audio_source_Score_FX1.isPlaying && this.audio_source_Score_FX1.clip.isReadyToPlay)
@@ -796,7 +796,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 this.multinc_sc++;
-                if (num > incdelytime - 0.5f)
+                if (elapsedtime > incdelytime - 0.5f)
                 {
                     this.multinc_sc = this.multiscore;
                 }
@@ -814,7 +814,7 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.leve_sc_on)
         {
-            num = Time.time - this.timecounter;
+            elapsedtime = Time.time - this.timecounter;
             if (this.leveinc_sc < this.levelscore)
             {
                 if (!this.audio_source_Score_FX1.isPlaying && this.audio_source_Score_FX1.clip.isReadyToPlay)
@@ -822,7 +822,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 this.leveinc_sc++;
-                if (num > incdelytime - 0.5f)
+                if (elapsedtime > incdelytime - 0.5f)
                 {
                     this.leveinc_sc = this.levelscore;
                 }
@@ -840,7 +840,7 @@ public class Score_Logic : MonoBehaviour
         }
         if (this.tota_sc_on)
         {
-            num = Time.time - this.timecounter;
+            elapsedtime = Time.time - this.timecounter;
             if (this.totainc_sc < this.totalscore - (long)BlackBox.scorescramble)
             {
                 if (!this.audio_source_Score_FX1.isPlaying && this.audio_source_Score_FX1.clip.isReadyToPlay)
@@ -848,7 +848,7 @@ public class Score_Logic : MonoBehaviour
                     this.audio_source_Score_FX1.Play();
                 }
                 this.totainc_sc++;
-                if (num > incdelytime)
+                if (elapsedtime > incdelytime)
                 {
                     this.totainc_sc = this.totalscore - (long)BlackBox.scorescramble;
                 }
@@ -974,24 +974,24 @@ public class Score_Logic : MonoBehaviour
                 this.name_input = this.name_input + popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text;
                 popup.nameInputPop.nametxt.text = this.name_input;
             }
-            string text = popup.nameInputPop.ccodetxt.text;
-            if (this.ccodefield_on && text.Length < 4)
+            string ccodetext = popup.nameInputPop.ccodetxt.text;
+            if (this.ccodefield_on && ccodetext.Length < 4)
             {
-                text = text + popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text;
-                popup.nameInputPop.ccodetxt.text = text;
-                int num = int.Parse(text);
-                int num2 = 0;
+                ccodetext = ccodetext + popup.KeyBoardPop.num_bt[this.keynumselectnum].GetComponent<KeyPad_Logic>().keytext.text;
+                popup.nameInputPop.ccodetxt.text = ccodetext;
+                int phonecode = int.Parse(ccodetext);
+                int foundcount = 0;
                 int i = 0;
                 while (i < this.phonecodearray.length)
                 {
-                    if (RuntimeServices.EqualityOperator(num, this.phonecodearray[i]))
+                    if (phonecode == (int)this.phonecodearray[i])
                     {
                         this.showCcode = i;
-                        num2++;
+                        foundcount++;
                     }
                     i++;
                 }
-                if (num2 < 1)
+                if (foundcount < 1)
                 {
                     this.showCcode = 0;
                 }
@@ -1015,17 +1015,17 @@ public class Score_Logic : MonoBehaviour
                 if (!this.shiftison)
                 {
                     this.KeyUpdate(true, false);
-                    Quaternion quaternion = popup.KeyBoardPop.shift_bt.transform.rotation;
-                    quaternion.z = 180f;
-                    popup.KeyBoardPop.shift_bt.transform.rotation = quaternion;
+                    Quaternion shiftrot = popup.KeyBoardPop.shift_bt.transform.rotation;
+                    shiftrot.z = 180f;
+                    popup.KeyBoardPop.shift_bt.transform.rotation = shiftrot;
                     this.shiftison = true;
                 }
                 else
                 {
                     this.KeyUpdate(false, false);
-                    Quaternion quaternion2 = popup.KeyBoardPop.shift_bt.transform.rotation;
-                    quaternion2.z = 0f;
-                    popup.KeyBoardPop.shift_bt.transform.rotation = quaternion2;
+                    Quaternion shiftrot = popup.KeyBoardPop.shift_bt.transform.rotation;
+                    shiftrot.z = 0f;
+                    popup.KeyBoardPop.shift_bt.transform.rotation = shiftrot;
                     this.shiftison = false;
                 }
             }
@@ -1322,18 +1322,18 @@ public class Score_Logic : MonoBehaviour
             else
             {
                 this.checkanyerror = false;
-                string text = this.get_rank_up_result.text;
-                Debug.Log("temprank" + text);
-                string[] array2 = text.Split(new char[]
+                string temprank = this.get_rank_up_result.text;
+                Debug.Log("temprank" + temprank);
+                string[] rankdata = temprank.Split(new char[]
                     {
                         "\n"[0]
                     });
-                BlackBox.curRankCountryData = array2[0];
-                BlackBox.curRankScoreData = array2[1];
-                BlackBox.curRankNameData = array2[2];
-                BlackBox.curMyWorldRank = array2[3];
-                BlackBox.curLowScore = int.Parse(array2[4]);
-                BlackBox.curtmpID = array2[5];
+                BlackBox.curRankCountryData = rankdata[0];
+                BlackBox.curRankScoreData = rankdata[1];
+                BlackBox.curRankNameData = rankdata[2];
+                BlackBox.curMyWorldRank = rankdata[3];
+                BlackBox.curLowScore = int.Parse(rankdata[4]);
+                BlackBox.curtmpID = rankdata[5];
             }
         }
         if (this.NewTopLocalScore_ON)
@@ -1362,28 +1362,26 @@ public class Score_Logic : MonoBehaviour
             {
                 this.PopUpTurnOn(popup.messagepop.group);
                 popup.messagepop.messagetxt.text = this.importlang.AutoTrans("GuidMsg3", popup.messagepop.messagetxt, false, 0);
-                int lostlevel = BlackBox.curLevel;
-                PlayerPrefs.SetInt("Lo_LostLevel", lostlevel);
+                PlayerPrefs.SetInt("Lo_LostLevel", BlackBox.curLevel);
                 this.checkanyerror = true;
             }
             else
             {
                 this.checkanyerror = false;
                 PlayerPrefs.DeleteKey("Lo_LostLevel");
-                string text2 = this.send_levelup_info.text;
-                string[] array3 = text2.Split(new char[]
+                string[] leveldata = this.send_levelup_info.text.Split(new char[]
                     {
                         ","[0]
                     });
-                BlackBox.LvlClearPoint = long.Parse(array3[0]);
-                BlackBox.AddScoreRate = float.Parse(array3[1], System.Globalization.CultureInfo.InvariantCulture);
-                int num6 = int.Parse(array3[2]);
-                int num7 = num6 - BlackBox.curRuby;
-                BlackBox.curRuby = num6;
-                BlackBox.curCoin += int.Parse(array3[3]);
-                if (array3[4] != string.Empty)
+                BlackBox.LvlClearPoint = long.Parse(leveldata[0]);
+                BlackBox.AddScoreRate = float.Parse(leveldata[1], System.Globalization.CultureInfo.InvariantCulture);
+                int totalruby = int.Parse(leveldata[2]);
+                int addedruby = totalruby - BlackBox.curRuby;
+                BlackBox.curRuby = totalruby;
+                BlackBox.curCoin += int.Parse(leveldata[3]);
+                if (leveldata[4] != string.Empty)
                 {
-                    BlackBox.curLevel = int.Parse(array3[4]);
+                    BlackBox.curLevel = int.Parse(leveldata[4]);
                 }
                 else
                 {
@@ -1396,8 +1394,8 @@ public class Score_Logic : MonoBehaviour
                 popup.messagepop.group.SetActive(false);
                 this.PopUpTurnOn(popup.lvluppop.group);
                 popup.lvluppop.curLevelnum.text = string.Empty + BlackBox.curLevel;
-                popup.lvluppop.rubyaddnum.text = "+ " + num7;
-                popup.lvluppop.coinaddnum.text = "+ " + int.Parse(array3[3]);
+                popup.lvluppop.rubyaddnum.text = "+ " + addedruby;
+                popup.lvluppop.coinaddnum.text = "+ " + int.Parse(leveldata[3]);
                 BlackBox.exaddscore = 0L;
                 BlackBox.dpgettingscore = 0L;
                 BlackBox.totalremainpoint = BlackBox.LvlClearPoint;
@@ -1558,17 +1556,17 @@ public class Score_Logic : MonoBehaviour
         if (this.ccodefield_on && (popup.nameInputPop.ccodetxt.text == string.Empty || this.showCcode == 0))
         {
             popup.nameInputPop.ccodetxt.text = this.TempCCode;
-            int num = int.Parse(this.TempCCode);
-            int num2 = 0;
+            int phonecode = int.Parse(this.TempCCode);
+            int countrynum = 0;
             for (int i = 0; i < this.phonecodearray.length; i++)
             {
-                if (RuntimeServices.EqualityOperator(num, this.phonecodearray[i]))
+                if (phonecode == (int)this.phonecodearray[i])
                 {
-                    num2 = i;
-                    BlackBox.curcountrynum = num2;
+                    countrynum = i;
+                    BlackBox.curcountrynum = countrynum;
                 }
             }
-            popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(num2);
+            popup.nameInputPop.flag1_button.GetComponent<FlagPanScript>().SetFlag(countrynum);
         }
         if (this.namefield_on && this.name_input.Length < 2)
         {
@@ -1587,85 +1585,85 @@ public class Score_Logic : MonoBehaviour
     {
         this.itemavanum_atstart = new UnityScript.Lang.Array(4);
         int curLevel = BlackBox.curLevel;
-        int num = 0;
+        int avanum = 0;
         for (int i = 0; i < 4; i++)
         {
             if (i == 0)
             {
-                num = 0;
+                avanum = 0;
                 for (int j = 0; j < this.hooklistDB.GetComponent<Hook_List_Logic>().hook.Length; j++)
                 {
                     if (this.hooklistDB.GetComponent<Hook_List_Logic>().hook[j].lvl <= curLevel)
                     {
-                        num++;
+                        avanum++;
                     }
                 }
-                this.itemavanum_atstart[i] = num;
+                this.itemavanum_atstart[i] = avanum;
             }
             if (i == 1)
             {
-                num = 0;
+                avanum = 0;
                 for (int k = 0; k < this.joylistDB.GetComponent<Joy_List_Logic>().joy.Length; k++)
                 {
                     if (this.joylistDB.GetComponent<Joy_List_Logic>().joy[k].lvl <= curLevel)
                     {
-                        num++;
+                        avanum++;
                     }
                 }
-                this.itemavanum_atstart[i] = num;
+                this.itemavanum_atstart[i] = avanum;
             }
             if (i == 2)
             {
-                num = 0;
+                avanum = 0;
                 int curBombid = BlackBox.curBombid;
                 int curTimeid = BlackBox.curTimeid;
-                int num2;
+                int bomblevel;
                 if (curBombid < BlackBox.bntt_blevel.Length - 1)
                 {
-                    num2 = int.Parse(BlackBox.bntt_blevel[curBombid + 1]);
+                    bomblevel = int.Parse(BlackBox.bntt_blevel[curBombid + 1]);
                 }
                 else if (curBombid == BlackBox.bntt_blevel.Length - 1)
                 {
-                    num2 = int.Parse(BlackBox.bntt_blevel[curBombid]);
+                    bomblevel = int.Parse(BlackBox.bntt_blevel[curBombid]);
                 }
                 else
                 {
-                    num2 = 0;
+                    bomblevel = 0;
                 }
-                int num3;
+                int timelevel;
                 if (curTimeid < BlackBox.bntt_tlevel.Length - 1)
                 {
-                    num3 = int.Parse(BlackBox.bntt_tlevel[curTimeid + 1]);
+                    timelevel = int.Parse(BlackBox.bntt_tlevel[curTimeid + 1]);
                 }
                 else if (curTimeid == BlackBox.bntt_tlevel.Length - 1)
                 {
-                    num3 = int.Parse(BlackBox.bntt_tlevel[curTimeid]);
+                    timelevel = int.Parse(BlackBox.bntt_tlevel[curTimeid]);
                 }
                 else
                 {
-                    num3 = 0;
+                    timelevel = 0;
                 }
-                if (BlackBox.curLevel >= num2)
+                if (BlackBox.curLevel >= bomblevel)
                 {
-                    num++;
+                    avanum++;
                 }
-                if (BlackBox.curLevel >= num3)
+                if (BlackBox.curLevel >= timelevel)
                 {
-                    num++;
+                    avanum++;
                 }
-                this.itemavanum_atstart[i] = num;
+                this.itemavanum_atstart[i] = avanum;
             }
             if (i == 3)
             {
-                num = 0;
+                avanum = 0;
                 for (int l = 0; l < this.bglistDB.GetComponent<BG_List_Logic>().bg.Length; l++)
                 {
                     if (this.bglistDB.GetComponent<BG_List_Logic>().bg[l].lvl <= curLevel)
                     {
-                        num++;
+                        avanum++;
                     }
                 }
-                this.itemavanum_atstart[i] = num;
+                this.itemavanum_atstart[i] = avanum;
             }
         }
         return;
@@ -1674,20 +1672,20 @@ public class Score_Logic : MonoBehaviour
     public virtual void CheckAVAItemNUMatEND()
     {
         int curLevel = BlackBox.curLevel;
-        int num = 0;
+        int avanum = 0;
         for (int i = 0; i < 4; i++)
         {
             if (i == 0)
             {
-                num = 0;
+                avanum = 0;
                 for (int j = 0; j < this.hooklistDB.GetComponent<Hook_List_Logic>().hook.Length; j++)
                 {
                     if (this.hooklistDB.GetComponent<Hook_List_Logic>().hook[j].lvl <= curLevel)
                     {
-                        num++;
+                        avanum++;
                     }
                 }
-                if (!RuntimeServices.EqualityOperator(this.itemavanum_atstart[i], num))
+                if (!avanum.Equals(this.itemavanum_atstart[i]))
                 {
                     this.newItemFound = true;
                     BlackBox.hook_new_on = true;
@@ -1696,15 +1694,15 @@ public class Score_Logic : MonoBehaviour
             }
             if (i == 1)
             {
-                num = 0;
+                avanum = 0;
                 for (int k = 0; k < this.joylistDB.GetComponent<Joy_List_Logic>().joy.Length; k++)
                 {
                     if (this.joylistDB.GetComponent<Joy_List_Logic>().joy[k].lvl <= curLevel)
                     {
-                        num++;
+                        avanum++;
                     }
                 }
-                if (!RuntimeServices.EqualityOperator(this.itemavanum_atstart[i], num))
+                if (!avanum.Equals(this.itemavanum_atstart[i]))
                 {
                     this.newItemFound = true;
                     BlackBox.joy_new_on = true;
@@ -1713,44 +1711,44 @@ public class Score_Logic : MonoBehaviour
             }
             if (i == 2)
             {
-                num = 0;
+                avanum = 0;
                 int curBombid = BlackBox.curBombid;
                 int curTimeid = BlackBox.curTimeid;
-                int num2;
+                int bomblevel;
                 if (curBombid < BlackBox.bntt_blevel.Length - 1)
                 {
-                    num2 = int.Parse(BlackBox.bntt_blevel[curBombid + 1]);
+                    bomblevel = int.Parse(BlackBox.bntt_blevel[curBombid + 1]);
                 }
                 else if (curBombid == BlackBox.bntt_blevel.Length - 1)
                 {
-                    num2 = int.Parse(BlackBox.bntt_blevel[curBombid]);
+                    bomblevel = int.Parse(BlackBox.bntt_blevel[curBombid]);
                 }
                 else
                 {
-                    num2 = 0;
+                    bomblevel = 0;
                 }
-                int num3;
+                int timelevel;
                 if (curTimeid < BlackBox.bntt_tlevel.Length - 1)
                 {
-                    num3 = int.Parse(BlackBox.bntt_tlevel[curTimeid + 1]);
+                    timelevel = int.Parse(BlackBox.bntt_tlevel[curTimeid + 1]);
                 }
                 else if (curTimeid == BlackBox.bntt_tlevel.Length - 1)
                 {
-                    num3 = int.Parse(BlackBox.bntt_tlevel[curTimeid]);
+                    timelevel = int.Parse(BlackBox.bntt_tlevel[curTimeid]);
                 }
                 else
                 {
-                    num3 = 0;
+                    timelevel = 0;
                 }
-                if (BlackBox.curLevel >= num2)
+                if (BlackBox.curLevel >= bomblevel)
                 {
-                    num++;
+                    avanum++;
                 }
-                if (BlackBox.curLevel >= num3)
+                if (BlackBox.curLevel >= timelevel)
                 {
-                    num++;
+                    avanum++;
                 }
-                if (!RuntimeServices.EqualityOperator(this.itemavanum_atstart[i], num))
+                if (!avanum.Equals(this.itemavanum_atstart[i]))
                 {
                     this.newItemFound = true;
                     BlackBox.box_new_on = true;
@@ -1759,15 +1757,15 @@ public class Score_Logic : MonoBehaviour
             }
             if (i == 3)
             {
-                num = 0;
+                avanum = 0;
                 for (int l = 0; l < this.bglistDB.GetComponent<BG_List_Logic>().bg.Length; l++)
                 {
                     if (this.bglistDB.GetComponent<BG_List_Logic>().bg[l].lvl <= curLevel)
                     {
-                        num++;
+                        avanum++;
                     }
                 }
-                if (!RuntimeServices.EqualityOperator(this.itemavanum_atstart[i], num))
+                if (!avanum.Equals(this.itemavanum_atstart[i]))
                 {
                     this.newItemFound = true;
                     BlackBox.bg_new_on = true;
@@ -1864,7 +1862,7 @@ public class Score_Logic : MonoBehaviour
 
     public virtual void PopUpTurnOn(GameObject TurnOnPopUp)
     {
-        GameObject[] array = new GameObject[]
+        GameObject[] popupgroups = new GameObject[]
             {
                 popup.exitpop.group,
                 popup.scorecalpop.group,
@@ -1875,15 +1873,15 @@ public class Score_Logic : MonoBehaviour
                 popup.mission.group,
                 popup.ItemUnlockPop.group
             };
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < popupgroups.Length; i++)
         {
-            if (array[i] == TurnOnPopUp)
+            if (popupgroups[i] == TurnOnPopUp)
             {
-                array[i].SetActive(true);
+                popupgroups[i].SetActive(true);
             }
-            else if (array[i].active)
+            else if (popupgroups[i].active)
             {
-                array[i].SetActive(false);
+                popupgroups[i].SetActive(false);
             }
         }
         return;
@@ -1891,30 +1889,30 @@ public class Score_Logic : MonoBehaviour
 
     public virtual void UpdateWorldScoreCutLine()
     {
-        string text = string.Empty;
-        int num = 0;
-        text = BlackBox.curRankScoreData;
-        string[] array = text.Split(new char[]
+        string scoredata = string.Empty;
+        int myrank = 0;
+        scoredata = BlackBox.curRankScoreData;
+        string[] rankscores = scoredata.Split(new char[]
             {
                 ","[0]
             });
-        num = int.Parse(BlackBox.curMyWorldRank);
-        BlackBox.curMyWorldScore = long.Parse(array[num - 1]);
+        myrank = int.Parse(BlackBox.curMyWorldRank);
+        BlackBox.curMyWorldScore = long.Parse(rankscores[myrank - 1]);
         BlackBox.curWorldScoreCutLine = BlackBox.curMyWorldScore;
         return;
     }
 
-    public virtual string ScoreDisplayManagerLocal(long num)
+    public virtual string ScoreDisplayManagerLocal(long score)
     {
-        string text = string.Empty;
-        if (num > 999999999L)
+        string scoretext = string.Empty;
+        if (score > 999999999L)
         {
-            text = string.Format("{0:#,###0}", num / 1000L) + " k";
+            scoretext = string.Format("{0:#,###0}", score / 1000L) + " k";
         }
         else
         {
-            text = string.Format("{0:#,###0}", num);
+            scoretext = string.Format("{0:#,###0}", score);
         }
-        return text;
+        return scoretext;
     }
 }
