@@ -80,15 +80,13 @@ public class FlagPanScript : MonoBehaviour
 			tempoffsety = 1-(flagtilesize*15);
 		}
 		
-		float tempfloat1 = tempoffsetx;
         Vector2 tempvector = renderer.material.mainTextureOffset;
-		tempvector.x = tempfloat1;
+		tempvector.x = tempoffsetx;
 		
 		renderer.material.mainTextureOffset = tempvector;
 		
-		float tempfloat2 = tempoffsety;
         Vector2 tempvector2 = renderer.material.mainTextureOffset;
-		tempvector2.y = tempfloat2;
+		tempvector2.y = tempoffsety;
 		
 		renderer.material.mainTextureOffset = tempvector2;
 		
