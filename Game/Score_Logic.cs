@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -1273,8 +1272,8 @@ public class Score_Logic : MonoBehaviour
         string s_history = "none";
         if (this.NewWorldScore_ON)
         {
-            string hash = MD5functions.Md5SumAction(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(s_appid, s_score), s_name), s_countryc), s_history), 8), BlackBox.secretKey));
-            string updatemyrank = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(BlackBox.targetUrl, "?appid="), WWW.EscapeURL(s_appid)), "&nscore="), s_score), "&nname="), WWW.EscapeURL(s_name)), "&nccode="), s_countryc), "&nhistory="), WWW.EscapeURL(s_history)), "&command="), 8), "&hash="), hash);
+            string hash = MD5functions.Md5SumAction(s_appid + s_score + s_name + s_countryc + s_history + 8 + BlackBox.secretKey);
+            string updatemyrank = BlackBox.targetUrl + "?appid=" + WWW.EscapeURL(s_appid) + "&nscore=" + s_score + "&nname=" + WWW.EscapeURL(s_name) + "&nccode=" + s_countryc + "&nhistory=" + WWW.EscapeURL(s_history) + "&command=" + 8 + "&hash=" + hash;
             this.get_rank_up_result = new WWW(updatemyrank);
             yield return this.get_rank_up_result;
             string[] chkerror = null;
@@ -1314,7 +1313,7 @@ public class Score_Logic : MonoBehaviour
                 {
                     long num4 = s_score;
                     long num5 = (s_score + 158L) * 3L;
-                    string value = RuntimeServices.op_Addition(RuntimeServices.op_Addition(num4, ","), num5);
+                    string value = num4 + "," + num5;
                     PlayerPrefs.SetString("Lo_SSatError", value);
                 }
                 this.checkanyerror = true;

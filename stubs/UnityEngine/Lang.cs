@@ -1,8 +1,7 @@
-// Stand-in for the UnityScript and Boo runtime helpers that the converted scripts call (UnityScript.Lang.Array, RuntimeServices).
+// Stand-in for the UnityScript runtime's array type (UnityScript.Lang.Array) that the scripts keep their lists in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityScript.Lang
 {
@@ -28,32 +27,5 @@ namespace UnityScript.Lang
 			foreach (object o in a) r.items.Add(o);
 			return r;
 		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) { return a.Length; }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static bool EqualityOperator(object a, object b)
-		{
-			if (a == null || b == null) return a == b;
-			if (a is IConvertible && b is IConvertible && !(a is string) && !(b is string))
-				return Convert.ToDouble(a, CultureInfo.InvariantCulture) == Convert.ToDouble(b, CultureInfo.InvariantCulture);
-			return a.Equals(b);
-		}
-		public static object Coerce(object value, Type to)
-		{
-			if (value == null || to.IsInstanceOfType(value)) return value;
-			return Convert.ChangeType(value, to, CultureInfo.InvariantCulture);
-		}
-		public static string op_Addition(string a, string b) { return a + b; }
-		public static string op_Addition(string a, object b) { return a + b; }
-		public static string op_Addition(object a, string b) { return a + b; }
 	}
 }
