@@ -449,7 +449,7 @@ public class MainMenu_Center : MonoBehaviour
              // Works out to 100 * getEx / myex. For example, 50 points gained toward a 200-point
              // level gives 25. If myex is 0 the division yields infinity, which the cap below
              // turns into 99.
-             expresent = 100 / (((float)myex + 0)/((float)getEx + 0));
+             expresent = 100 / ((float)myex/(float)getEx);
              long xpdisplay = (long)expresent;
         	 // Capped at 99 so the label never reads 100% before the level actually changes.
         	 if(xpdisplay >= 100)
@@ -766,7 +766,7 @@ public class MainMenu_Center : MonoBehaviour
 		{	
             string[] chkerror = null;
             
-			bool blockcommand = new bool();
+			bool blockcommand = false;
 			
 			BlackBox.escisready = false;
 			// Cleared here, and set again by FixedUpdate once the mouse is released or by the

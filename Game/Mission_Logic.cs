@@ -211,7 +211,7 @@ public class Mission_Logic : MonoBehaviour
         OrderList_MissionNumText.text = "Mission No. " + (sel_num + 1);
         OrderList_MissionNameText.text = BlackBox.CurMissionName;
         importlang.SettingFontMat(OrderList_MissionNameText, 2);
-        int i = default(int);
+        int i = 0;
         for (i = 0; i < Mission_Logic.GenOrderLists.Length; i++)
         {
             UnityEngine.Object.Destroy(Mission_Logic.GenOrderLists[i]);

@@ -127,7 +127,7 @@ public class Ranking_Logic : MonoBehaviour
         // Boards are spaced a quarter screen plus boardXspacer apart; MoveBoard slides by the same
         // step per page.
         boardWideSpace = Screen.width / 4 + boardXspacer;
-        int j = default(int);
+        int j = 0;
         for (j = 0; j <= numofcirclebutton - 1; j++)
         {
             gen = (GameObject)UnityEngine.Object.Instantiate(theBoard, board_pos, theBoard.transform.rotation);
@@ -257,7 +257,7 @@ public class Ranking_Logic : MonoBehaviour
         genNavCircleButton = new GameObject[Mathf.Max(numofcirclebutton, 1)];
         Nav_Circle_Button.transform.parent = this.Gen_Circle_Button_Folder.transform;
         genNavCircleButton[0] = Nav_Circle_Button;
-        int circlenum = default(int);
+        int circlenum = 0;
         for (circlenum = 1; circlenum <= numofcirclebutton - 1; circlenum++)
         {
             gen = (GameObject)UnityEngine.Object.Instantiate(Nav_Circle_Button, circle_pos, Nav_Circle_Button.transform.rotation);
@@ -284,7 +284,7 @@ public class Ranking_Logic : MonoBehaviour
     /// </summary>
     public virtual void CircleButtonRunTimeAction()
     {
-        int circlenum = default(int);
+        int circlenum = 0;
         for (circlenum = 0; circlenum <= numofcirclebutton - 1; circlenum++)
         {
             if (touched.transform.position == genNavCircleButton[circlenum].transform.position)

@@ -501,7 +501,7 @@ public class Score_Logic : MonoBehaviour
             }
             this.PopTextShow(new Vector3(0f, -3.18f, 0f), "X" + this.multicounter + " Multi", 1.3f, false, false);
             this.multiscore += this.multiaddeach;
-            Score_Logic.showdpscore = Score_Logic.showdpscore + (long)this.multiaddeach;
+            Score_Logic.showdpscore = Score_Logic.showdpscore + this.multiaddeach;
             this.UI_Score_Sc.Text = this.importblackbox.ScoreDisplayManager(Score_Logic.showdpscore - BlackBox.scorescramble);
         }
         return;
@@ -540,8 +540,8 @@ public class Score_Logic : MonoBehaviour
             }
             this.eachaddscore = Score_Logic.ch_in_point + this.comboChageScore + this.tempspscore;
             this.tempspscore = 0;
-            Score_Logic.showdpscore = Score_Logic.showdpscore + (long)this.eachaddscore;
-            this.UI_Score_Add_Sc.Text = "+" + this.ScoreDisplayManagerLocal((long)this.eachaddscore);
+            Score_Logic.showdpscore = Score_Logic.showdpscore + this.eachaddscore;
+            this.UI_Score_Add_Sc.Text = "+" + this.ScoreDisplayManagerLocal(this.eachaddscore);
             this.UI_Score_Add_txt.renderer.enabled = true;
             Score_Logic.ch_in_point = 0;
             this.prv_pickscore = this.pickscore;
@@ -721,12 +721,12 @@ public class Score_Logic : MonoBehaviour
                 {
                     this.pickinc_sc = this.pickscore;
                 }
-                popup.scorecalpop.pickscoretxt.text = this.ScoreDisplayManagerLocal((long)this.pickinc_sc);
+                popup.scorecalpop.pickscoretxt.text = this.ScoreDisplayManagerLocal(this.pickinc_sc);
             }
             else
             {
                 this.pickinc_sc = this.pickscore;
-                popup.scorecalpop.pickscoretxt.text = this.ScoreDisplayManagerLocal((long)this.pickinc_sc);
+                popup.scorecalpop.pickscoretxt.text = this.ScoreDisplayManagerLocal(this.pickinc_sc);
                 this.audio_source_Score_FX1.Stop();
                 this.timecounter = Time.time;
                 this.spec_sc_on = true;
@@ -747,12 +747,12 @@ public class Score_Logic : MonoBehaviour
                 {
                     this.specinc_sc = this.specialscore;
                 }
-                popup.scorecalpop.speacialchtxt.text = this.ScoreDisplayManagerLocal((long)this.specinc_sc);
+                popup.scorecalpop.speacialchtxt.text = this.ScoreDisplayManagerLocal(this.specinc_sc);
             }
             else
             {
                 this.specinc_sc = this.specialscore;
-                popup.scorecalpop.speacialchtxt.text = this.ScoreDisplayManagerLocal((long)this.specinc_sc);
+                popup.scorecalpop.speacialchtxt.text = this.ScoreDisplayManagerLocal(this.specinc_sc);
                 this.audio_source_Score_FX1.Stop();
                 this.timecounter = Time.time;
                 this.comb_sc_on = true;
@@ -773,12 +773,12 @@ public class Score_Logic : MonoBehaviour
                 {
                     this.combinc_sc = this.comboscore;
                 }
-                popup.scorecalpop.combonumtxt.text = this.ScoreDisplayManagerLocal((long)this.combinc_sc);
+                popup.scorecalpop.combonumtxt.text = this.ScoreDisplayManagerLocal(this.combinc_sc);
             }
             else
             {
                 this.combinc_sc = this.comboscore;
-                popup.scorecalpop.combonumtxt.text = this.ScoreDisplayManagerLocal((long)this.combinc_sc);
+                popup.scorecalpop.combonumtxt.text = this.ScoreDisplayManagerLocal(this.combinc_sc);
                 this.audio_source_Score_FX1.Stop();
                 this.timecounter = Time.time;
                 this.mult_sc_on = true;
@@ -799,12 +799,12 @@ public class Score_Logic : MonoBehaviour
                 {
                     this.multinc_sc = this.multiscore;
                 }
-                popup.scorecalpop.multicatchnumtxt.text = this.ScoreDisplayManagerLocal((long)this.multinc_sc);
+                popup.scorecalpop.multicatchnumtxt.text = this.ScoreDisplayManagerLocal(this.multinc_sc);
             }
             else
             {
                 this.multinc_sc = this.multiscore;
-                popup.scorecalpop.multicatchnumtxt.text = this.ScoreDisplayManagerLocal((long)this.multinc_sc);
+                popup.scorecalpop.multicatchnumtxt.text = this.ScoreDisplayManagerLocal(this.multinc_sc);
                 this.audio_source_Score_FX1.Stop();
                 this.timecounter = Time.time;
                 this.leve_sc_on = true;

@@ -17,7 +17,7 @@ public class Sushi_M_Parts_Ctrl : MonoBehaviour
     }
     public virtual void Start()
     {
-        int i = default(int);
+        int i = 0;
         // Without a match the texture is left as it is; with duplicate names the last match wins.
         for (i = 0; i < name_array.Length; i++)
         {

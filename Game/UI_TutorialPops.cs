@@ -94,7 +94,7 @@ public class Tutorial_Logic : MonoBehaviour {
 	}
 	
 	public IEnumerator ButtonHit(Transform buttonname, AudioClip clicksound, float clicksize, bool clickonce){
-		bool blockcommand = new bool();
+		bool blockcommand = false;
 		BlackBox.escisready = false;
 		buttonisready = false;
 		
