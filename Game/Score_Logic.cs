@@ -1392,7 +1392,7 @@ public class Score_Logic : MonoBehaviour
                 }
                 popup.messagepop.group.SetActive(false);
                 this.PopUpTurnOn(popup.lvluppop.group);
-                popup.lvluppop.curLevelnum.text = string.Empty + BlackBox.curLevel;
+                popup.lvluppop.curLevelnum.text = BlackBox.curLevel.ToString();
                 popup.lvluppop.rubyaddnum.text = "+ " + addedruby;
                 popup.lvluppop.coinaddnum.text = "+ " + int.Parse(leveldata[3]);
                 BlackBox.exaddscore = 0L;
