@@ -86,9 +86,9 @@ public	TextPop_Logic() {
 	// Update is called once per frame
 	public virtual void  Update (){
 	counter = Time.time-timecounter;
-	var math =Boing(0,0.6f,counter);	
+	var boingscale =Boing(0,0.6f,counter);	
 	// Width is stretched 1.8 times the height, while depth stays at 1.
-	displaytxt.transform.localScale=new Vector3(math*1.8f,1,math);
+	displaytxt.transform.localScale=new Vector3(boingscale*1.8f,1,boingscale);
 	
 	//move up
 	float newy = Mathf.SmoothDamp(transform.position.y, moveupamount + gap, ref val,speed);
