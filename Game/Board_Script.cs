@@ -25,12 +25,9 @@ public class Board_Script : MonoBehaviour
         endrange = board_num * showlimit;
         startrange = endrange - showlimit;
         UnityScript.Lang.Array r_array = new UnityScript.Lang.Array();
-        UnityScript.Lang.Array c_array = new UnityScript.Lang.Array();
-        UnityScript.Lang.Array s_array = new UnityScript.Lang.Array();
-        UnityScript.Lang.Array n_array = new UnityScript.Lang.Array();
-        c_array = (UnityScript.Lang.Array)(System.Array)BlackBox.curRankCountryData.Split(',');
-        s_array = (UnityScript.Lang.Array)(System.Array)BlackBox.curRankScoreData.ToString().Split(',');
-        n_array = (UnityScript.Lang.Array)(System.Array)BlackBox.curRankNameData.Split(',');
+        UnityScript.Lang.Array c_array = BlackBox.curRankCountryData.Split(',');
+        UnityScript.Lang.Array s_array = BlackBox.curRankScoreData.Split(',');
+        UnityScript.Lang.Array n_array = BlackBox.curRankNameData.Split(',');
         shifter = startrange;
         int i;
         // Entries are copied down to index i from the page's offset; slots beyond the page or

@@ -108,8 +108,7 @@ public class Ranking_Logic : MonoBehaviour
             myranking = int.Parse(BlackBox.curMyWorldRank);
             myrank_text.text = string.Empty + myranking;
         }
-        UnityScript.Lang.Array s_array = new UnityScript.Lang.Array();
-        s_array = (UnityScript.Lang.Array)(System.Array)BlackBox.curRankScoreData.ToString().Split(',');
+        UnityScript.Lang.Array s_array = BlackBox.curRankScoreData.Split(',');
         // Minus one because the split data leaves one extra field, which is not counted as a
         // score.
         scorelenth = s_array.length - 1;
